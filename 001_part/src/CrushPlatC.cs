@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class CrushPlatC : MonoBehaviour {
+
+	void OnTriggerEnter (Collider other) {
+		
+	}
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class AI_Skeleton : MonoBehaviour {
+	
+	private Animation animationController;
+	
+	void Start () {
+		// Searches this object and its children; null if none has an Animation.
+		animationController = GetComponentInChildren(typeof(Animation)) as Animation;
+		
+		animation.Play("idle");
+	}
+	
+	void Update () {
+		
+	}
+}

@@ -1,0 +1,59 @@
+using UnityEngine;
+using System.Collections;
+
+public class MusicSystem : MonoBehaviour 
+{
+	
+	public AudioClip[] SoundTracks;
+	float audioVolOrig;
+	
+	GameObject player;
+	Player playerScript;
+	
+	public float musicVol;
+	
+	GameObject gameOver;
+	script_endGameMenu gameOverScript;
+	
+	public void Start () 
+	{
+		// A saved volume wins; the inspector value is only the fallback.
+		musicVol = PlayerPrefs.GetFloat("musicVol", musicVol);
+		
+		player = GameObject.Find("Player");
+		playerScript = (Player) player.GetComponent("Player");
+		
+		audioVolOrig = audio.volume;
+		
+		gameOver = GameObject.Find("Candle End Game");
+		// Levels without the end-game candle leave gameOverScript null, which counts as not lit.
+		if(gameOver != null) gameOverScript = (script_endGameMenu) gameOver.GetComponent("script_endGameMenu");
+		
+	}
+	
+	public void StartNewMusic (int songNumber) 
+	{
+		// Once the candle is lit, no new track can start.
+		if(gameOverScript == null || !gameOverScript.candlelit){
+			audio.clip = SoundTracks[songNumber];
+			audio.volume = musicVol;
+			audio.Play();
+		}
+	}
+	
+	public void Update () {
+		// A new StopMusic starts every frame while audio is still playing, so several fades can
+		// run at once.
+		if(gameOverScript != null && gameOverScript.candlelit == true && audio.isPlaying == true) StartCoroutine(StopMusic());
+	}
+	
+	public IEnumerator StopMusic(){
+	
+		// Each step lowers the volume by 0.02; from 1.0 that takes about 50 steps.
+		while(audio.volume > 0){
+			audio.volume -= 0.02f;
+			yield return new WaitForSeconds (0.01f);
+		}
+		audio.Stop();
+	}
+}

@@ -1,0 +1,64 @@
+using UnityEngine;
+using System.Collections;
+
+	public class WindDamageJS : MonoBehaviour {
+		
+		
+		public int damageAmount = 0;
+		private bool dealtDamage = false;
+		
+		private GameObject player;
+		private Player playerScript;
+		private bool inTrigger;
+		
+		void Start(){
+			player = GameObject.Find("Player");
+			playerScript = player.GetComponent("Player") as Player;
+		}
+		
+		/// <summary>
+		/// While the player is inside, deals damageAmount every 0.75 s.
+		/// </summary>
+		void Update()
+		{
+			bool x = true; //Used to replace full true due to strange boolean behavior
+			if(inTrigger == x && dealtDamage == false)
+			{
+				StartCoroutine(damagePlayer());
+			}
+		}
+		
+		void OnTriggerEnter(Collider hit) {
+
+			//destroy bullet on touch
+			if(hit.name == "Bullet(Clone)")
+            {
+				hit.particleSystem.Stop();
+				hit.collider.enabled = false;
+				hit.light.enabled = false;
+			}
+			
+			
+			// Compares against the cached player object. An entry during the 0.75 s cooldown does
+			// not set inTrigger.
+			if(hit.gameObject == player && dealtDamage == false)
+            {
+				inTrigger = true;
+			}
+		}
+		
+		/// <summary>
+		/// Takes no collider, so any collider leaving stops the damage.
+		/// </summary>
+		void OnTriggerExit()
+        {
+			inTrigger = false;
+		}
+		
+		IEnumerator damagePlayer() {
+			dealtDamage = true;
+			playerScript.DamageAmount(damageAmount, false);
+			yield return new WaitForSeconds(.75f);
+			dealtDamage = false;
+		}
+	}

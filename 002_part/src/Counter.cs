@@ -4,14 +4,14 @@ public class Counter : MonoBehaviour
 {
 private int Score;
 public GameObject gameOver;
-script_endGameMenu gameOverScript;
+GameOver gameOverScript;
 bool gameover;
 public bool stopUpdate;
 public AudioClip points;
 
 public virtual void Start(){
 	gameOver = GameObject.FindGameObjectWithTag("EndGame");
-	gameOverScript = (script_endGameMenu)gameOver.GetComponent("script_endGameMenu");
+	gameOverScript = (GameOver)gameOver.GetComponent("GameOver");
 }
 
 public virtual void Update (){

@@ -12,7 +12,7 @@ public class FireDestroy : MonoBehaviour
 	// Player Scripts and Variables
 	private GameObject player;
 	private Player playerScript;
-	private limitVelocity velocityScript;
+	private LimitObjectVelocity velocityScript;
 	
 	// Variables for the Fire, Beeswax, and Additional Objects.
 	public GameObject fire;	
@@ -26,7 +26,7 @@ public class FireDestroy : MonoBehaviour
 	{
 		player = GameObject.FindGameObjectWithTag("Player");
 		playerScript = (Player)player.GetComponent("Player");
-		velocityScript = (limitVelocity)transform.parent.GetComponent("limitVelocity");
+		velocityScript = (LimitObjectVelocity)transform.parent.GetComponent("LimitObjectVelocity");
 	}
 	
 	/// <summary>

@@ -13,7 +13,7 @@ public class MusicSystem : MonoBehaviour
 	public float musicVol;
 	
 	GameObject gameOver;
-	script_endGameMenu gameOverScript;
+	GameOver gameOverScript;
 	
 	public void Start () 
 	{
@@ -27,14 +27,14 @@ public class MusicSystem : MonoBehaviour
 		
 		gameOver = GameObject.Find("Candle End Game");
 		// Levels without the end-game candle leave gameOverScript null, which counts as not lit.
-		if(gameOver != null) gameOverScript = (script_endGameMenu) gameOver.GetComponent("script_endGameMenu");
+		if(gameOver != null) gameOverScript = (GameOver) gameOver.GetComponent("GameOver");
 		
 	}
 	
 	public void StartNewMusic (int songNumber) 
 	{
 		// Once the candle is lit, no new track can start.
-		if(gameOverScript == null || !gameOverScript.candlelit){
+		if(gameOverScript == null || !gameOverScript.gameOver){
 			audio.clip = SoundTracks[songNumber];
 			audio.volume = musicVol;
 			audio.Play();
@@ -44,7 +44,7 @@ public class MusicSystem : MonoBehaviour
 	public void Update () {
 		// A new StopMusic starts every frame while audio is still playing, so several fades can
 		// run at once.
-		if(gameOverScript != null && gameOverScript.candlelit == true && audio.isPlaying == true) StartCoroutine(StopMusic());
+		if(gameOverScript != null && gameOverScript.gameOver == true && audio.isPlaying == true) StartCoroutine(StopMusic());
 	}
 	
 	public IEnumerator StopMusic(){

@@ -17,7 +17,7 @@ public class StainedGlassCollect : MonoBehaviour
 		player = GameObject.Find("Player");
 		playerScript = (Player)player.GetComponent("Player");
 		gameOver = GameObject.Find("Candle End Game");
-		gameOverScript = (script_endGameMenu)gameOver.GetComponent("script_endGameMenu");
+		gameOverScript = (GameOver)gameOver.GetComponent("GameOver");
 		stainedGlassCollectUI = GameObject.Find("GUI Text - Glass Collected").GetComponent<GUIText>();
 		stainedGlassCollectIcon = GameObject.Find("Glass Collected").GetComponent<GUITexture>();
 		checkMark = GameObject.Find("Checkmark Glass").GetComponent<GUITexture>();
@@ -41,7 +41,7 @@ public class StainedGlassCollect : MonoBehaviour
 		bool isTrue = true;
 		// Nothing is saved until the candle is lit, so pickups from an unfinished run are not
 		// stored.
-		if (stainedGlassFound == isTrue && gameOverScript.candlelit == isTrue) 
+		if (stainedGlassFound == isTrue && gameOverScript.gameOver == isTrue) 
 		{
 			collectedPreviously = 1;
 			PlayerPrefs.SetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.loadedLevelName, " - Wax = "), " ID = "), (object)glassID), collectedPreviously);
@@ -111,5 +111,5 @@ public class StainedGlassCollect : MonoBehaviour
 
 	private GameObject gameOver;
 
-	private script_endGameMenu gameOverScript;
+	private GameOver gameOverScript;
 }

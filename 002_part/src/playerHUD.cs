@@ -79,7 +79,7 @@ public class playerHUD : MonoBehaviour
         // part.
         flameOriginalRate = (int)playerScript.flameParticleSystem.emissionRate;
         mapIngame = GameObject.Find("Map in-Game");
-        mapIngameScript = mapIngame.GetComponent("mapCollect");
+        mapIngameScript = mapIngame.GetComponent("MapCollect");
         pauseMenu = GameObject.Find("Game Manager");
         pauseMenuScript = (script_pauseMenu)pauseMenu.GetComponent("script_pauseMenu");
         fireballCounter = GameObject.Find("GUI Text - Fireball Counter").guiText;

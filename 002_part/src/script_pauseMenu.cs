@@ -94,7 +94,7 @@ public partial class script_pauseMenu : MonoBehaviour
 
 	private GameObject gameOver;
 
-	private script_endGameMenu gameOverScript;
+	private GameOver gameOverScript;
 
 	private float curVolume;
 
@@ -129,7 +129,7 @@ public partial class script_pauseMenu : MonoBehaviour
 	public virtual void Start()
 	{
 		gameOver = GameObject.Find("Candle End Game");
-		gameOverScript = (script_endGameMenu)gameOver.GetComponent("script_endGameMenu");
+		gameOverScript = (GameOver)gameOver.GetComponent("GameOver");
 		levelComplete = gameOverScript.gameOver;
 		player = GameObject.Find("Player");
 		playerScript = (Player)player.GetComponent("Player");

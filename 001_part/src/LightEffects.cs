@@ -1,0 +1,6 @@
+using UnityEngine;
+using System.Collections;
+
+// The light effects on a child of the player. Player, its old copies and WorldMap fetch it in Start.
+public class LightEffects : MonoBehaviour {
+}

@@ -26,6 +26,7 @@ public class SpawnPoint : MonoBehaviour {
 	private Player player;
 	
 	void Start() {
+		player = (Player)GameObject.Find("Player").GetComponent("Player");
 		halo = transform.FindChild("Halo");
 	}
 	// This function will occur when the player object enters the collider

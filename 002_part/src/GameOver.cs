@@ -3,8 +3,8 @@ using System.Collections;
 
 /// <summary>
 /// Trigger at the end of a level. When the player enters, it plays the finish sequence, scores the
-/// run, shows the star rows and keeps the best result per level in PlayerPrefs, keyed by the loaded
-/// level index.
+/// run, shows the star rows and keeps the best result per level in PlayerPrefs, keyed by the level's
+/// name as the world map reads it.
 /// </summary>
 public class GameOver : MonoBehaviour {
 
@@ -89,11 +89,11 @@ public class GameOver : MonoBehaviour {
 		mapfound = false;
 		
 		// GetInt returns 0 when no key exists, so a level never finished shows 5000 as its best.
-		if(PlayerPrefs.GetInt("score" + Application.loadedLevel) == 0){
+		if(PlayerPrefs.GetInt(Application.loadedLevelName + " - Score = ") == 0){
 			HighScoreDisplay.text = "5000";	
 		}
 		else{
-			HighScoreDisplay.text = ""+PlayerPrefs.GetInt("score" + Application.loadedLevel);
+			HighScoreDisplay.text = ""+PlayerPrefs.GetInt(Application.loadedLevelName + " - Score = ");
 		}
 		
 		HighScoreDisplay.transform.localScale = new Vector3(.06f, .08f, .04f);
@@ -173,13 +173,13 @@ public class GameOver : MonoBehaviour {
 					
 					// The top row shows the stored best from before this run. Filled stars at z 1
 					// draw over the unchecked ones at z -20.
-					if(PlayerPrefs.GetInt("score" + Application.loadedLevel) >= oneStarScore) {
+					if(PlayerPrefs.GetInt(Application.loadedLevelName + " - Score = ") >= oneStarScore) {
 						Instantiate(star, new Vector3 (.68f, .93f, 1), Quaternion.identity);
 					}
-					if(PlayerPrefs.GetInt("score" + Application.loadedLevel) >= twoStarScore) {
+					if(PlayerPrefs.GetInt(Application.loadedLevelName + " - Score = ") >= twoStarScore) {
 						Instantiate(star, new Vector3 (.715f, .93f, 1), Quaternion.identity);
 					}
-					if(PlayerPrefs.GetInt("score" + Application.loadedLevel) >= threeStarScore) {
+					if(PlayerPrefs.GetInt(Application.loadedLevelName + " - Score = ") >= threeStarScore) {
 						Instantiate(star, new Vector3 (.75f, .93f, 1), Quaternion.identity);
 					}
 					
@@ -239,14 +239,16 @@ public class GameOver : MonoBehaviour {
 						AudioSource.PlayClipAtPoint(StarAudio, new Vector3 (0, 0, 0), .7f);
 					}
 
-					// The comparison is >=, so equalling the best also rewrites the saved lives,
-					// map and torch counts.
-					if(GameScore >= PlayerPrefs.GetInt("score" + Application.loadedLevel)){						
-						PlayerPrefs.SetInt("score" + Application.loadedLevel, GameScore);
-						PlayerPrefs.SetInt("lives" + Application.loadedLevel, LivesLeft);
+					// The comparison is >=, so equalling the best also rewrites the saved deaths,
+					// map, idol and wax counts.
+					if(GameScore >= PlayerPrefs.GetInt(Application.loadedLevelName + " - Score = ")){						
+						PlayerPrefs.SetInt(Application.loadedLevelName + " - Score = ", GameScore);
+						PlayerPrefs.SetInt(Application.loadedLevelName + " - Deaths = ", playerScript.PlayerLives);
 						// Stores the display text, "Found" or "Lost", not a bool.
 						PlayerPrefs.SetString("map" + Application.loadedLevel, MapDisplay.text.ToString());
-						PlayerPrefs.SetInt("idols" + Application.loadedLevel, LitTorches);
+						PlayerPrefs.SetInt(Application.loadedLevelName + " - Idols = ", LitTorches);
+						PlayerPrefs.SetInt(Application.loadedLevelName + " - Wax = ", StainedGlassCollect.glassCollected);
+						PlayerPrefs.SetString(Application.loadedLevelName + " - Finshed = ", "True");
 						
 						HighScoreDisplay.text = "" + GameScore;
 						
@@ -262,13 +264,13 @@ public class GameOver : MonoBehaviour {
 						clone3 = Instantiate(HighScoreDisplay, HighScoreDisplay.transform.position, HighScoreDisplay.transform.rotation) as GUIText;
 						HighScoreDisplay.text = "" + GameScore;
 						
-						if(PlayerPrefs.GetInt("score" + Application.loadedLevel) >= oneStarScore) {
+						if(PlayerPrefs.GetInt(Application.loadedLevelName + " - Score = ") >= oneStarScore) {
 							Instantiate(star, new Vector3 (.68f, .93f, 1), Quaternion.identity);
 						}
-						if(PlayerPrefs.GetInt("score" + Application.loadedLevel) >= twoStarScore) {
+						if(PlayerPrefs.GetInt(Application.loadedLevelName + " - Score = ") >= twoStarScore) {
 							Instantiate(star, new Vector3 (.715f, .93f, 1), Quaternion.identity);
 						}
-						if(PlayerPrefs.GetInt("score" + Application.loadedLevel) >= threeStarScore) {
+						if(PlayerPrefs.GetInt(Application.loadedLevelName + " - Score = ") >= threeStarScore) {
 							Instantiate(star, new Vector3 (.75f, .93f, 1), Quaternion.identity);
 						}
 						
@@ -300,7 +302,7 @@ public class GameOver : MonoBehaviour {
 		}
 		// F9 resets the stored best to 5000, and F11 jumps to the next level.
 		if(Input.GetKey(KeyCode.F9)){
-			PlayerPrefs.SetInt("score" + Application.loadedLevel, 5000);
+			PlayerPrefs.SetInt(Application.loadedLevelName + " - Score = ", 5000);
 		}
 		if(Input.GetKey(KeyCode.F11)){
 			Application.LoadLevel(Application.loadedLevel + 1);

@@ -195,7 +195,8 @@ namespace UnityEngine
 
 		internal static void ReportError(Exception e)
 		{
-			Write(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace, true);
+			string trace = e.StackTrace ?? "";
+			Write(e.GetType().Name + ": " + e.Message + " " + trace.Split('\n')[0].Trim(), true);
 		}
 	}
 }

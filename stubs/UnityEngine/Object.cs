@@ -160,10 +160,12 @@ namespace UnityEngine
 		public void SendMessage(string methodName) { Messages.Send(this, methodName, null, false); }
 		public void SendMessage(string methodName, object value) { Messages.Send(this, methodName, value, true); }
 
-		// Active objects only; "A/B" walks down from an object named A.
+		// Active objects only; a name that holds no object as a whole is a path "A/B" down from A.
 		public static GameObject Find(string name)
 		{
 			string[] path = name.Trim('/').Split('/');
+			foreach (GameObject go in Scene.Live())
+				if (go.activeInHierarchy && go.name == name) return go;
 			foreach (GameObject go in Scene.Live())
 			{
 				if (!go.activeInHierarchy || go.name != path[0]) continue;

@@ -257,11 +257,11 @@ namespace UnityEngine
 
 	internal static class Messages
 	{
-		static readonly Dictionary<string, MethodInfo[]> cache = new Dictionary<string, MethodInfo[]>();
+		static readonly Dictionary<KeyValuePair<Type, string>, MethodInfo[]> cache = new Dictionary<KeyValuePair<Type, string>, MethodInfo[]>();
 
 		static MethodInfo[] Methods(Type type, string name)
 		{
-			string key = type.AssemblyQualifiedName + ":" + name;
+			KeyValuePair<Type, string> key = new KeyValuePair<Type, string>(type, name);
 			MethodInfo[] found;
 			if (cache.TryGetValue(key, out found)) return found;
 			List<MethodInfo> list = new List<MethodInfo>();

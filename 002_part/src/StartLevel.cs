@@ -50,6 +50,7 @@ public class StartLevel : MonoBehaviour {
 			
 			playerScript.GameOver = false;
 			playerScript.CanDamage = true;
+			MainCamera.enabled = true;
 		}
 	}
 }

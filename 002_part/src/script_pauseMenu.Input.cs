@@ -17,8 +17,6 @@ public partial class script_pauseMenu
 			}
 			else
 			{
-				playerScript.GameOver = false;
-				playerScript.CanJump = true;
 				CleanupObjects();
 			}
 			return;
@@ -83,23 +81,14 @@ public partial class script_pauseMenu
 
 	public virtual void CleanupObjects()
 	{
-		GameObject[] array = menuOptions;
-		foreach (GameObject gameObject in array)
-		{
-			UnityEngine.Object.Destroy(gameObject);
-		}
-		UnityEngine.Object.Destroy(backgroundTextureObjectClone);
-		UnityEngine.Object.Destroy(backgroundTextureObjectClone2);
-		UnityEngine.Object.Destroy(menuTitleClone);
-		UnityEngine.Object.Destroy(guiTextClone);
-		UnityEngine.Object.Destroy(livesUsedClone);
-		UnityEngine.Object.Destroy(livesUsedDisplayClone);
-		UnityEngine.Object.Destroy(brightDisplay);
-		// The next pause lays the options out from the top again.
+		CleanupObjectsQuit();
+		// Unlike quitting, resuming leaves the candle free and lays the next menu out from the top.
+		playerScript.GameOver = false;
+		playerScript.CanDamage = true;
+		playerScript.CanJump = true;
+		playerScript.CantMove = false;
 		yPos = 0.65f;
 		currentMenuSelection = 0;
-		Time.timeScale = 1f;
-		paused = false;
 		StartAllAudio();
 	}
 }

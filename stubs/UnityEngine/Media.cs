@@ -311,9 +311,10 @@ namespace UnityEngine
 		public int GetParticles(Particle[] particles) { return 0; }
 		public void SetParticles(Particle[] particles, int size) { }
 
+		// A clone of a playing system plays on awake, from the moment it is made.
 		internal override void OnCloned()
 		{
-			playing = false;
+			startedAt = Time.time;
 			paused = false;
 			stoppedAt = float.NegativeInfinity;
 		}

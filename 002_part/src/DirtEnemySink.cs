@@ -17,6 +17,7 @@ private Player playerScript;
 		player = GameObject.Find("Player");
 		playerScript = (Player)player.GetComponent("Player");
 		DestinationSpot = transform.FindChild("Sink");
+		DestinationSpot.parent = null;
 		// Origin is looked up under the root, not under this object.
 		OriginSpot = transform.parent.root.FindChild("Origin");
 		jumpTimesOrig = jumpTimes;

@@ -115,7 +115,7 @@ public static class Scenes
 		p.madFaceTexture = Art("Mad Face");
 		p.hurtFaceTexture = Art("Hurt Face");
 		p.bullet = Prefab("Bullet");
-		p.bullet.AddComponent<BoxCollider>().isTrigger = true;
+		p.bullet.AddComponent<BoxCollider>();
 		p.bullet.AddComponent<Rigidbody>().useGravity = false;
 		p.bullet.AddComponent<ParticleSystem>();
 		p.bullet.AddComponent<Light>();

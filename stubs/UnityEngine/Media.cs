@@ -392,7 +392,7 @@ namespace UnityEngine
 
 		public bool enabled { get { return isEnabled; } set { isEnabled = value; } }
 
-		// The renderer's own copy of its materials, made on first use as the engine does.
+		// The renderer's own copy of its materials, made on first use as the engine does; a scene may hold several.
 		public Material[] materials
 		{
 			get
@@ -403,6 +403,11 @@ namespace UnityEngine
 					instanced = true;
 				}
 				return shared;
+			}
+			set
+			{
+				shared = value;
+				instanced = true;
 			}
 		}
 

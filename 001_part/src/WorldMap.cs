@@ -34,6 +34,8 @@ public class WorldMap : MonoBehaviour {
 		spawn = GameObject.Find("Player Spawn");
 	}
 	
+	void Update () { MoveUpdate(); }
+	
 	// Handle PC player inputs to move the player (A, D or left/right)
 	void MoveUpdate() {
 		Vector3 addVelocity = Vector3.zero;

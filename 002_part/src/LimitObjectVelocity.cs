@@ -16,9 +16,7 @@ public class LimitObjectVelocity : MonoBehaviour {
 		if(rigidbody.velocity.magnitude > maxVeclocity)
 		{
 			Vector3 velocity = rigidbody.velocity;
-			velocity.x = maxVeclocity;
-			velocity.y = maxVeclocity;
-			velocity.z = maxVeclocity;
+			velocity = velocity.normalized * maxVeclocity;
 			rigidbody.velocity = velocity;
 		}
 		

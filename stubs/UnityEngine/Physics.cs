@@ -33,10 +33,12 @@ namespace UnityEngine
 		internal virtual Vector3 LocalCenter() { return Vector3.zero; }
 		internal virtual Vector3 LocalExtents() { return new Vector3(0.5f, 0.5f, 0.5f); }
 
+		// A character controller is a body of its own, never part of a parent's rigidbody.
 		internal Rigidbody attachedRigidbody
 		{
 			get
 			{
+				if (this is CharacterController) return null;
 				for (Transform t = transform; t != null; t = t.parentTransform)
 				{
 					Rigidbody r = t.go.rigidbody;

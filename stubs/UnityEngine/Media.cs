@@ -101,7 +101,7 @@ namespace UnityEngine
 		{
 			if (playing) timeValue += (Time.time - lastSync) * speedValue;
 			lastSync = Time.time;
-			if (playing && !Loops && Math.Abs(timeValue) >= length) playing = false;
+			if (playing && !Loops && (speedValue < 0 ? timeValue <= 0 : timeValue >= length)) playing = false;
 		}
 
 		bool Loops
@@ -311,10 +311,12 @@ namespace UnityEngine
 		public int GetParticles(Particle[] particles) { return 0; }
 		public void SetParticles(Particle[] particles, int size) { }
 
+		// A new instance plays at once, as the engine's play-on-awake default does.
 		internal override void OnCloned()
 		{
-			playing = false;
+			playing = true;
 			paused = false;
+			startedAt = Time.time;
 			stoppedAt = float.NegativeInfinity;
 		}
 	}

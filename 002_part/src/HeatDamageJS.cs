@@ -52,7 +52,6 @@ public class HeatDamageJS : UnityEngine.MonoBehaviour
 			// While the player stays inside, drain repeats every 3 seconds until OnTriggerExit
 			// cancels it.
 			InvokeRepeating("drain", ((int)0), ((int)3));
-			drain();
 			yield return new UnityEngine.WaitForSeconds(damageRate);
 			damageAgain = ((bool)true);
 		}

@@ -74,7 +74,7 @@ public class Rain : MonoBehaviour
 			transform.position = Vector3.MoveTowards(transform.position, cloudDestination.position, cloudSpeed / 100);
 		}
 		// When the drop reaches rainDestination, Pause resets it under the cloud.
-		if (bgo.localPosition == rainDestination)
+		if (bgo.localPosition == rainDestination && bgo.collider.enabled)
 		{
 			StartCoroutine(Pause());
 		}

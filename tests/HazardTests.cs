@@ -222,7 +222,7 @@ public class HazardTests
 	[Fact]
 	public void J20_Lava()
 	{
-		Player p = Candle();
+		Candle();
 		// The flood: the candle steps into the lava's trigger; the lavafall pours, the door slams, the lava rises.
 		GameObject lava = Scenes.Obj("Lava", 0, -6);
 		Scenes.Obj("Destination", 0, -2, lava);

@@ -1,0 +1,449 @@
+using UnityEngine;
+using Xunit;
+
+// J37-J42: switches, doors, platforms, the minecart, cannons and the balloon, each driven by the candle.
+public class ContraptionTests
+{
+	// A floor, the following camera and the candle standing at x.
+	static Player Stage(float x = 0)
+	{
+		Host.Reset();
+		Scenes.Box("Floor", 0, -1, 400, 2);
+		Scenes.Camera().AddComponent<CameraAttributes>();
+		return Scenes.Player(x, 1);
+	}
+
+	static CameraAttributes Cam { get { return GameObject.FindWithTag("MainCamera").GetComponent<CameraAttributes>(); } }
+
+	// Holds a button for the seconds given, then lets go.
+	static void Hold(string button, float seconds)
+	{
+		Host.Press(button, -1);
+		Host.Run(seconds);
+		Host.Release(button);
+	}
+
+	// A trigger with a "Hint 3D" child whose renderer shows the button picture.
+	static GameObject Station(string name, float x, float y, float w, float h)
+	{
+		GameObject go = Scenes.Box(name, x, y, w, h, true);
+		Scenes.Obj("Hint 3D", x, y + 2, go).AddComponent<MeshRenderer>();
+		return go;
+	}
+
+	// Walks until the candle passes x, lets go and lets it come to rest.
+	static void WalkTo(Player p, float x)
+	{
+		bool right = x > p.transform.position.x;
+		string button = right ? "Move Right" : "Move Left";
+		Host.Press(button, -1);
+		for (int i = 0; i < 1000 && (right ? p.transform.position.x < x : p.transform.position.x > x); i++) Host.Frame();
+		Host.Release(button);
+		Host.Run(0.2f);
+	}
+
+	static Renderer Hint(GameObject station) { return station.transform.FindChild("Hint 3D").renderer; }
+
+	[Fact]
+	public void J37_SwitchesAndContraptions()
+	{
+		Player p = Stage();
+		GameObject brazier = Station("Brazier", 3, 1, 2, 2);
+		Scenes.Sound(brazier, "Brazier");
+		GameObject flame = Scenes.Obj("Flame", 3, 2, brazier);
+		flame.AddComponent<ParticleSystem>();
+		flame.AddComponent<Light>().enabled = false;
+		ActivationSwitch sw = brazier.AddComponent<ActivationSwitch>();
+		sw.activeSound = Scenes.Clip("Switch On");
+		sw.pcButton = Scenes.Art("PC Button");
+		sw.xboxButton = Scenes.Art("Xbox Button");
+
+		GameObject gate = Scenes.Obj("Gate", 40, 2);
+		gate.AddComponent<activateObject>();
+		Scenes.Obj("Destination", 40, 6, gate);
+		gate.AddComponent<MoveObject>().Speed = 2;
+		GameObject bookcase = Scenes.Obj("Bookcase", 44, 1);
+		bookcase.AddComponent<Animation>()["Bookcase Move Animation"].length = 2;
+		Scenes.Sound(bookcase, "Bookcase Slide");
+		bookcase.AddComponent<ParticleSystem>();
+		bookcase.AddComponent<activateObject>();
+		bookcase.AddComponent<bookcaseMove>();
+		GameObject panel = Scenes.Obj("Floor Panel", 48, 0);
+		panel.AddComponent<Animation>()["Hidden Floor Panel Anim"].length = 2;
+		Scenes.Sound(panel, "Panel Slide");
+		Light panelLight = Scenes.Obj("Light", 48, 1, panel).AddComponent<Light>();
+		panelLight.enabled = false;
+		panel.AddComponent<activateObject>();
+		panel.AddComponent<hiddenFloorPanelOpen>();
+		sw.object1 = gate;
+		sw.object2 = bookcase;
+		sw.object3 = panel;
+
+		GameObject hole = Scenes.Box("Hole", -6, 2, 1.5f, 1.5f, true);
+		Scenes.Sound(hole, "Hole Hit");
+		Scenes.Particles("Light", hole);
+		ActivationHole act = hole.AddComponent<ActivationHole>();
+		act.object1 = gate;
+		act.object2 = bookcase;
+
+		GameObject bridge = Scenes.Box("Bridge", 10, 4, 2, 0.5f);
+		GameObject block = Scenes.Box("Crumble Block", 14, 4, 2, 0.5f);
+		TriggerEnable reveal = Scenes.Box("Reveal Trigger", 8, 1, 2, 2, true).AddComponent<TriggerEnable>();
+		reveal.activateSound = Scenes.Sound(reveal.gameObject, "Reveal");
+		reveal.object1 = bridge;
+		TriggerDisappear trap = Scenes.Box("Trap Trigger", 12, 1, 2, 2, true).AddComponent<TriggerDisappear>();
+		trap.activateSound = Scenes.Sound(trap.gameObject, "Crumble");
+		trap.cube1 = block;
+		GameObject ev = Scenes.Box("Event Trigger", 16, 1, 2, 2, true);
+		GameObject burst = Scenes.Particles("Event", ev).gameObject;
+		burst.SetActive(false);
+		ev.AddComponent<TurnOnTrigger>();
+		GameObject tile = Scenes.Box("Glow Floor", 21, 1, 2, 2, true);
+		tile.AddComponent<MeshRenderer>().material.mainTexture = Scenes.Art("Dark Tile");
+		tile.AddComponent<TextureChangeTrigger>().texture2 = Scenes.Art("Lit Tile");
+
+		// Walk to the brazier: the keyboard hint shows; Burn lights it and the camera visits the gate.
+		Hold("Move Right", 0.3f);
+		Host.Run(0.3f);
+		Assert.True(Hint(brazier).enabled);
+		Assert.Equal("PC Button", Hint(brazier).material.mainTexture.name);
+		Host.Press("Burn");
+		Host.Run(0.1f);
+		Assert.Contains("Switch On", Host.Sounds);
+		Assert.True(flame.light.enabled);
+		Assert.True(p.GameOver);
+		Host.Run(1.6f);
+		Assert.Equal(gate.transform, Cam.target);
+		Host.Run(1f);
+		Assert.True(gate.GetComponent<activateObject>().activate);
+		Assert.True(bookcase.animation.IsPlaying("Bookcase Move Animation"));
+		Assert.True(panelLight.enabled);
+		Assert.Contains("Panel Slide", Host.Sounds);
+		Host.Run(4f);
+		Assert.Equal(new Vector3(40, 6, 0), gate.transform.position);
+		Assert.Equal(p.transform, Cam.target);
+		Assert.False(p.GameOver);
+		Assert.Equal(0.2f, Cam.smoothTime, 4);
+		Host.Run(3f);
+		Assert.False(panelLight.enabled);
+
+		// A fireball into the hole turns everything back off: the gate slides home.
+		Hold("Move Left", 0.3f);
+		Host.Run(0.3f);
+		Host.Press("Shoot");
+		Host.Run(0.5f);
+		Assert.Contains("Hole Hit", Host.Sounds);
+		Assert.True(p.GameOver);
+		Host.Run(2.4f);
+		Assert.False(gate.GetComponent<activateObject>().activate);
+		Assert.True(bookcase.animation["Bookcase Move Animation"].speed < 0);
+		Host.Run(3f);
+		Assert.Equal(new Vector3(40, 2, 0), gate.transform.position);
+		Assert.False(p.GameOver);
+
+		// The level's event triggers: a bridge appears, a block crumbles, a burst shows, the floor lights.
+		Assert.False(bridge.active);
+		Hold("Move Right", 1.55f);
+		Assert.True(bridge.active);
+		Assert.True(block == null);
+		Assert.Contains("Reveal", Host.Sounds);
+		Assert.Contains("Crumble", Host.Sounds);
+		Assert.True(burst.active);
+		Hold("Move Right", 0.5f);
+		Assert.False(burst.active);
+		Assert.Equal("Lit Tile", tile.renderer.material.mainTexture.name);
+		Hold("Move Right", 0.3f);
+		Assert.Equal("Dark Tile", tile.renderer.material.mainTexture.name);
+	}
+
+	[Fact]
+	public void J38_DoorsSecretEntrancesDrawbridge()
+	{
+		Player p = Stage();
+		BabyCandleLight.babyCandlesLit = 0;
+		FadeInOut fade = Cam.GetComponent<FadeInOut>();
+
+		GameObject sliding = Scenes.Box("Sliding Door", 4, 1, 1, 2, true);
+		Door_Open slide = sliding.AddComponent<Door_Open>();
+		slide.DestinationSpot = Scenes.Obj("Destination", 4, 3, sliding).transform;
+		slide.OriginSpot = Scenes.Obj("Origin", 4, 1, sliding).transform;
+		slide.Trigger = Scenes.Obj("Trigger", 4, 1, sliding).transform;
+
+		GameObject trap = Scenes.Box("Door Trap", 10, 1, 2, 2, true);
+		Scenes.Sound(trap, "Door Slam");
+		Scenes.Box("Door", 7, 5, 1, 2).transform.parent = trap.transform;
+		Scenes.Obj("Destination", 7, 1, trap);
+		ParticleSystem dust = Scenes.Particles("Door Particle", trap);
+		trap.AddComponent<DoorClose>();
+
+		GameObject drawbridge = Scenes.Obj("Drawbridge", 20, 3);
+		drawbridge.AddComponent<Animation>()["Drawbridge Lower"].length = 4;
+		Scenes.Sound(drawbridge, "Bridge Chains");
+		GameObject lever = Station("Bridge Lever", 16, 1, 2, 2);
+		lever.transform.parent = drawbridge.transform;
+		lever.AddComponent<AudioSource>();
+		ParticleSystem leverFlame = Scenes.Particles("Flame", lever);
+		DrawBridgeActivate bridge = lever.AddComponent<DrawBridgeActivate>();
+		bridge.activeSound = Scenes.Clip("Lever");
+		bridge.keyboardButton = Scenes.Art("Keyboard Button");
+
+		TorchLight[] torches = new TorchLight[3];
+		for (int i = 0; i < 3; i++)
+		{
+			torches[i] = Scenes.Obj("torch" + (i + 1), 60 + i).AddComponent<TorchLight>();
+			torches[i].enabled = false;
+		}
+		GameObject locked = Scenes.Box("Locked Door", 24, 1, 2, 2, true);
+		locked.AddComponent<AudioSource>();
+		locked.AddComponent<OpenDoor>().doorLocked = Scenes.Clip("Door Locked");
+		GameObject temple = Scenes.Box("Temple Door", 28, 1, 2, 2, true);
+		temple.AddComponent<Animation>()["in-open-slowly"].length = 3;
+		OpenDoorTemple templeDoor = temple.AddComponent<OpenDoorTemple>();
+		templeDoor.DoorOpen = Scenes.Clip("Temple Door Open");
+		templeDoor.MapMessageBefore1 = Scenes.Text("Torch Message", "Light the three torches", true);
+
+		GameObject entrance = Scenes.Box("Temple Entrance", 34, 1, 2, 2, true);
+		Scenes.Sound(entrance, "Button Popup");
+		GameObject button = Scenes.Obj("Button", 34, 3, entrance);
+		button.AddComponent<MeshRenderer>();
+		AnimationState popup = button.AddComponent<Animation>()["Temple Button Popup Animation"];
+		entrance.AddComponent<TorchTempleEntrance>().templePosition = Scenes.Obj("Temple Inside", 70, 1).transform;
+		GameObject exit = Scenes.Box("Temple Exit", 74, 1, 2, 2, true);
+		Scenes.Obj("Button", 74, 3, exit).AddComponent<MeshRenderer>().gameObject.AddComponent<Animation>();
+		exit.AddComponent<activateObject>();
+		SecretEntrance secret = exit.AddComponent<SecretEntrance>();
+		secret.entrance = false;
+		secret.templePosition = Scenes.Obj("Temple Outside", 38, 1).transform;
+
+		GameObject treasure = Scenes.Obj("Treasure Door", 50, 2);
+		treasure.AddComponent<Animation>()["Treasure Door Open"].length = 2;
+		Light treasureLight = Scenes.Obj("Door Light", 50, 3, treasure).AddComponent<Light>();
+		treasureLight.enabled = false;
+		treasure.AddComponent<OpenDoorTreasure>().DoorOpen = Scenes.Clip("Treasure Door Open");
+
+		// Walking by: the sliding door rises half a unit and drops back; the trap door slams shut behind.
+		WalkTo(p, 4);
+		Assert.Equal(1.5f, sliding.transform.position.y, 3);
+		WalkTo(p, 10);
+		Assert.Equal(1f, sliding.transform.position.y, 3);
+		Host.Run(0.5f);
+		Transform door = trap.transform.FindChild("Door");
+		Assert.Equal(new Vector3(7, 1, 0), door.position);
+		Assert.Contains("Door Slam", Host.Sounds);
+		Assert.True(dust.isPlaying);
+		// The candle melts out: the trap door opens again and the candle comes back past it.
+		GameObject.Find("Player Spawn").transform.position = new Vector3(12, 1, 0);
+		p.healthCur = 0.1f;
+		Host.Run(3f);
+		Assert.Equal(new Vector3(7, 5, 0), door.position);
+		Assert.False(p.bIsDead);
+
+		// The drawbridge lever: Burn lowers the bridge while the camera watches it.
+		WalkTo(p, 16);
+		Assert.True(Hint(lever).enabled);
+		Assert.Equal("Keyboard Button", Hint(lever).material.mainTexture.name);
+		Host.Press("Burn");
+		Host.Run(0.1f);
+		Assert.True(leverFlame.isPlaying);
+		Assert.Contains("Lever", Host.Sounds);
+		Assert.True(p.GameOver);
+		Host.Run(1.5f);
+		Assert.Equal(drawbridge.transform, Cam.target);
+		Host.Run(1f);
+		Assert.True(drawbridge.animation.IsPlaying("Drawbridge Lower"));
+		Assert.Contains("Bridge Chains", Host.Sounds);
+		Host.Run(5f);
+		Assert.Equal(p.transform, Cam.target);
+		Assert.False(p.GameOver);
+
+		// Torch doors: locked while the torches are out, open once all three are lit.
+		WalkTo(p, 24);
+		Host.Run(0.3f);
+		Assert.Equal(2, Host.Sounds.FindAll(s => s == "Door Locked").Count);
+		WalkTo(p, 28);
+		Assert.Contains("Light the three torches", Host.ScreenText());
+		Assert.False(temple.animation.isPlaying);
+		foreach (TorchLight t in torches) t.OpenChest = true;
+		WalkTo(p, 21);
+		Assert.DoesNotContain("Light the three torches", Host.ScreenText());
+		WalkTo(p, 28);
+		Assert.True(temple.animation.IsPlaying("in-open-slowly"));
+		Assert.Contains("Temple Door Open", Host.Sounds);
+		Assert.Equal(2, Host.Sounds.FindAll(s => s == "Door Locked").Count);
+	
+		// The temple entrance: the button pops up, Move Up fades out and takes the candle inside.
+		WalkTo(p, 34);
+		Assert.Equal(1f, popup.speed);
+		Assert.Contains("Button Popup", Host.Sounds);
+		Hold("Move Up", 0.3f);
+		Assert.True(p.GameOver);
+		Assert.True(fade.alpha > 0.2f);
+		Host.Run(0.3f);
+		Assert.Equal(70f, p.transform.position.x, 3);
+		Host.Run(1.5f);
+		Assert.False(p.GameOver);
+		Assert.Equal(0f, fade.alpha);
+
+		// The secret way out works only once its switch has turned it on.
+		WalkTo(p, 74);
+		Hold("Move Down", 0.3f);
+		Host.Run(1f);
+		Assert.True(p.transform.position.x > 73);
+		exit.SendMessage("activateYes", true);
+		Hold("Move Down", 0.3f);
+		Host.Run(1f);
+		Assert.Equal(38f, p.transform.position.x, 3);
+
+		// Five lost candles lit: the treasure door opens in a faded cut away from the candle and back.
+		BabyCandleLight.babyCandlesLit = 5;
+		Host.Run(0.1f);
+		Assert.True(p.GameOver);
+		Host.Run(1.5f);
+		Assert.True(treasureLight.enabled);
+		Assert.Equal(treasure.transform, Cam.target);
+		Host.Run(0.5f);
+		Assert.True(treasure.animation.IsPlaying("Treasure Door Open"));
+		Host.Run(5f);
+		Assert.Equal(p.transform, Cam.target);
+		Assert.False(p.GameOver);
+		Assert.False(treasureLight.enabled);
+		BabyCandleLight.babyCandlesLit = 0;
+	}
+
+	[Fact]
+	public void J39_MovingPlatformsCallBoxesBelts()
+	{
+		Player p = Stage();
+		// The lift: rises to its Destination, is called back by the box, carries the candle up.
+		GameObject lift = Scenes.Obj("Lift", -8, -0.25f);
+		Scenes.Sound(lift, "Lift Hum").loop = true;
+		Scenes.Box("Platform Collision", -8, -0.25f, 3, 0.5f).transform.parent = lift.transform;
+		Scenes.Obj("Destination", -8, 5.75f, lift);
+		GameObject stick = Scenes.Box("Stick", -8, 0.75f, 2, 1, true);
+		stick.transform.parent = lift.transform;
+		stick.AddComponent<Stick>();
+		GameObject sensor = Scenes.Box("Sensor", -8, 0.5f, 2, 1, true);
+		sensor.transform.parent = lift.transform;
+		sensor.AddComponent<PlatformCollisionReverseDirectionCheck>();
+		PlatformCall[] boxes = new PlatformCall[2];
+		for (int i = 0; i < 2; i++)
+		{
+			GameObject box = Station("Call Box " + (i + 1), i == 0 ? -4 : -13, i == 0 ? 1 : 7, 2, 2);
+			box.transform.parent = lift.transform;
+			box.AddComponent<AudioSource>();
+			boxes[i] = box.AddComponent<PlatformCall>();
+			boxes[i].platform = lift;
+			boxes[i].activeSound = Scenes.Clip("Call Bell");
+		}
+		MovePlat plat = lift.AddComponent<MovePlat>();
+		plat.Speed = 4;
+		plat.waitTime = 100;
+		Scenes.Box("Ledge", -13, 5, 6, 2);
+
+		// The raft waits for its switch.
+		GameObject raft = Scenes.Obj("Raft", 8, 3);
+		Scenes.Sound(raft, "Raft Paddle");
+		Scenes.Obj("Destination", 14, 3, raft);
+		Scenes.Obj("Activate Box", 6, 1, raft);
+		GameObject raftFlame = Scenes.Particles("Raft Flame", raft).gameObject;
+		raftFlame.AddComponent<Light>().enabled = false;
+		MovePlatTurnOn turnOn = raft.AddComponent<MovePlatTurnOn>();
+		turnOn.Speed = 3;
+		turnOn.waitTime = 1;
+		turnOn.DestinationSpot = raft.transform.FindChild("Destination");
+		turnOn.ActivateBox = raft.transform.FindChild("Activate Box");
+		turnOn.flame = raftFlame.transform;
+		GameObject raftSwitch = Station("Raft Switch", 6, 1, 2, 2);
+		raftSwitch.AddComponent<AudioSource>();
+		PlatformCallActivate activate = raftSwitch.AddComponent<PlatformCallActivate>();
+		activate.platform = raft;
+		activate.activeSound = Scenes.Clip("Raft Start");
+
+		GameObject belt = Scenes.Box("Conveyor Belt", 20, 0.5f, 4, 1, true);
+		belt.AddComponent<MeshRenderer>();
+		belt.AddComponent<ConveyorBelt>().beltSpeed = 3;
+		GameObject crate = Scenes.Box("TNT - Conveyor Belt", 21.5f, 0.5f, 1, 1);
+		crate.AddComponent<Rigidbody>();
+
+		// Platforms that run on their own: a ferry between end stops, a shuttle, a wheel lift, a wheel car.
+		GameObject ferry = Scenes.Obj("Ferry", 40, 4);
+		GameObject deck = Scenes.Box("Platform", 40, 4, 2, 0.5f);
+		deck.transform.parent = ferry.transform;
+		deck.AddComponent<Rigidbody>().useGravity = false;
+		foreach (float x in new[] { 36f, 44f })
+			Scenes.Box("Stop", x, 4, 1, 1, true).AddComponent<PlatformSwitchDirection>().transform.parent = ferry.transform;
+		MovePlatNEW ferryMove = ferry.AddComponent<MovePlatNEW>();
+		ferryMove.Platform = deck.transform;
+		ferryMove.Speed = new Vector2(2, 0);
+		ferryMove.Pause = 0.5f;
+		GameObject shuttle = Scenes.Obj("Shuttle", 50, 4);
+		MeshRenderer marker = Scenes.Obj("Destination", 54, 4, shuttle).AddComponent<MeshRenderer>();
+		shuttle.AddComponent<PlatformMoveAuto>().Speed = 2;
+		GameObject wheelLift = Scenes.Obj("Wheel Lift", 60, 0);
+		Scenes.Obj("Destination", 60, 4, wheelLift);
+		wheelLift.AddComponent<Animation>()["Wheel Spin"].wrapMode = WrapMode.Loop;
+		PlatformMoveNEW wheel = wheelLift.AddComponent<PlatformMoveNEW>();
+		wheel.speed = 2;
+		wheel.waitTop = 1;
+		wheel.waitBottom = 1;
+		GameObject car = Scenes.Obj("Wheel Car", 70, 4);
+		MovingPlatform_Rotating rotating = car.AddComponent<MovingPlatform_Rotating>();
+		rotating.distance = Scenes.Obj("Pivot", 70, 0).transform;
+		rotating.Speed = 1;
+
+		Host.Run(0.9f);
+		Assert.Equal(66f, car.transform.position.x, 1);
+		Assert.Equal(0f, car.transform.position.y, 1);
+		Assert.Equal(1.8f, wheelLift.transform.position.y, 1);
+		Assert.Equal(-1f, wheelLift.animation["Wheel Spin"].speed);
+		Assert.Equal(51.8f, shuttle.transform.position.x, 1);
+		Assert.False(marker.enabled);
+		Host.Run(0.6f);
+		Assert.Equal(0f, deck.rigidbody.velocity.x);
+		Assert.Equal(42.5f, deck.transform.position.x, 1);
+		Host.Run(2f);
+		Assert.Equal(-2f, deck.rigidbody.velocity.x);
+		Assert.True(deck.transform.position.x < 42);
+		Assert.Equal(51f, shuttle.transform.position.x, 1);
+		Assert.Equal(3f, wheelLift.transform.position.y, 0);
+		Assert.Equal(1f, wheelLift.animation["Wheel Spin"].speed);
+
+		// The lift waits at the top until call box 1 brings it down; stepping on sends it up again.
+		Assert.Equal(5.75f, lift.transform.position.y, 3);
+		WalkTo(p, -4);
+		Assert.True(Hint(boxes[0].gameObject).enabled);
+		Host.Press("Burn");
+		Host.Run(1.7f);
+		Assert.Contains("Call Bell", Host.Sounds);
+		Assert.Equal(-0.25f, lift.transform.position.y, 3);
+		WalkTo(p, -8);
+		Assert.Equal(stick.transform, p.transform.parent);
+		Assert.True(p.playerIsOnPlatform);
+		Assert.True(lift.audio.isPlaying);
+		Host.Run(1.6f);
+		Assert.Equal(5.75f, lift.transform.position.y, 3);
+		Assert.Equal(7f, p.transform.position.y, 1);
+		WalkTo(p, -12.5f);
+		Assert.Null(p.transform.parent);
+		Assert.False(p.playerIsOnPlatform);
+		Assert.False(lift.audio.isPlaying);
+
+		// The raft switch wakes the raft: its flame lights and it sets off.
+		WalkTo(p, 6);
+		Assert.True(Hint(raftSwitch).enabled);
+		Assert.Equal(8f, raft.transform.position.x);
+		Host.Press("Burn");
+		Host.Run(1f);
+		Assert.Contains("Raft Start", Host.Sounds);
+		Assert.True(raftFlame.light.enabled);
+		Assert.Equal(11f, raft.transform.position.x, 0);
+		Assert.False(Hint(raftSwitch).enabled);
+
+		// The belt carries the standing candle and the crate along.
+		WalkTo(p, 18);
+		float x0 = p.transform.position.x;
+		Host.Run(0.5f);
+		Assert.True(p.transform.position.x > x0 + 1);
+		Assert.Equal(3f, crate.rigidbody.velocity.x);
+	}
+}

@@ -37,7 +37,7 @@ public class ContraptionTests
 		bool right = x > p.transform.position.x;
 		string button = right ? "Move Right" : "Move Left";
 		Host.Press(button, -1);
-		for (int i = 0; i < 1000 && (right ? p.transform.position.x < x : p.transform.position.x > x); i++) Host.Frame();
+		for (int i = 0; i < 300 && (right ? p.transform.position.x < x : p.transform.position.x > x); i++) Host.Frame();
 		Host.Release(button);
 		Host.Run(0.2f);
 	}
@@ -445,5 +445,180 @@ public class ContraptionTests
 		Host.Run(0.5f);
 		Assert.True(p.transform.position.x > x0 + 1);
 		Assert.Equal(3f, crate.rigidbody.velocity.x);
+	}
+
+	[Fact]
+	public void J40_MinecartRide()
+	{
+		Player p = Stage();
+		GameObject cart = Station("Minecart", 6, 1, 2, 2);
+		Scenes.Sound(cart, "Cart Rumble").loop = true;
+		Scenes.Box("Platform Collision", 6, -0.25f, 3, 0.5f).transform.parent = cart.transform;
+		GameObject seat = Scenes.Box("Seat", 6, 0.75f, 2, 1, true);
+		seat.transform.parent = cart.transform;
+		seat.AddComponent<Stick>();
+		Scenes.Obj("Right Bounds", 16, 1, cart).AddComponent<MeshRenderer>();
+		Scenes.Obj("Left Bounds", 2, 1, cart).AddComponent<MeshRenderer>();
+		Scenes.Obj("Model", 6, 1, cart).AddComponent<Animation>()["Kart Animation"].wrapMode = WrapMode.Loop;
+		MinecartController mc = cart.AddComponent<MinecartController>();
+		mc.Speed = 5;
+		mc.keyboardButton = Scenes.Art("Keyboard Burn");
+		mc.cartLightL = Scenes.Obj("Light L", 5, 1, cart).transform;
+		mc.cartLightR = Scenes.Obj("Light R", 7, 1, cart).transform;
+		ParticleSystem[] wheels = new ParticleSystem[4];
+		for (int i = 0; i < 4; i++) wheels[i] = Scenes.Particles("Wheel " + i, cart);
+		mc.wheel1 = wheels[0].transform;
+		mc.wheel2 = wheels[1].transform;
+		mc.wheel3 = wheels[2].transform;
+		mc.wheel4 = wheels[3].transform;
+		Animation kart = cart.transform.FindChild("Model").animation;
+
+		// Climbing in: the candle can't walk and the hint shows the keyboard button.
+		Host.Run(0.1f);
+		Assert.False(Hint(cart).gameObject.active);
+		WalkTo(p, 4.6f);
+		float offset = p.transform.position.x - cart.transform.position.x;
+		Assert.True(p.CantMove);
+		Assert.True(Hint(cart).gameObject.active);
+		Assert.Equal("Keyboard Burn", Hint(cart).material.mainTexture.name);
+
+		// Burn and right: the cart rolls right with the candle, its right light on and the wheels sparking.
+		Host.Press("Burn", -1);
+		Hold("Move Right", 1f);
+		Assert.Equal(11f, cart.transform.position.x, 1);
+		Assert.InRange(p.transform.position.x - cart.transform.position.x - offset, -0.1f, 0.1f);
+		Assert.True(mc.cartLightR.gameObject.active);
+		Assert.False(mc.cartLightL.gameObject.active);
+		Assert.True(kart.IsPlaying("Kart Animation"));
+		Assert.Equal(-8f, kart["Kart Animation"].speed);
+		Assert.True(cart.audio.isPlaying);
+		Assert.True(wheels[3].isPlaying);
+		Host.Run(0.1f);
+		Assert.False(kart.isPlaying);
+		Assert.False(cart.audio.isPlaying);
+		Assert.False(wheels[0].isPlaying);
+		// It stops at the bounds; left drives it back.
+		Hold("Move Right", 2f);
+		Assert.Equal(16f, cart.transform.position.x);
+		Hold("Move Left", 0.5f);
+		Host.Release("Burn");
+		Assert.Equal(13.5f, cart.transform.position.x, 1);
+		Assert.True(mc.cartLightL.gameObject.active);
+		Assert.Equal(8f, kart["Kart Animation"].speed);
+		Host.Run(1.5f);
+		Assert.False(Hint(cart).gameObject.active);
+
+		// Jumping out gives the candle back its legs.
+		Host.Press("Jump");
+		Hold("Move Left", 0.6f);
+		Assert.False(p.CantMove);
+		Assert.Null(p.transform.parent);
+		Assert.False(mc.cartLightL.gameObject.active);
+		Assert.True(p.transform.position.x < 11);
+	}
+
+	static int Count(string sound) { return Host.Sounds.FindAll(s => s == sound).Count; }
+
+	[Fact]
+	public void J41_Cannons()
+	{
+		Player p = Stage();
+		GameObject ball = Scenes.Prefab("Cannon Ball");
+		ball.AddComponent<BoxCollider>().size = new Vector3(0.5f, 0.5f, 0.5f);
+		ball.AddComponent<Rigidbody>();
+		ball.AddComponent<CannonBallDestroyObject>();
+		ball.AddComponent<DestroyTimer>().time = 2;
+
+		// A mortar that a switch turns on; it lobs shots while the candle is in range.
+		GameObject mortar = Scenes.Obj("Mortar", -8, 1);
+		Scenes.Sound(mortar, "Mortar Boom");
+		mortar.AddComponent<activateObject>();
+		Scenes.Obj("Cannon Trigger", -8, 1, mortar);
+		GameObject mortarLight = Scenes.Particles("Light", mortar).gameObject;
+		mortarLight.AddComponent<Light>().enabled = false;
+		Cannon cannon = mortar.AddComponent<Cannon>();
+		cannon.bullet = ball;
+		cannon.fireRange = 6;
+
+		// A ground cannon aimed right, and a wall it can blast away.
+		GameObject ground = Station("Ground Cannon", 4, 1, 2, 2);
+		Scenes.Sound(ground, "Cannon Boom");
+		GameObject barrel = Scenes.Box("Cannon", 4, 3, 1, 1);
+		barrel.transform.parent = ground.transform;
+		ParticleSystem groundFire = Scenes.Particles("Fire", ground);
+		Scenes.Particles("Smoke", ground);
+		Scenes.Obj("Light", 4, 3, ground);
+		GameObject crank = Scenes.Obj("Cannon Angle R", 4, 3, ground);
+		Scenes.Sound(crank, "Crank");
+		CannonFireGround gun = ground.AddComponent<CannonFireGround>();
+		gun.bullet = ball;
+		gun.bulletSpeedR = new Vector2(10, 5);
+		GameObject wall = Scenes.Box("TNT Wall", 14, 3, 1, 6);
+		wall.tag = "TNTDestroy";
+
+		// A twin cannon that fires to either side.
+		GameObject twin = Scenes.Obj("Twin Cannon", 22, 3);
+		ParticleSystem left = Scenes.Particles("Cannon Left", twin);
+		left.transform.position = new Vector3(20.5f, 3, 0);
+		Scenes.Particles("Cannon Right", twin).transform.position = new Vector3(23.5f, 3, 0);
+		GameObject seat = Station("Cannon Seat", 22, 1, 2, 2);
+		seat.transform.parent = twin.transform;
+		Scenes.Sound(seat, "Twin Boom");
+		Scenes.Sound(Scenes.Obj("Cannon Angle L", 22, 3, seat), "Crank");
+		Scenes.Sound(Scenes.Obj("Cannon Angle R", 22, 3, seat), "Crank");
+		CannonFire twinGun = seat.AddComponent<CannonFire>();
+		twinGun.bullet = ball;
+		twinGun.bulletSpeedL = new Vector2(-10, 8);
+		twinGun.bulletSpeedR = new Vector2(10, 8);
+
+		// The mortar keeps still until switched on, then fires once a second at a candle within range.
+		Host.Run(1f);
+		Assert.Equal(0, Count("Mortar Boom"));
+		mortar.SendMessage("activateYes", true);
+		Assert.True(mortarLight.light.enabled);
+		Host.Run(1f);
+		Assert.Equal(0, Count("Mortar Boom"));
+		WalkTo(p, -2.5f);
+		Host.Run(1f);
+		Assert.Equal(2, Count("Mortar Boom"));
+		Assert.NotNull(GameObject.Find("Cannon Ball(Clone)"));
+		mortar.SendMessage("activateNo", true);
+		Assert.False(mortarLight.light.enabled);
+		Host.Run(2f);
+		Assert.Equal(2, Count("Mortar Boom"));
+
+		// At the ground cannon the candle can't walk or throw fire; up raises the aim, Shoot blasts the wall.
+		WalkTo(p, 3.5f);
+		Assert.True(p.CantMove);
+		Assert.False(p.candleFire);
+		Assert.True(crank.active);
+		Host.Press("Move Up");
+		Host.Run(0.2f);
+		Assert.Equal(6f, gun.bulletSpeedR.y);
+		Assert.Equal(2f, crank.transform.eulerAngles.z, 2);
+		Host.Press("Shoot");
+		Host.Run(0.1f);
+		Assert.Contains("Cannon Boom", Host.Sounds);
+		Assert.True(groundFire.isPlaying);
+		Host.Run(1f);
+		Assert.True(wall == null);
+		Host.Run(2f);
+
+		// Off the cannon and on through the gap to the twin cannon, which fires left when asked.
+		Host.Press("Jump");
+		WalkTo(p, 21.5f);
+		Assert.True(p.CantMove);
+		Assert.True(p.candleFire == false);
+		Host.Press("Move Left", -1);
+		Host.Run(0.1f);
+		Assert.True(seat.transform.FindChild("Cannon Angle L").gameObject.active);
+		Host.Press("Shoot");
+		Host.Run(0.1f);
+		Host.Release("Move Left");
+		Assert.Contains("Twin Boom", Host.Sounds);
+		Assert.True(left.isPlaying);
+		Rigidbody shot = GameObject.Find("Cannon Ball(Clone)").rigidbody;
+		Assert.True(shot.velocity.x < -9);
+		Assert.True(shot.transform.position.x < 21);
 	}
 }

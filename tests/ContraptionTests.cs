@@ -5,10 +5,10 @@ using Xunit;
 public class ContraptionTests
 {
 	// A floor, the following camera and the candle standing at x.
-	static Player Stage(float x = 0)
+	static Player Stage(float x = 0, bool floor = true)
 	{
 		Host.Reset();
-		Scenes.Box("Floor", 0, -1, 400, 2);
+		if (floor) Scenes.Box("Floor", 0, -1, 400, 2);
 		Scenes.Camera().AddComponent<CameraAttributes>();
 		return Scenes.Player(x, 1);
 	}
@@ -620,5 +620,230 @@ public class ContraptionTests
 		Rigidbody shot = GameObject.Find("Cannon Ball(Clone)").rigidbody;
 		Assert.True(shot.velocity.x < -9);
 		Assert.True(shot.transform.position.x < 21);
+	}
+
+	[Fact]
+	public void J42_BalloonRidesAndSky()
+	{
+		// Ground with a pit at 8..12 where the balloon's basket sits flush with the ground.
+		Player p = Stage(0, false);
+		p.healthMax = 100;
+		p.DamageParticleSystem.loop = false;
+		Scenes.Box("Ground", -42, -1, 100, 2);
+		Scenes.Box("Pit", 10, -2, 4, 2);
+		Scenes.Box("Far Ground", 62, -1, 100, 2);
+		Cam.gameObject.AddComponent<Animation>()["Shake"].length = 0.5f;
+		FadeInOut fade = Cam.GetComponent<FadeInOut>();
+
+		GameObject hint = Station("Horn Hint", 2, 1, 1, 2);
+		BalloonHint horn = hint.AddComponent<BalloonHint>();
+		horn.button = Scenes.Art("Keyboard Horn");
+		horn.xboxButton = Scenes.Art("Xbox Horn");
+		horn.hornSound = Scenes.Clip("Horn");
+
+		GameObject balloon = Scenes.Box("Balloon", 30, 0.5f, 4, 1);
+		balloon.tag = "Balloon";
+		balloon.AddComponent<Rigidbody>().useGravity = false;
+		balloon.AddComponent<Animation>()["Balloon Pulse"].wrapMode = WrapMode.Loop;
+		BalloonMove move = balloon.AddComponent<BalloonMove>();
+		move.spawnPoint = Scenes.Obj("Balloon Spawn", 30, 3, balloon).transform;
+		GameObject basket = Scenes.Box("Basket", 30, 2, 4, 2, true);
+		basket.transform.parent = balloon.transform;
+		basket.AddComponent<AudioSource>();
+		BalloonStick ride = basket.AddComponent<BalloonStick>();
+		ride.balLight = Scenes.Obj("Basket Light", 30, 3, balloon).AddComponent<Light>();
+		ride.CandleBurn = Scenes.Clip("Burner");
+
+		GameObject station = Station("Balloon Call", 4, 1, 2, 2);
+		station.AddComponent<AudioSource>();
+		Scenes.Particles("Fireworks", station).gameObject.AddComponent<Light>();
+		Scenes.Particles("Smoke Particle System", station);
+		GameObject lantern = Scenes.Obj("lantern", 4, 3, station);
+		lantern.AddComponent<MeshRenderer>();
+		Scenes.Obj("Point light", 4, 3, lantern).AddComponent<Light>();
+		Transform spawn = Scenes.Obj("SpawnPoint", 10, 20, station).transform;
+		BalloonCall call = station.AddComponent<BalloonCall>();
+		call.firework = Scenes.Clip("Firework");
+		call.lanternLitTexture = Scenes.Art("Lantern Lit");
+		call.lanternUnlitTexture = Scenes.Art("Lantern Unlit");
+
+		GameObject barrier = Scenes.Box("Sky Barrier", 10, 9, 10, 2, true);
+		barrier.AddComponent<MeshRenderer>();
+		skyBarrierBounceBack bounce = barrier.AddComponent<skyBarrierBounceBack>();
+		bounce.pushHorizontal = 0.3f;
+		bounce.pushVerical = -1;
+		bounce.hitParticle = Scenes.Prefab("Bump Sparks");
+		GameObject storm = Scenes.Box("Storm", 16, 5, 2, 20, true);
+		balloonCrashStory crash = storm.AddComponent<balloonCrashStory>();
+		crash.thunder = Scenes.Sound(storm, "Thunder");
+		crash.balloonCrash = Scenes.Sound(storm, "Crash");
+		crash.spawnPoint = Scenes.Obj("Crash Site", 24, 1);
+
+		GameObject warning = Scenes.Obj("Cloud Warning", 0, 30);
+		warning.AddComponent<MeshRenderer>().enabled = false;
+		warning.AddComponent<CloudBarrierWarning>();
+		GameObject cloud = Scenes.Obj("Cloud", 0, 32);
+		cloud.AddComponent<MeshRenderer>();
+		cloud.AddComponent<CloudFade>();
+		GameObject bob = Scenes.Obj("Bob Platform", 40, 5);
+		bob.AddComponent<BalloonPlatform>();
+
+		GameObject hanging = Scenes.Box("Hanging Platform", 34, 1, 3, 2, true);
+		Scenes.Box("Platform Collision", 34, -0.25f, 3, 0.5f).transform.parent = hanging.transform;
+		Scenes.Box("Stick", 34, 0.75f, 3, 1, true).AddComponent<Stick>().transform.parent = hanging.transform;
+		Renderer marker = Scenes.Obj("Destination", 40, 4, hanging).AddComponent<MeshRenderer>();
+		Scenes.Obj("Max Height", 34, 12, hanging).AddComponent<MeshRenderer>();
+		hanging.AddComponent<BalloonPlatformMove>().Speed = 2;
+
+		GameObject sign = Scenes.Box("Board Hint", 43, 1, 1, 2, true);
+		Scenes.Sound(sign, "Sign");
+		BalloonHintC board = sign.AddComponent<BalloonHintC>();
+		board.messageText1 = "Hold Burn to board";
+		board.message1 = Scenes.Text("Line 1", "", true);
+		board.message2 = Scenes.Text("Line 2", "", true);
+		board.Controls1 = Scenes.Picture("Pad Controls", true);
+		board.Controls2 = Scenes.Picture("Keyboard Controls", true);
+
+		// A second balloon boarded at its dock through its enter/exit point.
+		GameObject b2 = Scenes.Box("Balloon 2", 50, 0.5f, 3, 1);
+		b2.AddComponent<Rigidbody>().useGravity = false;
+		b2.AddComponent<BalloonMove>().spawnPoint = Scenes.Obj("Spawn 2", 50, 3, b2).transform;
+		GameObject b2Box = Scenes.Box("Collider", 50, 0.5f, 3, 1);
+		b2Box.transform.parent = b2.transform;
+		GameObject b2Light = Scenes.Obj("Light", 50, 3, b2);
+		GameObject door = Station("Enter Exit", 47, 1.5f, 2, 3);
+		door.transform.parent = b2.transform;
+		Scenes.Obj("Arrow", 47, 3, door.transform.FindChild("Hint 3D").gameObject).AddComponent<MeshRenderer>();
+		Scenes.Obj("Controls", 47, 4, door).AddComponent<MeshRenderer>();
+		pz gate = door.AddComponent<pz>();
+		gate.audioIn = Scenes.Sound(door, "Board");
+		gate.audioOut = Scenes.Sound(door, "Leave");
+		gate.audioRise = Scenes.Sound(door, "Rise");
+		gate.spawnPart = Scenes.Prefab("Spawn Sparkle");
+		gate.keyboardButton = Scenes.Art("Keyboard Board");
+		Scenes.Box("Dock", 47, 1.5f, 2, 3, true).tag = "BalloonEnterExit";
+
+		// The sky: the warning cloud blinks, a cloud fades out and back when told, a platform bobs.
+		Host.Run(0.04f);
+		Assert.True(warning.renderer.enabled);
+		cloud.SendMessage("FadeOut");
+		Host.Run(1.5f);
+		Assert.False(warning.renderer.enabled);
+		Assert.Equal(0.5f, cloud.renderer.material.color.a, 1);
+		cloud.SendMessage("FadeIn");
+		Host.Run(2.9f);
+		Assert.True(cloud.renderer.material.color.a > 0.9f);
+		Assert.Equal(5 + Mathf.Sin(Time.time), bob.transform.position.y, 3);
+
+		// The horn hint shows the keyboard button to a keyboard player.
+		WalkTo(p, 2);
+		Assert.True(Hint(hint).enabled);
+		Assert.Equal("Keyboard Horn", Hint(hint).material.mainTexture.name);
+		Assert.Contains("Horn", Host.Sounds);
+
+		// The lantern calls the far balloon: fireworks, and the balloon drops in from the sky to the dock.
+		WalkTo(p, 4);
+		Assert.False(Hint(hint).enabled);
+		Assert.True(Hint(station).enabled);
+		Host.Press("Burn", -1);
+		Host.Run(0.1f);
+		Host.Release("Burn");
+		Assert.Contains("Firework", Host.Sounds);
+		Assert.Equal("Lantern Lit", lantern.renderer.material.mainTexture.name);
+		Assert.Equal(spawn, move.spawnPoint);
+		Assert.Equal(10f, balloon.transform.position.x);
+		Assert.False(balloon.collider.enabled);
+		Host.Run(1.1f);
+		Assert.True(balloon.collider.enabled);
+		Assert.Equal("Lantern Unlit", lantern.renderer.material.mainTexture.name);
+		// Lost, it comes back to its spawn point after 3 s and passes through things for 5 s.
+		balloon.SendMessage("deathWait");
+		Host.Run(3.05f);
+		Assert.InRange(balloon.transform.position.y, 19.5f, 20f);
+		Assert.False(balloon.collider.enabled);
+		Host.Run(5f);
+		Assert.True(balloon.collider.enabled);
+		Host.Run(3f);
+		Assert.Equal(-0.5f, balloon.transform.position.y, 3);
+
+		// Aboard, Burn lifts the balloon and the candle with it; the sky barrier throws it back.
+		WalkTo(p, 7.6f);
+		Assert.Equal(basket.transform, p.transform.parent);
+		Assert.True(p.CantMove);
+		Assert.True(ride.balLight.enabled);
+		Host.Press("Burn", -1);
+		Host.Run(1.5f);
+		Assert.Contains("Burner", Host.Sounds);
+		Assert.Equal(-1f, balloon.animation["Balloon Pulse"].speed);
+		Assert.True(balloon.transform.position.y > 4);
+		Assert.Equal(balloon.transform.position.y + 1.5f, p.transform.position.y, 1);
+		Host.Run(0.6f);
+		Assert.Equal(balloon.transform, GameObject.Find("Bump Sparks(Clone)").transform.parent);
+		Assert.True(balloon.transform.position.y < 8);
+
+		// Blown into the storm: thunder, shakes, a fade to black, the crash; the candle wakes at the crash site.
+		for (int i = 0; i < 200 && !Host.Sounds.Contains("Thunder"); i++) Host.Frame();
+		Host.Release("Burn");
+		Assert.True(Cam.animation.isPlaying);
+		Host.Run(2.1f);
+		Assert.True(fade.alpha > 0);
+		Assert.DoesNotContain("Crash", Host.Sounds);
+		Host.Run(0.5f);
+		Assert.Contains("Crash", Host.Sounds);
+		Host.Run(2f);
+		Assert.False(balloon.active);
+		Assert.Null(p.transform.parent);
+		Assert.Equal(24f, p.transform.position.x, 3);
+		Assert.False(p.CantMove);
+		Host.Run(3.2f);
+		Assert.Equal(0f, fade.alpha);
+		Assert.True(p.CanJump);
+
+		// A platform under a balloon drifts to its destination with the candle, and climbs on Burn.
+		WalkTo(p, 33);
+		Assert.False(marker.enabled);
+		Host.Run(1f);
+		Vector3 at = hanging.transform.position;
+		Assert.True(at.x > 35 && at.y > 1.5f);
+		Hold("Burn", 1f);
+		Assert.True(hanging.transform.position.y > at.y + 2.5f);
+		Assert.True(hanging.transform.position.x < at.x);
+		Host.Press("Jump");
+		WalkTo(p, 42);
+		Host.Run(5f);
+		Assert.Equal(new Vector3(34, 1, 0), hanging.transform.position);
+
+		// A sign tells how to board, with the keyboard picture; it stays up.
+		WalkTo(p, 44);
+		Assert.Contains("Hold Burn to board", Host.ScreenText());
+		Assert.NotNull(GameObject.Find("Keyboard Controls(Clone)"));
+		Assert.Null(GameObject.Find("Pad Controls(Clone)"));
+		Assert.Contains("Sign", Host.Sounds);
+
+		// Boarding the docked balloon with Burn, rising off the dock, and jumping out once back on it.
+		WalkTo(p, 46.5f);
+		Assert.True(Hint(door).gameObject.active);
+		Assert.Equal("Keyboard Board", Hint(door).material.mainTexture.name);
+		Host.Press("Burn");
+		Host.Run(0.1f);
+		Assert.Contains("Board", Host.Sounds);
+		Assert.True(p.inBalloon && p.CantMove);
+		Assert.Equal(door.transform, p.transform.parent);
+		Assert.False(b2Box.active);
+		Assert.True(b2Light.active);
+		Hold("Burn", 1f);
+		Assert.Contains("Rise", Host.Sounds);
+		Assert.True(b2.transform.position.y > 2);
+		Assert.False(Hint(door).gameObject.active);
+		Host.Run(3f);
+		Assert.Equal(0.5f, b2.transform.position.y, 3);
+		Host.Press("Jump");
+		Host.Run(0.5f);
+		Assert.Contains("Leave", Host.Sounds);
+		Assert.Null(p.transform.parent);
+		Assert.False(p.inBalloon || p.CantMove);
+		Assert.True(p.CanJump);
+		Assert.Equal(45.5f, p.transform.position.x, 3);
+		Assert.NotNull(GameObject.Find("Spawn Sparkle(Clone)"));
 	}
 }

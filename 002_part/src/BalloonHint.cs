@@ -34,7 +34,6 @@ public class BalloonHint : MonoBehaviour
 		hint.renderer.enabled=false;
 		player=GameObject.Find("Player");
 		playerScript=(Player)player.GetComponent("Player");
-		button=xboxButton;
 	}
 
 	public IEnumerator OnTriggerEnter(Collider hit)

@@ -33,10 +33,13 @@ namespace UnityEngine
 		internal virtual Vector3 LocalCenter() { return Vector3.zero; }
 		internal virtual Vector3 LocalExtents() { return new Vector3(0.5f, 0.5f, 0.5f); }
 
+		// The body a collider moves with: its own or a parent's rigidbody. A character controller is a body
+		// of its own, also when it rides as a child of a rigidbody (the balloon basket).
 		internal Rigidbody attachedRigidbody
 		{
 			get
 			{
+				if (this is CharacterController) return null;
 				for (Transform t = transform; t != null; t = t.parentTransform)
 				{
 					Rigidbody r = t.go.rigidbody;

@@ -4,13 +4,13 @@ using Xunit;
 // J37-J42: switches, doors, platforms, the minecart, cannons and the balloon, each driven by the candle.
 public class ContraptionTests
 {
-	// A floor, the following camera and the candle standing at x.
-	static Player Stage(float x = 0, bool floor = true)
+	// A floor, the following camera and the candle standing at x = 0.
+	static Player Stage(bool floor = true)
 	{
 		Host.Reset();
 		if (floor) Scenes.Box("Floor", 0, -1, 400, 2);
 		Scenes.Camera().AddComponent<CameraAttributes>();
-		return Scenes.Player(x, 1);
+		return Scenes.Player(0, 1);
 	}
 
 	static CameraAttributes Cam { get { return GameObject.FindWithTag("MainCamera").GetComponent<CameraAttributes>(); } }
@@ -43,6 +43,8 @@ public class ContraptionTests
 	}
 
 	static Renderer Hint(GameObject station) { return station.transform.FindChild("Hint 3D").renderer; }
+
+	static int Count(string sound) { return Host.Sounds.FindAll(s => s == sound).Count; }
 
 	[Fact]
 	public void J37_SwitchesAndContraptions()
@@ -259,7 +261,7 @@ public class ContraptionTests
 		// Torch doors: locked while the torches are out, open once all three are lit.
 		WalkTo(p, 24);
 		Host.Run(0.3f);
-		Assert.Equal(2, Host.Sounds.FindAll(s => s == "Door Locked").Count);
+		Assert.Equal(2, Count("Door Locked"));
 		WalkTo(p, 28);
 		Assert.Contains("Light the three torches", Host.ScreenText());
 		Assert.False(temple.animation.isPlaying);
@@ -269,7 +271,7 @@ public class ContraptionTests
 		WalkTo(p, 28);
 		Assert.True(temple.animation.IsPlaying("in-open-slowly"));
 		Assert.Contains("Temple Door Open", Host.Sounds);
-		Assert.Equal(2, Host.Sounds.FindAll(s => s == "Door Locked").Count);
+		Assert.Equal(2, Count("Door Locked"));
 	
 		// The temple entrance: the button pops up, Move Up fades out and takes the candle inside.
 		WalkTo(p, 34);
@@ -517,8 +519,6 @@ public class ContraptionTests
 		Assert.True(p.transform.position.x < 11);
 	}
 
-	static int Count(string sound) { return Host.Sounds.FindAll(s => s == sound).Count; }
-
 	[Fact]
 	public void J41_Cannons()
 	{
@@ -608,7 +608,7 @@ public class ContraptionTests
 		Host.Press("Jump");
 		WalkTo(p, 21.5f);
 		Assert.True(p.CantMove);
-		Assert.True(p.candleFire == false);
+		Assert.False(p.candleFire);
 		Host.Press("Move Left", -1);
 		Host.Run(0.1f);
 		Assert.True(seat.transform.FindChild("Cannon Angle L").gameObject.active);
@@ -626,7 +626,7 @@ public class ContraptionTests
 	public void J42_BalloonRidesAndSky()
 	{
 		// Ground with a pit at 8..12 where the balloon's basket sits flush with the ground.
-		Player p = Stage(0, false);
+		Player p = Stage(false);
 		p.healthMax = 100;
 		p.DamageParticleSystem.loop = false;
 		Scenes.Box("Ground", -42, -1, 100, 2);

@@ -308,6 +308,18 @@ public static class Scenes
 		fire.fireball.AddComponent<DestroyTimer>();
 	}
 
+	// The credits roll up until the last credit reaches the end of the scroll.
+	public static void Credits()
+	{
+		Camera();
+		GameObject end = Box("Credits End", 0, 10, 4, 1, true);
+		Sound(end, "Credits Music", 60);
+		GameObject roll = Box("Last Credit", 0, 0, 1, 1);
+		roll.AddComponent<Rigidbody>().useGravity = false;
+		roll.rigidbody.velocity = new Vector3(0, 5, 0);
+		end.AddComponent<Credits>().stopCredits = roll;
+	}
+
 	// The build order: index 2 is the world map, which the menu, the story and the pause menu load by number.
 	public static void Register()
 	{
@@ -317,5 +329,6 @@ public static class Scenes
 		Host.AddLevel("MainMenu", MainMenu);
 		Host.AddLevel("Candlelight Intro Story", () => Card<StoryScreen>("Story Music"));
 		Host.AddLevel("The Lonely Journey", FirstLevel);
+		Host.AddLevel("Credits", Credits);
 	}
 }

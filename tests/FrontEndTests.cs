@@ -80,16 +80,6 @@ public class FrontEndTests
 	{
 		Host.Reset();
 		Scenes.Register();
-		Host.AddLevel("Credits", () =>
-		{
-			Scenes.Camera();
-			GameObject end = Scenes.Box("Credits End", 0, 10, 4, 1, true);
-			Scenes.Sound(end, "Credits Music", 60);
-			GameObject roll = Scenes.Box("Last Credit", 0, 0, 1, 1);
-			roll.AddComponent<Rigidbody>().useGravity = false;
-			roll.rigidbody.velocity = new Vector3(0, 5, 0);
-			end.AddComponent<Credits>().stopCredits = roll;
-		});
 		Host.LoadLevel("MainMenu");
 		Host.Run(0.5f);
 		List<string> screen = Host.ScreenText();

@@ -143,9 +143,10 @@ namespace UnityEngine
 			return Math.Abs(d.x) < e.x + margin && Math.Abs(d.y) < e.y + margin && Math.Abs(d.z) < e.z + margin;
 		}
 
-		static bool Related(Collider a, Collider b)
+		// IgnoreCollision stops collisions between the pair; trigger messages still come.
+		static bool Related(Collider a, Collider b, bool trigger = false)
 		{
-			if (a == b || ignored.Contains(new KeyValuePair<Collider, Collider>(a, b))) return true;
+			if (a == b || (!trigger && ignored.Contains(new KeyValuePair<Collider, Collider>(a, b)))) return true;
 			Rigidbody ra = a.attachedRigidbody;
 			return ra != null && ra == b.attachedRigidbody;
 		}
@@ -221,7 +222,7 @@ namespace UnityEngine
 				for (int j = i + 1; j < all.Count; j++)
 				{
 					Collider a = all[i], b = all[j];
-					if (Related(a, b) || !(Body(a) || Body(b)) || !Overlap(a.bounds, b.bounds, contact)) continue;
+					if (Related(a, b, a.isTrigger || b.isTrigger) || !(Body(a) || Body(b)) || !Overlap(a.bounds, b.bounds, contact)) continue;
 					KeyValuePair<Collider, Collider> pair = new KeyValuePair<Collider, Collider>(a, b);
 					if (!touching.Contains(pair)) pair = new KeyValuePair<Collider, Collider>(b, a);
 					now.Add(pair);

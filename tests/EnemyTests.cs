@@ -1,0 +1,279 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class EnemyTests
+{
+	// A long floor, the following camera (with the shake animation the bosses play) and the candle at x, standing on the floor.
+	static Player Arena(float x = 0)
+	{
+		Host.Reset();
+		Scenes.Box("Floor", 0, -1, 400, 2);
+		GameObject cam = Scenes.Camera();
+		cam.AddComponent<CameraAttributes>();
+		cam.AddComponent<Animation>();
+		return Scenes.Player(x, 1);
+	}
+
+	// A floating body: a box with a rigidbody that gravity leaves alone.
+	static GameObject Body(string name, float x, float y, float size = 1.5f, bool trigger = true)
+	{
+		GameObject go = Scenes.Box(name, x, y, size, size, trigger);
+		go.AddComponent<Rigidbody>().useGravity = false;
+		return go;
+	}
+
+	// A projectile asset: a small trigger body.
+	static GameObject Shot(string name) { return Host.Prefab(Body(name, 0, 0, 0.5f)); }
+
+	static int Count(string name) { return Object.FindObjectsOfType(typeof(Transform)).Count(t => t.name == name); }
+
+	static GameObject Find(string name) { return GameObject.Find(name); }
+
+	[Fact]
+	public void J30_PatrollingAndShootingEnemies()
+	{
+		// The fire bat patrols, turns at travelDistance, then stops and lobs fire at the candle ahead of it.
+		Player p = Arena();
+		GameObject bat = Body("Fire Bat", 6, 1.5f, 1, false);
+		Scenes.Obj("Face", 0, 0, Scenes.Obj("Head", 6, 1.5f, bat));
+		Scenes.Sound(bat, "Bat Shot");
+		AI_Fire_Enemy fire = bat.AddComponent<AI_Fire_Enemy>();
+		fire.bullet = Shot("Fire Shot");
+		fire.destroyParticle = Scenes.Prefab("Bat Death");
+		// The card guard walks to its Destination in `speed` seconds, waits, turns round and walks back.
+		GameObject card = Scenes.Obj("Card Guard", 100, 1);
+		Scenes.Obj("Destination", 104, 1, card);
+		AI_CardEnemy guard = card.AddComponent<AI_CardEnemy>();
+		guard.speed = 1;
+		guard.waitTop = guard.waitBottom = 0.5f;
+		// A spinning turret fires along its -x every fireRate, the bomb boss once after a second.
+		SpinningEnemySpawn spinner = Scenes.Obj("Spinner", 120, 5).AddComponent<SpinningEnemySpawn>();
+		spinner.@object = Shot("Spike Ball");
+		spinner.fireRate = 0.5f;
+		spinner.bulletSpeed = 100;
+		AI_BombBoss bomber = Scenes.Obj("Bomb Boss", 140, 1).AddComponent<AI_BombBoss>();
+		bomber.bullet = Shot("Bomb");
+		bomber.bulletSpeed = 100;
+		GameObject skeleton = Scenes.Obj("Skeleton", 160, 1);
+		skeleton.AddComponent<Animation>().wrapMode = WrapMode.Loop;
+		skeleton.AddComponent<AI_Skeleton>();
+		Host.Run(1.1f);
+		Assert.Equal(104, card.transform.position.x, 1);
+		Assert.Equal(3, Count("Spike Ball(Clone)"));
+		Assert.True(Find("Spike Ball(Clone)").rigidbody.velocity.x < 0);
+		Assert.True(Find("Bomb(Clone)").rigidbody.velocity.x < 0);
+		Assert.True(skeleton.animation.IsPlaying("idle"));
+		Assert.DoesNotContain("Bat Shot", Host.Sounds);
+		Host.Run(1.8f);
+		Assert.Equal(0, Count("Bomb(Clone)"));
+		Assert.Equal(180, card.transform.eulerAngles.y, 0);
+		Assert.Contains("Bat Shot", Host.Sounds);
+		Assert.InRange(bat.transform.position.x, 5.3f, 5.6f);
+		Assert.True(Find("Fire Shot(Clone)").rigidbody.velocity.x < 0);
+		Assert.False(bat.collider.enabled);
+		Host.Run(1f);
+		Assert.Equal(100, card.transform.position.x, 1);
+
+		// The plant turret fires while the candle stays in its reach; the smoke monster flees when touched;
+		// the sword wall strikes, then resets.
+		p = Arena();
+		GameObject plant = Scenes.Box("Plant", 3, 1, 8, 2, true);
+		Scenes.Particles("Shoot Position", plant).transform.position = new Vector3(2.5f, 1.5f, 0);
+		Scenes.Sound(plant, "Spit");
+		AI_Shoot turret = plant.AddComponent<AI_Shoot>();
+		turret.projectile = Shot("Seed");
+		turret.projSpeed = 6;
+		GameObject smoke = Scenes.Box("Smoke", -5, 1, 1, 1, true);
+		AI_SmokeMonster monster = smoke.AddComponent<AI_SmokeMonster>();
+		monster.DestinationSpot = Scenes.Obj("Smoke Destination", 0, 1).transform;
+		monster.OriginSpot = Scenes.Obj("Smoke Origin", -5, 1).transform;
+		monster.scram = Scenes.Obj("Smoke Scram", -5, 20).transform;
+		monster.Speed = 5;
+		monster.monsterSound = Scenes.Clip("Monster Sound");
+		GameObject wall = Scenes.Obj("Sword Wall", 0, 1);
+		wall.AddComponent<Animation>();
+		GameObject sword = Scenes.Obj("Sword", 0, 1, wall);
+		sword.AddComponent<ParticleSystem>();
+		sword.AddComponent<Light>().enabled = false;
+		GameObject strike = Scenes.Box("Strike Zone", 0, 2.2f, 1, 1, true);
+		strike.transform.parent = wall.transform;
+		Scenes.Sound(strike, "Swords");
+		strike.AddComponent<AI_Sword_Wall_Enemy>();
+		Host.Run(0.5f);
+		Assert.True(wall.animation.IsPlaying("Sword Wall Attack Animation"));
+		Assert.True(sword.light.enabled);
+		Host.Run(1.7f);
+		Assert.Equal(3, Count("Seed(Clone)"));
+		Assert.Equal(-6, Find("Seed(Clone)").rigidbody.velocity.x);
+		Assert.Contains("Monster Sound", Host.Sounds);
+		Assert.True(smoke.transform.position.y > 3);
+		Assert.False(sword.light.enabled);
+		// The ice monster freezes the candle it touches in a block of ice; three fireballs shrink and kill it,
+		// and it leaves beeswax.
+		p = Arena();
+		GameObject ice = Body("Ice Monster", 3, 1.25f);
+		Scenes.Obj("Face", 3, 1, ice);
+		Scenes.Obj("Model", 3, 1, ice).AddComponent<Animation>();
+		Scenes.Sound(ice, "Ice Hit");
+		AI_Ice_Enemy icy = ice.AddComponent<AI_Ice_Enemy>();
+		icy.fireRange = 0;
+		icy.iceBlock = Scenes.Prefab("Ice Block");
+		icy.beesWax = Scenes.Prefab("Bees Wax");
+		icy.destroyParticle = Scenes.Prefab("Ice Burst");
+		icy.hitParticle = Scenes.Particles("Ice Hit Particles", ice);
+		Host.Run(3.2f);
+		Assert.True(p.CantMove);
+		Assert.Equal(p.transform, Find("Ice Block(Clone)").transform.parent);
+		Host.Press("Move Right");
+		Host.Press("Shoot", 45);
+		Host.Run(0.6f);
+		Assert.Equal(0.9f, ice.transform.localScale.x, 2);
+		Assert.True(ice.transform.FindChild("Model").animation.IsPlaying("Ice Monster Hit Animation"));
+		Host.Run(0.6f);
+		Assert.Null(Find("Ice Monster"));
+		Assert.NotNull(Find("Bees Wax(Clone)"));
+
+		// The water blob stops, shows its tell and fires a level shot at the candle ahead; five fireballs kill it.
+		p = Arena();
+		GameObject blob = Body("Water Blob", -4, 1.25f);
+		blob.AddComponent<ParticleSystem>();
+		Scenes.Obj("Face", -4, 1, blob);
+		Scenes.Sound(blob, "Water Shot");
+		AI_Water_Enemy water = blob.AddComponent<AI_Water_Enemy>();
+		water.travelDistance = 4;
+		water.fireTell = Scenes.Particles("Water Tell", blob).gameObject;
+		water.bullet = Shot("Water Ball");
+		water.collisionParticle = Scenes.Prefab("Splash");
+		water.waterDebris = Scenes.Prefab("Water Debris");
+		water.beesWax = Scenes.Prefab("Bees Wax");
+		water.waterEnemyHit = Scenes.Clip("Water Enemy Hit");
+		Host.Press("Shoot", 250);
+		Host.Run(1.1f);
+		Assert.True(water.fireTell.particleSystem.isPlaying);
+		Assert.Equal(-4, blob.transform.position.x, 1);
+		Assert.InRange(Find("Water Ball(Clone)").rigidbody.velocity.y, -0.05f, 0.05f);
+		Assert.True(Find("Water Ball(Clone)").rigidbody.velocity.x > 7);
+		Host.Run(4f);
+		Assert.Null(Find("Water Blob"));
+		Assert.Equal(5, Host.Sounds.Count(s => s == "Water Enemy Hit"));
+		Assert.NotNull(Find("Bees Wax(Clone)"));
+
+		// The skull charges, glowing, at the candle it sees ahead and costs it 25 wax; the sword enemy charges
+		// when a fireball hits it.
+		p = Arena();
+		GameObject skull = Body("Skull", -6, 1.25f);
+		skull.AddComponent<ParticleSystem>();
+		skull.AddComponent<Light>().enabled = false;
+		Scenes.Sound(skull, "Shriek");
+		Scenes.Obj("Model", -6, 1, skull);
+		SkeletonHeadEnemy head = skull.AddComponent<SkeletonHeadEnemy>();
+		head.travelDistance = 10;
+		head.attackRange = 6;
+		GameObject swordsman = Body("Sword Enemy", 5, 1.25f);
+		GameObject model = Scenes.Obj("Model", 5, 1, swordsman);
+		model.AddComponent<Animation>();
+		model.AddComponent<ParticleSystem>();
+		Scenes.Sound(swordsman, "Sword Swing");
+		swordsman.AddComponent<AI_MoveEnemy>().travelDistance = 10;
+		Host.Press("Move Right");
+		Host.Press("Shoot", 22);
+		Host.Run(0.9f);
+		Assert.True(skull.light.enabled);
+		Assert.True(model.animation.IsPlaying("Sword Enemy Attack Animation"));
+		Assert.Equal(4, swordsman.rigidbody.velocity.x);
+		Assert.True(p.healthCur > 27);
+		Host.Run(0.7f);
+		Assert.InRange(p.healthCur, 1, 4);
+
+		// The green meanie's orbs latch on to a candle that stays near for poisonTimer: poison reverses the controls.
+		p = Arena();
+		GameObject meanie = Body("Green Meanie", 1.5f, 3, 1);
+		Scenes.Sound(meanie, "Zap");
+		GameObject orbs = Scenes.Obj("Orbs", 1.5f, 3, meanie);
+		foreach (string marker in new[] { "Marker", "Marker2" })
+		{
+			GameObject m = Scenes.Obj(marker, 1.5f, 3, orbs);
+			m.AddComponent<LineRenderer>();
+			m.AddComponent<Lightning>().targetObject = Scenes.Obj(marker + " Target", 1.5f, 3);
+		}
+		Green_Meanie_Enemy green = meanie.AddComponent<Green_Meanie_Enemy>();
+		green.Speed = 1;
+		green.travelDistance = 0.5f;
+		Host.Run(1.9f);
+		Assert.False(p.poisoned);
+		Assert.Equal(0.1f, Find("Marker Target").transform.position.x, 1);
+		Host.Run(0.2f);
+		Assert.True(p.poisoned);
+		Host.Press("Move Right", 10);
+		Host.Run(0.3f);
+		Assert.True(p.transform.position.x < -1);
+
+		// The dust devil flings the candle it touches and costs it 25 wax.
+		p = Arena();
+		GameObject devil = Body("Dust Devil", -3, 1.25f);
+		DustDevil dust = devil.AddComponent<DustDevil>();
+		dust.travelDistance = 4;
+		dust.throwY = 5;
+		Host.Run(1.3f);
+		Assert.True(p.healthCur < 5);
+		Assert.True(System.Math.Abs(p.transform.position.x) > 1);
+	}
+
+	[Fact]
+	public void J31_WalkingDynamite()
+	{
+		// The old dynamite paces to its left wall, doubling its speed while the candle is within visionRange,
+		// idles there for waitTime, then walks back with its move animation sped up.
+		Player p = Arena();
+		GameObject old = Body("Dynamite", 5, 1, 1);
+		old.AddComponent<Animation>();
+		Scenes.Obj("left wall", 3, 1, old);
+		Scenes.Obj("right wall", 8, 1, old);
+		AI_Dynamite pacer = old.AddComponent<AI_Dynamite>();
+		pacer.Speed = 1;
+		pacer.waitTime = 0.5f;
+		pacer.visionRange = 4.5f;
+		Host.Run(1.5f);
+		Assert.Equal(3, old.transform.position.x, 3);
+		Assert.True(old.animation.IsPlaying("Dyna Idle"));
+		Host.Run(0.7f);
+		Assert.True(old.transform.position.x > 3.2f);
+		Assert.True(old.animation.IsPlaying("Dyna Move"));
+		Assert.Equal(2 / 1.5f, old.animation["Dyna Move"].speed, 3);
+
+		// The new dynamite patrols until the candle touches it: an alert, a burning fuse, then the blast.
+		p = Arena();
+		GameObject walker = Scenes.Obj("Dynamite Walker", -4, 1);
+		walker.AddComponent<Animation>();
+		GameObject dyna = Body("Dyna", -4, 1, 1);
+		dyna.transform.parent = walker.transform;
+		Scenes.Sound(dyna, "Dyna Alert");
+		GameObject stick = Scenes.Box("Stick", -4, 1, 0.5f, 1, true);
+		stick.transform.parent = dyna.transform;
+		stick.AddComponent<SkinnedMeshRenderer>();
+		AI_DynamiteNew fuse = dyna.AddComponent<AI_DynamiteNew>();
+		fuse.travelDistance = 6;
+		fuse.time = 1;
+		fuse.stick = stick;
+		fuse.ignite = Scenes.Particles("Spark", dyna);
+		fuse.ignite.transform.position = new Vector3(-4, 1.5f, 0);
+		fuse.explosion = Scenes.Prefab("Explosion").transform;
+		fuse.BlastPush = Scenes.Prefab("Blast Push");
+		fuse.DamageArea = Host.Prefab(Scenes.Box("Dynamite Damage Area", 0, 0, 8, 8, true));
+		fuse.DamageArea.AddComponent<damagePlayer>().damage = 10;
+		Host.Run(1.6f);
+		Assert.Contains("Dyna Alert", Host.Sounds);
+		Assert.True(walker.animation.IsPlaying("Dyna Alert"));
+		Assert.True(fuse.ignite.isPlaying);
+		Host.Run(0.5f);
+		Assert.Equal(1.2f, stick.transform.localScale.x, 3);
+		Assert.Equal(1.4f, fuse.ignite.transform.position.y, 3);
+		Assert.True(p.healthCur > 25);
+		Host.Run(1.4f);
+		Assert.Null(Find("Stick"));
+		Assert.Equal(1, Count("Explosion(Clone)"));
+		Assert.Equal(0, Count("Dynamite Damage Area(Clone)"));
+		Assert.InRange(p.healthCur, 15, 18);
+	}
+}

@@ -276,4 +276,210 @@ public class EnemyTests
 		Assert.Equal(0, Count("Dynamite Damage Area(Clone)"));
 		Assert.InRange(p.healthCur, 15, 18);
 	}
+
+	// The water boss asleep in its pool, its weak heart (shown while it rests) to the right of the candle
+	// and a colour target to the left; its water bombs cost `bombDamage` wax.
+	static AI_Water_Boss1 WaterBoss(out Player p, int bombDamage)
+	{
+		p = Arena();
+		p.bullet.GetComponent<Collider>().isTrigger = false;
+		GameObject go = Scenes.Box("Water Boss", 6, 2, 14, 8, true);
+		go.AddComponent<Animation>();
+		Scenes.Particles("Water Splash", go);
+		AI_Water_Boss1 boss = go.AddComponent<AI_Water_Boss1>();
+		boss.bossHealth = 2;
+		boss.stageTime = 1;
+		boss.bulletSpeed = 0.5f;
+		boss.amplitude = 0;
+		boss.bullet = Shot("Water Bomb");
+		boss.bullet.rigidbody.useGravity = true;
+		boss.bullet.AddComponent<FireballDamageJS>().damageAmount = bombDamage;
+		boss.face = Scenes.Obj("Boss Face", 6, 3, go);
+		boss.face.AddComponent<MeshRenderer>().material.mainTexture = Scenes.Art("Asleep Face");
+		boss.awakeFaceTexture = Scenes.Art("Awake Face");
+		boss.head = Scenes.Particles("Boss Head", go).gameObject;
+		boss.neck = Scenes.Particles("Boss Neck", go).gameObject;
+		boss.splash = Scenes.Particles("Boss Ripple", go).gameObject;
+		boss.heart = Scenes.Particles("Boss Heart", go).gameObject;
+		boss.bossDeathExplosion = Scenes.Prefab("Boss Explosion");
+		boss.bossShoot = Scenes.SoundChild(go, "Boss Shoot");
+		boss.roarSound = Scenes.SoundChild(go, "Roar");
+		boss.fightMusic = Scenes.SoundChild(go, "Boss Music");
+		boss.guitext = Scenes.Text("Boss Title", "", true).gameObject;
+		boss.bossHealthFrame = Scenes.Picture("Boss Health Frame", true).gameObject;
+		Body("Bridge", 8, 0.5f).tag = "ObjectPhysics";
+		GameObject.Find("Bridge").rigidbody.isKinematic = true;
+		GameObject heart = Scenes.Box("Heart Target", 3, 2, 1, 1);
+		heart.AddComponent<MeshRenderer>();
+		Scenes.Sound(heart, "Heart");
+		heart.AddComponent<WaterBossDamage1>().hitSound = Scenes.Clip("Heart Hit");
+		GameObject colour = Scenes.Box("Colour Target", -3, 2, 1, 1);
+		colour.AddComponent<MeshRenderer>();
+		colour.AddComponent<ParticleSystem>();
+		Scenes.Sound(colour, "Colour Hit");
+		colour.AddComponent<WaterBossDamage>();
+		return boss;
+	}
+
+	[Fact]
+	public void J32_WaterBossFight()
+	{
+		// The boss wakes when the candle comes: a slowed roar, the bridge thrown up; then it shoots, rests, and
+		// its bombs beat the candle: the fight resets to full health.
+		Player p;
+		AI_Water_Boss1 boss = WaterBoss(out p, 50);
+		Host.Run(0.5f);
+		Assert.Equal(0.5f, Time.timeScale);
+		Assert.True(p.GameOver);
+		Assert.True(GameObject.Find("Bridge").transform.position.y > 1);
+		Host.Run(3.7f);
+		Assert.Equal(1, Time.timeScale);
+		Assert.Contains("Water Monster", Host.ScreenText());
+		Assert.Contains(Host.GuiCalls, c => c.StartsWith("HorizontalScrollbar"));
+		Assert.Equal(2, Count("Water Bomb(Clone)"));
+		Assert.True(boss.bossResting);
+		Assert.True(Find("Heart Target").renderer.enabled);
+		// While it rests the colour target keeps its colour: red hurts the boss, blue heals it.
+		bool red = Find("Colour Target").renderer.material.color == Color.red;
+		Host.Press("Shoot");
+		Host.Run(0.3f);
+		Assert.Equal(red ? 1 : 3, boss.bossHealth);
+		Host.Run(1.5f);
+		Assert.True(p.bIsDead);
+		Host.Run(1.6f);
+		Assert.Equal(2, boss.bossHealth);
+		Assert.False(boss.fightMusic.isPlaying);
+		Assert.DoesNotContain("Water Monster", Host.ScreenText());
+
+		// Fireballs on the heart count only while the boss rests; two of them beat it.
+		boss = WaterBoss(out p, 0);
+		GameObject arm = Scenes.Obj("Boss Arm", 20, 1);
+		arm.AddComponent<Animation>();
+		arm.AddComponent<WaterBossAnimate>();
+		Host.Run(3.1f);
+		Host.Press("Move Right");
+		Host.Press("Shoot");
+		Host.Run(0.8f);
+		Assert.False(boss.bossResting);
+		Assert.Equal(2, boss.bossHealth);
+		Assert.True(arm.animation.IsPlaying("Water Boss Attack Left"));
+		Assert.Equal(0.5f, arm.animation["Water Boss Attack Left"].speed);
+		Host.Run(0.3f);
+		for (int shot = 0; shot < 2; shot++)
+		{
+			Host.Press("Shoot");
+			Host.Run(0.6f);
+		}
+		Assert.Equal(0, boss.bossHealth);
+		Assert.Contains("Heart Hit", Host.Sounds);
+		Assert.False(boss.heart.active);
+		Host.Run(1.5f);
+		Assert.Null(Find("Water Boss"));
+		Assert.False(boss.fightMusic.isPlaying);
+	}
+
+	[Fact]
+	public void J33_IceBossFight()
+	{
+		Player p = Arena();
+		p.bullet.GetComponent<Collider>().isTrigger = false;
+		GameObject go = Scenes.Box("Ice Boss", 6, 3, 4, 4, true);
+		go.GetComponent<BoxCollider>().center = new Vector3(-6, -2, 0);
+		go.AddComponent<Animation>();
+		Scenes.Sound(go, "Boss Roar");
+		Scenes.Obj("Ice Boss Model", 6, 3, go).AddComponent<MeshRenderer>();
+		Scenes.Obj("Shard Rain", 10, 8, go);
+		GameObject spot = Scenes.Obj("zapSpot", 9, 1, go);
+		spot.AddComponent<ParticleSystem>();
+		Scenes.Sound(spot, "Zap");
+		IceBoss boss = go.AddComponent<IceBoss>();
+		boss.stageTime = boss.stageSleepTime = 1;
+		boss.iceBossAnims = Scenes.Box("Ice Boss Body", 0, 5, 2, 2);
+		boss.iceBossAnims.AddComponent<Animation>();
+		Scenes.Sound(boss.iceBossAnims, "Boss Call");
+		boss.iceBossAnims.AddComponent<IceBossHit>().iceBossAnims = boss.iceBossAnims;
+		// The boss's life is the ice block round its zapper: each fireball takes a third of it.
+		boss.zapper = Scenes.Box("Zapper", 4, 2, 1, 1);
+		boss.zapper.AddComponent<LineRenderer>();
+		boss.zapper.AddComponent<Lightning>();
+		boss.zapper.AddComponent<ParticleSystem>();
+		Scenes.Sound(boss.zapper, "Ice Crack");
+		boss.zapper.AddComponent<IceBlockDestroy>().destroyParticle = Scenes.Prefab("Ice Shatter");
+		boss.snow1 = Scenes.Particles("Snow 1").gameObject;
+		boss.snow2 = boss.snow3 = boss.snow4 = boss.snow5 = boss.snow6 = Scenes.Particles("Snow 2").gameObject;
+		boss.shoutEffect = Scenes.Particles("Shout").gameObject;
+		Scenes.Sound(boss.shoutEffect, "Shout");
+		boss.killZone1 = Scenes.Box("Kill Zone", -3, 1, 2, 2, true);
+		Scenes.Sound(boss.killZone1, "Ground Zap");
+		boss.killZone1.AddComponent<damagePlayer>().damage = 100;
+		boss.killZone1.SetActive(false);
+		boss.killZone2 = Scenes.Obj("Kill Zone 2", 30, 1);
+		Scenes.Sound(boss.killZone2, "Ground Zap");
+		boss.sleepSound = Scenes.SoundChild(Scenes.Obj("Sleep"), "Snore").gameObject;
+		GameObject chest = Scenes.Box("Chest", 6, 9, 2, 2);
+		chest.collider.enabled = false;
+		boss.chestParticle = Scenes.Particles("Chest Glow", chest).gameObject;
+		boss.iceDrop = Shot("Ice Drop");
+		boss.iceDrop.rigidbody.useGravity = true;
+		boss.iceBlock = Scenes.Prefab("Frozen Spot");
+		boss.deathEffect = Scenes.Prefab("Ice Boss Burst");
+		boss.fightMusic = Scenes.SoundChild(go, "Boss Music");
+		boss.guitext = Scenes.Text("Boss Title", "", true).gameObject;
+		boss.bossHealthFrame = Scenes.Picture("Boss Health Frame", true).gameObject;
+		CameraAttributes cam = Find("Main Camera").GetComponent<CameraAttributes>();
+
+		// The candle walks in: the boss rises while the candle can't act, then rains shards, zaps the ground
+		// into ice, and sleeps with its chest open.
+		Host.Run(0.5f);
+		Find("Player Spawn").transform.position = new Vector3(-8, 1, 0);
+		Assert.True(p.GameOver);
+		Assert.True(Find("Ice Boss Model").renderer.enabled);
+		Assert.Equal(go.transform, cam.target);
+		Host.Run(6.6f);
+		Assert.False(p.GameOver);
+		Assert.Equal(p.transform, cam.target);
+		Assert.Contains("Ice Monster", Host.ScreenText());
+		Assert.NotNull(Find("Ice Drop(Clone)"));
+		Assert.True(boss.killZone1.active);
+		Host.Press("Move Right");
+		Host.Press("Shoot");
+		Host.Run(0.5f);
+		Assert.Equal(2, boss.bossHealth);
+		Host.Run(4.5f);
+		Assert.NotNull(Find("Frozen Spot(Clone)"));
+		Host.Run(3.2f);
+		Assert.True(chest.collider.enabled);
+		// It shouts; a fireball on its body makes it flinch.
+		Host.Run(2.1f);
+		Host.Press("Move Up");
+		Host.Press("Shoot");
+		Host.Run(0.4f);
+		Assert.True(boss.iceBossAnims.animation.IsPlaying("Ice Boss Hit"));
+
+		// The candle dies on the zapped ground: the fight resets, boss hidden and at full health.
+		Host.Press("Move Left", 20);
+		Host.Run(1f);
+		Assert.True(p.bIsDead);
+		Host.Run(2.9f);
+		Assert.False(Find("Ice Boss Model").renderer.enabled);
+		Assert.False(boss.fightMusic.isPlaying);
+		Assert.DoesNotContain("Ice Monster", Host.ScreenText());
+		Assert.Equal(-8, p.transform.position.x, 1);
+
+		// Back in, the intro plays again and the boss starts whole; three fireballs break the zapper and beat it.
+		Host.Press("Move Right", 35);
+		Host.Run(7.5f);
+		Assert.False(p.GameOver);
+		Assert.Equal(3, boss.bossHealth);
+		for (int shot = 0; shot < 3; shot++)
+		{
+			Host.Press("Shoot");
+			Host.Run(0.6f);
+		}
+		Assert.Null(Find("Zapper"));
+		Assert.True(boss.iceBossAnims.animation.IsPlaying("Ice Boss Death"));
+		Host.Run(4f);
+		Assert.Null(Find("Ice Boss"));
+		Assert.NotNull(Find("Ice Boss Burst(Clone)"));
+	}
 }

@@ -176,7 +176,7 @@ public IEnumerator resetFight() // resets the fight
     fightMusic.Stop(); // stops the boss music
     bossIsDead = false; // resets fight variables
     fightStarted = false;
-    bossHealth = bossHealthOriginal;
+    bossHealth = HpScript.timesHit = bossHealthOriginal;
     bossHealthFrameClone.transform.active = false;
     titleDisplay.transform.active = false;
     stageTime = stageTimeOrig;

@@ -482,4 +482,189 @@ public class EnemyTests
 		Assert.Null(Find("Ice Boss"));
 		Assert.NotNull(Find("Ice Boss Burst(Clone)"));
 	}
+
+	[Fact]
+	public void J34_SmokeMonsterFight()
+	{
+		// The candle mans a ground cannon within reach of the smoke monster, below its storm cloud.
+		Player p = Arena();
+		GameObject station = Scenes.Box("Ground Cannon", -1.5f, 1, 6, 3, true);
+		Scenes.Sound(station, "Cannon Blast");
+		foreach (string part in new[] { "Hint 3D", "Smoke", "Fire", "Light", "Cannon Angle R" })
+			Scenes.Particles(part, station).gameObject.AddComponent<MeshRenderer>();
+		Scenes.Box("Cannon", 0.5f, 1.5f, 0.5f, 0.5f, true).transform.parent = station.transform;
+		CannonFireGround cannon = station.AddComponent<CannonFireGround>();
+		cannon.bulletSpeedR = new Vector2(20, 0);
+		cannon.bullet = Host.Prefab(Body("Cannon Ball", 0, 0, 0.5f, false));
+		cannon.bullet.AddComponent<DestroyTimer>().time = 1;
+		GameObject monster = Scenes.Obj("Smoke Monster", 8, 2);
+		monster.AddComponent<Animation>();
+		GameObject body = Scenes.Obj("Smoke Body", 8, 2, monster);
+		body.AddComponent<Animation>();
+		Scenes.Sound(body, "Smoke Roar");
+		GameObject heart = Scenes.Box("Smoke Heart", 8, 2, 1.5f, 1.5f);
+		heart.transform.parent = body.transform;
+		heart.AddComponent<LineRenderer>();
+		heart.AddComponent<Lightning>();
+		heart.AddComponent<ParticleSystem>();
+		Scenes.Sound(heart, "Bridge Rumble");
+		SmokeMonsterDamage boss = heart.AddComponent<SmokeMonsterDamage>();
+		boss.HP = 4;
+		boss.fightStartDist = 10;
+		boss.afterDeathTime = 1;
+		boss.deathEffect = Scenes.Prefab("Smoke Burst");
+		boss.teleport = Scenes.Obj("Teleport Spot", -1, 1);
+		Scenes.Sound(boss.teleport, "Teleport");
+		boss.teleportEffect = Scenes.Prefab("Teleport Flash");
+		boss.teslaExplosion = Scenes.Prefab("Tesla Explosion");
+		GameObject[] bridges = Enumerable.Range(1, 7).Select(i => Scenes.Obj("Bridge " + i, 10 + i, 0)).ToArray();
+		foreach (GameObject b in bridges) b.AddComponent<Animation>()["Bridge Rise"].length = 2;
+		boss.bridge1 = bridges[0]; boss.bridge2 = bridges[1]; boss.bridge3 = bridges[2]; boss.bridge4 = bridges[3];
+		boss.bridge5 = bridges[4]; boss.bridge6 = bridges[5]; boss.bridge7 = bridges[6];
+		boss.bossBody = Scenes.Obj("Smoke Body Mesh", 8, 2, body);
+		GameObject[] teslas = Enumerable.Range(1, 5).Select(i => Scenes.Particles("Tesla " + i).gameObject).ToArray();
+		foreach (GameObject t in teslas)
+		{
+			Scenes.Sound(t, "Tesla Hum");
+			Scenes.Obj("Coils", 0, 0, t).SetActive(false);
+		}
+		boss.Tesla1 = teslas[0]; boss.Tesla2 = teslas[1]; boss.Tesla3 = teslas[2]; boss.Tesla4 = teslas[3]; boss.Tesla5 = teslas[4];
+		GameObject arc = Scenes.Obj("Tesla Arc", 8, 6);
+		arc.AddComponent<LineRenderer>();
+		arc.AddComponent<SmokeMonsterLightningTarget>().targetObjects = teslas;
+		// The storm cloud drops an electric ball every spawnTimer seconds; every hit on the boss shortens it.
+		boss.electricCloud = Scenes.Obj("Storm Cloud", 4, 8);
+		ElectricBallSpanwer cloud = boss.electricCloud.AddComponent<ElectricBallSpanwer>();
+		cloud.electricBall = Scenes.Prefab("Electric Ball");
+		boss.electricCloud3 = Scenes.Obj("Storm Cloud 3", 12, 8);
+		boss.electricCloud3.SetActive(false);
+		boss.castlePhysicsObjects = Scenes.Obj("Castle", 14, 4);
+		Scenes.Sound(boss.castlePhysicsObjects, "Castle Crumble");
+		Body("Castle Stone", 14, 4).transform.parent = boss.castlePhysicsObjects.transform;
+		Rigidbody stone = GameObject.Find("Castle Stone").rigidbody;
+		stone.isKinematic = true;
+		boss.fightMusic = Scenes.Obj("Smoke Music");
+		Scenes.Sound(boss.fightMusic, "Smoke Music").loop = true;
+		boss.guitext = Scenes.Text("Boss Title", "", true).gameObject;
+		boss.bossHealthFrame = Scenes.Picture("Boss Health Frame", true).gameObject;
+		CameraAttributes cam = Find("Main Camera").GetComponent<CameraAttributes>();
+
+		// In reach, the intro plays with the candle held, then the health bar and title show.
+		Host.Run(1f);
+		Assert.True(p.GameOver);
+		Assert.Equal(heart.transform, cam.target);
+		Assert.True(boss.fightMusic.audio.isPlaying);
+		Assert.Equal(1, teslas.Count(t => t.transform.FindChild("Coils").gameObject.active));
+		Host.Run(1.9f);
+		Assert.Equal(0, Count("Electric Ball(Clone)"));
+		Host.Run(3.2f);
+		Assert.Equal(2, Count("Electric Ball(Clone)"));
+		Assert.Contains("Smoke Monster", Host.ScreenText());
+		Assert.Contains(Host.GuiCalls, c => c.StartsWith("HorizontalScrollbar"));
+		Assert.Equal(p.transform, cam.target);
+		Host.Run(2.1f);
+		Assert.False(p.GameOver);
+
+		// A cannon ball hurts it and its lightning teleports the candle away; the cloud spawns faster.
+		Host.Press("Shoot");
+		Host.Run(3.5f);
+		Assert.Equal(-1, p.transform.position.x, 1);
+		Assert.Equal(3, boss.HP);
+		Assert.Equal(3 / 1.1f, cloud.spawnTimer, 4);
+		Assert.False(boss.electricCloud3.active);
+		Host.Press("Shoot");
+		Host.Run(3.5f);
+		Assert.Equal(5, Count("Electric Ball(Clone)"));
+		Assert.True(boss.electricCloud3.active);
+
+		// The last hit beats it: the Tesla coils blow, the castle falls, the bridges rise, and it is gone.
+		Host.Press("Shoot");
+		Host.Run(4.5f);
+		Assert.False(teslas[4].active);
+		Assert.False(boss.electricCloud.active);
+		Assert.False(stone.isKinematic);
+		Assert.False(boss.fightMusic.audio.isPlaying);
+		Assert.DoesNotContain("Smoke Monster", Host.ScreenText());
+		Host.Run(2f);
+		Assert.True(bridges[6].animation.IsPlaying("Bridge Rise"));
+		Assert.Equal(bridges[0].transform, cam.target);
+		Assert.True(p.GameOver);
+		Host.Run(6f);
+		Assert.Null(Find("Smoke Monster"));
+		Assert.False(p.GameOver);
+		Assert.True(stone.isKinematic);
+
+		// The intro: the monster's body draws itself in, knocks the candle back, throws the bricks near it,
+		// then turns and drifts off while the candle gets control back.
+		p = Arena();
+		cam = Find("Main Camera").GetComponent<CameraAttributes>();
+		GameObject intro = Scenes.Box("Smoke Intro", 5, 3, 12, 6, true);
+		Scenes.Sound(intro, "Smoke Appear");
+		body = Scenes.Obj("Body", 5, 3, intro);
+		body.AddComponent<Animation>();
+		Scenes.Sound(body, "Smoke Hum");
+		LineRenderer[] lines = Enumerable.Range(1, 2).Select(i => Scenes.Obj("Smoke Line " + i, 5, 3, body).AddComponent<LineRenderer>()).ToArray();
+		foreach (LineRenderer line in lines) line.enabled = false;
+		Scenes.Obj("Destination", 20, 8, intro);
+		foreach (string spot in new[] { "Spot 1", "Spot 2" })
+			Scenes.Particles(spot, intro).gameObject.AddComponent<Light>();
+		SmokeMonsterIntro scene = intro.AddComponent<SmokeMonsterIntro>();
+		scene.Speed = 5;
+		scene.rightHand = Scenes.Obj("Right Hand", 4, 3, intro).transform;
+		scene.leftHand = Scenes.Obj("Left Hand", 6, 3, intro).transform;
+		foreach (Transform hand in new[] { scene.rightHand, scene.leftHand })
+		{
+			hand.gameObject.AddComponent<LineRenderer>();
+			hand.gameObject.AddComponent<Lightning>();
+		}
+		scene.monsterSound = Scenes.SoundChild(intro, "Smoke Roar");
+		scene.runawaySound = Scenes.SoundChild(intro, "Smoke Flee");
+		scene.debrisSound = Scenes.SoundChild(intro, "Debris");
+		scene.smokeAppear = Scenes.Clip("Smoke Appear");
+		GameObject brick = Body("Brick", 3, 3, 0.5f);
+		brick.tag = "ObjectPhysics";
+		brick.rigidbody.isKinematic = true;
+		Host.Run(1.5f);
+		Assert.True(p.GameOver);
+		Assert.True(lines.All(l => l.enabled));
+		Assert.Equal("Spot 2", cam.target.name);
+		Host.Run(3.3f);
+		Assert.True(p.transform.position.x < -1);
+		Assert.False(brick.rigidbody.isKinematic);
+		Assert.False(scene.rightHand.gameObject.active);
+		Host.Run(3.7f);
+		Assert.False(p.GameOver);
+		Assert.Equal(p.transform, cam.target);
+		Assert.InRange(intro.transform.eulerAngles.y, 220, 235);
+		Assert.True(intro.transform.position.x > 6);
+
+		// The older encounter: it glows in, roars, shouts a blast, charges, then flees.
+		p = Arena();
+		Find("Main Camera").AddComponent<CameraShake>();
+		GameObject early = Scenes.Box("Smoke Fight", 5, 3, 12, 6, true);
+		early.AddComponent<ParticleSystem>();
+		early.AddComponent<Light>().range = 0;
+		Scenes.Sound(early, "Smoke Appear");
+		Scenes.Obj("Destination", 20, 8, early);
+		Scenes.Obj("Charge Spot", 1, 3, early);
+		SmokeMonsterFight1 fight = early.AddComponent<SmokeMonsterFight1>();
+		fight.Speed = 2;
+		fight.shout = Shot("Shout");
+		fight.shoutSpeed = -8;
+		fight.monsterSound = Scenes.SoundChild(early, "Smoke Roar");
+		fight.runawaySound = Scenes.SoundChild(early, "Smoke Flee");
+		fight.debrisSound = Scenes.SoundChild(early, "Debris");
+		fight.timeUpSound = Scenes.SoundChild(early, "Time Up");
+		Host.Run(1.5f);
+		Assert.True(p.GameOver);
+		Assert.Equal(5, early.light.range);
+		Assert.Equal(25, early.particleSystem.emissionRate);
+		Host.Run(2.5f);
+		Assert.True(Find("Main Camera").GetComponent<CameraShake>().shake_intensity > 0);
+		Host.Run(1f);
+		Assert.Equal(-8, Find("Shout(Clone)").rigidbody.velocity.x);
+		Host.Run(3.5f);
+		Assert.False(p.GameOver);
+		Assert.Contains("Time Up", Host.Sounds);
+	}
 }

@@ -667,4 +667,102 @@ public class EnemyTests
 		Assert.False(p.GameOver);
 		Assert.Contains("Time Up", Host.Sounds);
 	}
+
+	// The fighting tree round the candle, and presents: a pickup trigger on a child of each.
+	static XmasTreeFight Tree(params float[] presents)
+	{
+		XmasTreeFight tree = Scenes.Box("Tree - Fighting Xmas", 0, 1, 3, 3, true).AddComponent<XmasTreeFight>();
+		tree.presentsNeeded = 2;
+		tree.guitext = Scenes.Text("Tree Title", "", true).gameObject;
+		foreach (float x in presents)
+		{
+			GameObject present = Scenes.Box("Present " + x, x, 0.5f, 0.5f, 0.5f, true);
+			GameObject pickup = Scenes.Box("Pickup " + x, x, 0.5f, 1, 1, true);
+			pickup.transform.parent = present.transform;
+			pickup.AddComponent<XmasPresent>().collectSound = Scenes.Clip("Present Get");
+		}
+		return tree;
+	}
+
+	[Fact]
+	public void J35_ChristmasPresentChallenge()
+	{
+		// Entering the tree starts the count; two presents picked up win it. An untouched present goes after 5 s.
+		Player p = Arena();
+		Tree(2, 3.5f, -10);
+		Host.Run(0.5f);
+		Assert.Contains("Presents Collected", Host.ScreenText());
+		Assert.Contains(Host.GuiCalls, c => c.StartsWith("HorizontalScrollbar"));
+		Host.Press("Move Right", 18);
+		Host.Run(1f);
+		Assert.Equal(2, Host.Sounds.Count(s => s == "Present Get"));
+		Assert.Null(Find("Present 2"));
+		Assert.DoesNotContain("Presents Collected", Host.ScreenText());
+		Assert.DoesNotContain(Host.GuiCalls, c => c.StartsWith("HorizontalScrollbar"));
+		Assert.NotNull(Find("Present -10"));
+		Host.Run(3.6f);
+		Assert.Null(Find("Present -10"));
+
+		// Dying before the count is reached resets it and clears the presents left.
+		p = Arena();
+		Tree(2, -10);
+		Scenes.Box("Spikes", 5, 1, 1, 2, true).AddComponent<damagePlayer>().damage = 100;
+		Host.Run(0.5f);
+		Host.Press("Move Right", 25);
+		Host.Run(0.2f);
+		Assert.Equal(1, XmasTreeFight.presentsCollected);
+		Host.Run(0.5f);
+		Assert.True(p.bIsDead);
+		Assert.Equal(0, XmasTreeFight.presentsCollected);
+		Assert.DoesNotContain("Presents Collected", Host.ScreenText());
+		Assert.Null(Find("Present -10"));
+	}
+
+	[Fact]
+	public void J36_LighthouseStealth()
+	{
+		// A bush half under the sweeping beam; the beam's alarm opens a gate.
+		Player p = Arena();
+		Scenes.Box("Bush", 3.5f, 1, 3, 3, true).AddComponent<HideArea>();
+		GameObject beam = Scenes.Box("Lighthouse Beam", 5, 1, 4, 3, true);
+		beam.AddComponent<Animation>();
+		Texture sweep = beam.AddComponent<MeshRenderer>().material.mainTexture = Scenes.Art("Beam");
+		Scenes.Sound(beam, "Alarm");
+		LighthouseSpotlight light = beam.AddComponent<LighthouseSpotlight>();
+		light.spottedTexture = Scenes.Art("Spotted");
+		light.foundTexture = Scenes.Art("Found");
+		light.object1 = Scenes.Obj("Gate", 10, 1);
+		light.object1.AddComponent<activateObject>();
+		light.object1.AddComponent<MoveObject>().Speed = 4;
+		Scenes.Obj("Destination", 10, 4, light.object1);
+		AnimationState sweeping = beam.animation["Lighthouse Light Animation"];
+
+		// Hidden in the bush, the candle walks under the beam unseen.
+		Host.Press("Move Right", 18);
+		Host.Run(1.5f);
+		Assert.InRange(p.transform.position.x, 3, 5);
+		Assert.True(p.Hidden);
+		Assert.Equal(1, sweeping.speed);
+		Assert.Equal(sweep, beam.renderer.material.mainTexture);
+		Host.Press("Move Right", 20);
+		Host.Run(1.5f);
+		Assert.False(p.Hidden);
+
+		// Out in the open it is caught: the beam stops and a second later the alarm sounds and the gate opens.
+		Host.Press("Move Left", 10);
+		Host.Run(0.5f);
+		Assert.Equal(0, sweeping.speed);
+		Assert.Equal(light.spottedTexture, beam.renderer.material.mainTexture);
+		Host.Run(1.5f);
+		Assert.Contains("Alarm", Host.Sounds);
+		Assert.Equal(light.foundTexture, beam.renderer.material.mainTexture);
+		Assert.True(light.object1.transform.position.y > 2);
+
+		// A second after the candle leaves, the beam sweeps on and the gate closes.
+		Host.Press("Move Right", 10);
+		Host.Run(3f);
+		Assert.Equal(1, sweeping.speed);
+		Assert.Equal(sweep, beam.renderer.material.mainTexture);
+		Assert.Equal(1, light.object1.transform.position.y, 2);
+	}
 }

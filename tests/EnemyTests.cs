@@ -765,4 +765,21 @@ public class EnemyTests
 		Assert.Equal(sweep, beam.renderer.material.mainTexture);
 		Assert.Equal(1, light.object1.transform.position.y, 2);
 	}
+
+	// A bat that sees the candle as it crosses its travel limit fires, then must go on patrolling.
+	[Fact]
+	public void FireBatTurningWhileShootingKeepsPatrolling()
+	{
+		Player p = Arena(7.4f);
+		GameObject bat = Body("Fire Bat", 0, 1.5f, 1, false);
+		Scenes.Obj("Face", 0, 0, Scenes.Obj("Head", 0, 1.5f, bat));
+		Scenes.Sound(bat, "Bat Shot");
+		AI_Fire_Enemy fire = bat.AddComponent<AI_Fire_Enemy>();
+		fire.bullet = Shot("Fire Shot");
+		Host.Run(6f);
+		Assert.True(Host.Sounds.Count(s => s == "Bat Shot") >= 3);
+		Host.Press("Move Right", 50);
+		Host.Run(3f);
+		Assert.True(bat.transform.position.x < 1);
+	}
 }

@@ -67,7 +67,7 @@ public class AI_Fire_Enemy : MonoBehaviour
 		// Switch latches the turn so velocity flips once per pass beyond travelDistance and rearms
 		// only back inside it. With travelDistance 2, the bat turns on the first frame it is past
 		// 2 units from its start.
-		if(distance > travelDistance && Switch == false) //If the bat is too far from its start, then move forward
+		if(distance > travelDistance && Switch == false && velocity.x != 0) //If the bat is too far from its start, then move forward
 		{
 			Switch = true; //Only detect this one
 			velocity.x *= -1; //Reverse the velocity direction

@@ -109,6 +109,7 @@ public class EnemyTests
 		Assert.Contains("Monster Sound", Host.Sounds);
 		Assert.True(smoke.transform.position.y > 3);
 		Assert.False(sword.light.enabled);
+
 		// The ice monster freezes the candle it touches in a block of ice; three fireballs shrink and kill it,
 		// and it leaves beeswax.
 		p = Arena();
@@ -282,7 +283,7 @@ public class EnemyTests
 	static AI_Water_Boss1 WaterBoss(out Player p, int bombDamage)
 	{
 		p = Arena();
-		p.bullet.GetComponent<Collider>().isTrigger = false;
+		p.bullet.GetComponent<Collider>().isTrigger = false; // the boss's targets take fireballs as collisions
 		GameObject go = Scenes.Box("Water Boss", 6, 2, 14, 8, true);
 		go.AddComponent<Animation>();
 		Scenes.Particles("Water Splash", go);
@@ -382,7 +383,7 @@ public class EnemyTests
 	public void J33_IceBossFight()
 	{
 		Player p = Arena();
-		p.bullet.GetComponent<Collider>().isTrigger = false;
+		p.bullet.GetComponent<Collider>().isTrigger = false; // the boss's targets take fireballs as collisions
 		GameObject go = Scenes.Box("Ice Boss", 6, 3, 4, 4, true);
 		go.GetComponent<BoxCollider>().center = new Vector3(-6, -2, 0);
 		go.AddComponent<Animation>();

@@ -288,7 +288,7 @@ namespace UnityEngine
 		public byte b;
 		public byte a;
 
-		public Color32(byte r, byte g, byte b, byte a) { this.r = r; this.g = g; this.b = b; this.a = a; }
+		internal Color32(byte r, byte g, byte b, byte a) { this.r = r; this.g = g; this.b = b; this.a = a; }
 
 		public static implicit operator Color32(Color c)
 		{
@@ -380,7 +380,7 @@ namespace UnityEngine
 	{
 		internal static System.Random rng = new System.Random(0);
 
-		// Both ends included.
+		// From min up to max.
 		public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
 
 		// The upper end excluded; min when the range is empty.

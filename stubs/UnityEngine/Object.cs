@@ -92,8 +92,6 @@ namespace UnityEngine
 		internal bool keepOnLoad;
 		string objectTag = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name) : this(name, true) { }
 
 		internal GameObject(string name, bool withTransform)

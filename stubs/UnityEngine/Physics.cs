@@ -91,12 +91,11 @@ namespace UnityEngine
 		public Vector3 velocity;
 		public bool isKinematic;
 		public bool useGravity = true;
-		public float mass = 1f;
 		internal Vector3 force;
 
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
 
-		// Applied over the next physics step.
+		// Applied over the next physics step, to a body of mass 1.
 		public void AddForce(Vector3 f) { force = force + f; }
 		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
 	}
@@ -196,7 +195,7 @@ namespace UnityEngine
 					rb.force = Vector3.zero;
 					continue;
 				}
-				rb.velocity = rb.velocity + rb.force * (dt / rb.mass);
+				rb.velocity = rb.velocity + rb.force * dt;
 				rb.force = Vector3.zero;
 				if (rb.useGravity) rb.velocity = rb.velocity + gravity * dt;
 				Vector3 motion = rb.velocity * dt;

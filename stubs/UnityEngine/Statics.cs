@@ -185,7 +185,6 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None = 0,
 		Return = 13,
 		Escape = 27,
 		S = 115,

@@ -283,7 +283,6 @@ public class EnemyTests
 	static AI_Water_Boss1 WaterBoss(out Player p, int bombDamage)
 	{
 		p = Arena();
-		p.bullet.GetComponent<Collider>().isTrigger = false; // the boss's targets take fireballs as collisions
 		GameObject go = Scenes.Box("Water Boss", 6, 2, 14, 8, true);
 		go.AddComponent<Animation>();
 		Scenes.Particles("Water Splash", go);
@@ -383,7 +382,6 @@ public class EnemyTests
 	public void J33_IceBossFight()
 	{
 		Player p = Arena();
-		p.bullet.GetComponent<Collider>().isTrigger = false; // the boss's targets take fireballs as collisions
 		GameObject go = Scenes.Box("Ice Boss", 6, 3, 4, 4, true);
 		go.GetComponent<BoxCollider>().center = new Vector3(-6, -2, 0);
 		go.AddComponent<Animation>();

@@ -341,7 +341,6 @@ public class HazardTests
 
 		// A block of ice breaks under three shots, shrinking with each.
 		p = Candle();
-		p.bullet.collider.isTrigger = false;
 		GameObject ice = Scenes.Box("Ice Block", -3, 2, 1.5f, 1.5f);
 		Scenes.Sound(ice, "Ice Hit");
 		ice.AddComponent<ParticleSystem>();

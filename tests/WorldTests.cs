@@ -221,7 +221,6 @@ public class WorldTests
 	{
 		Host.Reset();
 		Player p = Candle(0, 1);
-		p.bullet.collider.isTrigger = false;
 		Scenes.Box("Floor", 0, -1, 40, 2);
 		GameObject shelf = Scenes.Box("Book Spawner", 6, 2, 14, 4, true);
 		shelf.AddComponent<ParticleSystem>();

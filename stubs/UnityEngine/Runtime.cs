@@ -142,7 +142,7 @@ namespace UnityEngine
 		static bool Serialized(FieldInfo f)
 		{
 			Type t = f.FieldType;
-			return f.IsPublic && !f.IsInitOnly && !f.IsNotSerialized && t != typeof(object) && !t.IsInterface
+			return f.IsPublic && !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false) && t != typeof(object) && !t.IsInterface
 				&& !typeof(Delegate).IsAssignableFrom(t) && !(t.IsGenericType && t.GetGenericTypeDefinition() == typeof(Dictionary<,>));
 		}
 

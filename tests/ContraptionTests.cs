@@ -4,15 +4,6 @@ using Xunit;
 // J37-J42: switches, doors, platforms, the minecart, cannons and the balloon, each driven by the candle.
 public class ContraptionTests
 {
-	// A floor, the following camera and the candle standing at x = 0.
-	static Player Stage(bool floor = true)
-	{
-		Host.Reset();
-		if (floor) Scenes.Box("Floor", 0, -1, 400, 2);
-		Scenes.Camera().AddComponent<CameraAttributes>();
-		return Scenes.Player(0, 1);
-	}
-
 	static CameraAttributes Cam { get { return GameObject.FindWithTag("MainCamera").GetComponent<CameraAttributes>(); } }
 
 	// Holds a button for the seconds given, then lets go.
@@ -49,7 +40,7 @@ public class ContraptionTests
 	[Fact]
 	public void J37_SwitchesAndContraptions()
 	{
-		Player p = Stage();
+		Player p = TestStage.Candle();
 		GameObject brazier = Station("Brazier", 3, 1, 2, 2);
 		Scenes.Sound(brazier, "Brazier");
 		GameObject flame = Scenes.Obj("Flame", 3, 2, brazier);
@@ -161,7 +152,7 @@ public class ContraptionTests
 	[Fact]
 	public void J38_DoorsSecretEntrancesDrawbridge()
 	{
-		Player p = Stage();
+		Player p = TestStage.Candle();
 		BabyCandleLight.babyCandlesLit = 0;
 		FadeInOut fade = Cam.GetComponent<FadeInOut>();
 
@@ -315,7 +306,7 @@ public class ContraptionTests
 	[Fact]
 	public void J39_MovingPlatformsCallBoxesBelts()
 	{
-		Player p = Stage();
+		Player p = TestStage.Candle();
 		// The lift: rises to its Destination, is called back by the box, carries the candle up.
 		GameObject lift = Scenes.Obj("Lift", -8, -0.25f);
 		Scenes.Sound(lift, "Lift Hum").loop = true;
@@ -452,7 +443,7 @@ public class ContraptionTests
 	[Fact]
 	public void J40_MinecartRide()
 	{
-		Player p = Stage();
+		Player p = TestStage.Candle();
 		GameObject cart = Station("Minecart", 6, 1, 2, 2);
 		Scenes.Sound(cart, "Cart Rumble").loop = true;
 		Scenes.Box("Platform Collision", 6, -0.25f, 3, 0.5f).transform.parent = cart.transform;
@@ -522,7 +513,7 @@ public class ContraptionTests
 	[Fact]
 	public void J41_Cannons()
 	{
-		Player p = Stage();
+		Player p = TestStage.Candle();
 		GameObject ball = Scenes.Prefab("Cannon Ball");
 		ball.AddComponent<BoxCollider>().size = new Vector3(0.5f, 0.5f, 0.5f);
 		ball.AddComponent<Rigidbody>();
@@ -626,7 +617,7 @@ public class ContraptionTests
 	public void J42_BalloonRidesAndSky()
 	{
 		// Ground with a pit at 8..12 where the balloon's basket sits flush with the ground.
-		Player p = Stage(false);
+		Player p = TestStage.Candle(floor: false);
 		p.healthMax = 100;
 		p.DamageParticleSystem.loop = false;
 		Scenes.Box("Ground", -42, -1, 100, 2);

@@ -7,12 +7,9 @@ public class EnemyTests
 	// A long floor, the following camera (with the shake animation the bosses play) and the candle at x, standing on the floor.
 	static Player Arena(float x = 0)
 	{
-		Host.Reset();
-		Scenes.Box("Floor", 0, -1, 400, 2);
-		GameObject cam = Scenes.Camera();
-		cam.AddComponent<CameraAttributes>();
-		cam.AddComponent<Animation>();
-		return Scenes.Player(x, 1);
+		Player p = TestStage.Candle(x);
+		GameObject.FindWithTag("MainCamera").AddComponent<Animation>();
+		return p;
 	}
 
 	// A floating body: a box with a rigidbody that gravity leaves alone.

@@ -6,15 +6,6 @@ using Xunit;
 // J17-J23: the level hazards (fireballs, fire, burnables, lava, ice, water, rain), each around the candle.
 public class HazardTests
 {
-	// The candle on a long floor, under the following camera; it can be hurt from 0.52 s on.
-	static Player Candle(float x = 0, float y = 1)
-	{
-		Host.Reset();
-		Scenes.Box("Floor", x, -1, 200, 2);
-		Scenes.Camera().AddComponent<CameraAttributes>();
-		return Scenes.Player(x, y);
-	}
-
 	// A prefab with a box collider, a rigidbody and particles: a projectile, a drop or a fire.
 	static GameObject Shot(string name, float size, bool trigger, bool gravity)
 	{
@@ -48,7 +39,7 @@ public class HazardTests
 	public void J17_FireballHazards()
 	{
 		// Two launchers face each other across the candle; each one's fireballs die out at the other.
-		Player p = Candle();
+		Player p = TestStage.Candle();
 		GameObject ball = Shot("Fireball", 1, true, false);
 		ball.particleSystem.duration = 0.2f;
 		ball.particleSystem.startLifetime = 0.2f;
@@ -104,7 +95,7 @@ public class HazardTests
 	[Fact]
 	public void J18_FireTrapsAndHeatZones()
 	{
-		Player p = Candle();
+		Player p = TestStage.Candle();
 		p.healthMax = 60;
 		GameObject trap = Scenes.Box("Flame Trap", 0, 1, 2, 3, true);
 		trap.AddComponent<ParticleSystem>().emissionRate = 50;
@@ -158,7 +149,7 @@ public class HazardTests
 	[Fact]
 	public void J19_BurnableScenery()
 	{
-		Player p = Candle();
+		Player p = TestStage.Candle();
 		GameObject fire = Shot("Fire Damage", 1, true, false);
 		fire.rigidbody.isKinematic = true;
 		fire.AddComponent<Light>();
@@ -222,7 +213,7 @@ public class HazardTests
 	[Fact]
 	public void J20_Lava()
 	{
-		Candle();
+		TestStage.Candle();
 		// The flood: the candle steps into the lava's trigger; the lavafall pours, the door slams, the lava rises.
 		GameObject lava = Scenes.Obj("Lava", 0, -6);
 		Scenes.Obj("Destination", 0, -2, lava);
@@ -277,7 +268,7 @@ public class HazardTests
 	[Fact]
 	public void J21_IceHazards()
 	{
-		Player p = Candle();
+		Player p = TestStage.Candle();
 		// Icicles drop from above when the candle passes under; a freezing shard flies in from the side.
 		GameObject icicle = Shot("Icicle", 0.3f, false, true);
 		icicle.AddComponent<IceDamageJS>().damageAmount = 4;
@@ -314,7 +305,7 @@ public class HazardTests
 		Assert.True(p.transform.position.x < -1);
 
 		// An ice platform melts under the candle, drops it, and grows back once it has left.
-		p = Candle(0, 3);
+		p = TestStage.Candle(0, 3);
 		GameObject platform = Scenes.Box("Ice Platform", 0, 1.75f, 4, 0.5f);
 		Animation shrink = Scenes.Obj("Platform", 0, 1.75f, platform).AddComponent<Animation>();
 		shrink.gameObject.AddComponent<MeshRenderer>();
@@ -340,7 +331,7 @@ public class HazardTests
 		Assert.Equal(-3, melted.animation["Ice Platform Shrink Animation"].speed);
 
 		// A block of ice breaks under three shots, shrinking with each.
-		p = Candle();
+		p = TestStage.Candle();
 		GameObject ice = Scenes.Box("Ice Block", -3, 2, 1.5f, 1.5f);
 		Scenes.Sound(ice, "Ice Hit");
 		ice.AddComponent<ParticleSystem>();
@@ -359,7 +350,7 @@ public class HazardTests
 	[Fact]
 	public void J22_WaterHazards()
 	{
-		Player p = Candle();
+		Player p = TestStage.Candle();
 		// A geyser rises through the candle, hurts it while it stands in the column, and falls back.
 		GameObject spout = Scenes.Box("Water Spout", 0, -4, 1.5f, 4, true);
 		Scenes.Obj("Destination", 0, 0, spout);
@@ -385,7 +376,7 @@ public class HazardTests
 		Assert.InRange(Lost(p, 0.6f), 3.9f, 4.1f);
 
 		// A timed water jet: 1.5 s of warning spray, then TimeOn s of jet that hurts.
-		p = Candle();
+		p = TestStage.Candle();
 		GameObject jet = Scenes.Box("Water Jet", 0, 1, 1.5f, 3, true);
 		jet.collider.enabled = false;
 		jet.AddComponent<ParticleSystem>().emissionRate = 30;
@@ -414,7 +405,7 @@ public class HazardTests
 	public void J23_RainCloudsAndStorms()
 	{
 		// Storm clouds drop rain on the candle and on its shelter; a downpour sweeps the whole area.
-		Player p = Candle(-4);
+		Player p = TestStage.Candle(-4);
 		GameObject drop = Shot("Rain Collision", 0.5f, true, false);
 		drop.AddComponent<RainDamageJS>().damageAmount = 3;
 		Cloud(-4, drop);

@@ -6,15 +6,6 @@ using Xunit;
 // it with real input and checks what the player sees: position, wax, the flags that lock the candle.
 public class TrapTests
 {
-	// A floor, the following camera and the candle standing at x.
-	static Player Stage(float x, float y = 1, bool floor = true)
-	{
-		Host.Reset();
-		if (floor) Scenes.Box("Floor", 0, -1, 200, 2);
-		Scenes.Camera().AddComponent<CameraAttributes>();
-		return Scenes.Player(x, y);
-	}
-
 	static GameObject Under(GameObject go, GameObject parent)
 	{
 		go.transform.parent = parent.transform;
@@ -66,7 +57,7 @@ public class TrapTests
 	[Fact]
 	public void J24_WindVentsAndGusts()
 	{
-		Player p = Stage(0);
+		Player p = TestStage.Candle(0);
 		GameObject gust = Trigger("Wind Gust", 0, 0, 2, 2);
 		gust.AddComponent<Rigidbody>().useGravity = false;
 		ParticleSystem puff = gust.AddComponent<ParticleSystem>();
@@ -123,7 +114,7 @@ public class TrapTests
 		Assert.Equal(-0.5f, first.position.z);
 
 		// A damaging wind: wax every 0.75 s inside it, and it snuffs the candle's fireballs.
-		p = Stage(0);
+		p = TestStage.Candle(0);
 		Trigger("Wind Damage", 0, 1, 6, 4).AddComponent<WindDamageJS>().damageAmount = 5;
 		Host.Run(0.44f);
 		Host.Press("Shoot");
@@ -135,7 +126,7 @@ public class TrapTests
 		AssertWax(p, 2.02f, 10);
 
 		// A wind current blows the balloon sideways, and its sound swells.
-		Stage(-20);
+		TestStage.Candle(-20);
 		GameObject balloon = Scenes.Box("Balloon", 0, 1, 2, 2);
 		balloon.tag = "Balloon";
 		balloon.AddComponent<Rigidbody>().useGravity = false;
@@ -156,7 +147,7 @@ public class TrapTests
 	[Fact]
 	public void J25_TNTBarrelsAndExplosions()
 	{
-		Player p = Stage(10);
+		Player p = TestStage.Candle(10);
 		GameObject cam = GameObject.FindWithTag("MainCamera");
 		cam.AddComponent<Animation>()["Camera Shake"].length = 0.5f;
 		GameObject area = Trigger("TNT Damage Area Large", 0, 0, 6, 6);
@@ -260,7 +251,7 @@ public class TrapTests
 	public void J26_StatusTraps()
 	{
 		// Grabbing hands, quicksand and a dirt pit in a row, on floors that leave gaps for the pits.
-		Player p = Stage(0, 1, false);
+		Player p = TestStage.Candle(0, 1, false);
 		Scenes.Box("Floor", -4, -1, 12, 2);
 		Scenes.Box("Floor Middle", 11, -1, 6, 2);
 		Scenes.Box("Floor Right", 25, -1, 10, 2);
@@ -313,7 +304,7 @@ public class TrapTests
 
 		// A poison cloud swaps left and right: walking right into it sends the candle back left, into a
 		// curse and a poison trap, each costing wax; the smoke and the swap wear off later.
-		p = Stage(0);
+		p = TestStage.Candle(0);
 		Trigger("Poison Cloud", 3, 1, 2, 3).AddComponent<PoisonPlayer>();
 		ReverseControls curse = Trigger("Curse", -3, 1, 2, 3).AddComponent<ReverseControls>();
 		curse.damageAmount = 3;
@@ -334,7 +325,7 @@ public class TrapTests
 
 		// A spider web: a fireball burns it away and it grows back; walking into it sticks a web on the
 		// candle that slows it for two seconds.
-		p = Stage(0);
+		p = TestStage.Candle(0);
 		GameObject web = Trigger("Spider Web", 4, 1.5f, 1, 3);
 		web.AddComponent<MeshRenderer>();
 		web.AddComponent<Animation>()["Web Grow"].length = 0.5f;
@@ -372,7 +363,7 @@ public class TrapTests
 	public void J27_DamageAndTossTraps()
 	{
 		// Spikes, a Tesla coil whose sparks switch on and off, and a thorn wall that hurts on contact.
-		Player p = Stage(0);
+		Player p = TestStage.Candle(0);
 		Trigger("Spikes", 3, 0.5f, 1, 1).AddComponent<damagePlayer>().damage = 4;
 		Scenes.Box("Thorn Wall", 7.5f, 2, 1, 4).AddComponent<damagePlayerCollision>().damage = 5;
 		GameObject coil = Scenes.Obj("Tesla Coil", 6, 4);
@@ -399,7 +390,7 @@ public class TrapTests
 
 		// A candle bomb breaks on the ground: smoke, a fire that burns for 7 s, and a blast that tosses
 		// the candle up and away.
-		p = Stage(0);
+		p = TestStage.Candle(0);
 		GameObject toss = Trigger("Toss Candle", 0, 0, 3, 3);
 		toss.AddComponent<TossCandle>();
 		GameObject fire = Trigger("Ground Fire", 0, 0, 1, 1);
@@ -430,7 +421,7 @@ public class TrapTests
 		Assert.True(GameObject.Find("Ground Fire(Clone)").collider.enabled);
 
 		// A rolling log tosses the candle the way it rolls, with a celebration flip.
-		p = Stage(0);
+		p = TestStage.Candle(0);
 		GameObject log = Trigger("Rolling Log", -3, 1, 1, 1);
 		log.AddComponent<Rigidbody>().useGravity = false;
 		log.rigidbody.velocity = new Vector3(5, 0, 0);
@@ -448,7 +439,7 @@ public class TrapTests
 	public void J28_BouncePads()
 	{
 		// A spring box, a mushroom and a spinning platform on the candle's way.
-		Player p = Stage(0);
+		Player p = TestStage.Candle(0);
 		GameObject spring = Scenes.Obj("Spring Box", 3, 0);
 		spring.AddComponent<Animation>()["Spring Box Animation"].length = 1;
 		Scenes.Particles("Spring_Box", spring);
@@ -501,7 +492,7 @@ public class TrapTests
 	public void J29_CrushersAndFallingPlatforms()
 	{
 		// The candle stands on a crumbling ledge; along the floor hangs a rock; a crusher and a statue slam.
-		Player p = Stage(0, 4.5f);
+		Player p = TestStage.Candle(0, 4.5f);
 		GameObject ledge = Scenes.Box("Crumbling Ledge", 0, 3, 3, 1);
 		ledge.AddComponent<MeshRenderer>();
 		ledge.AddComponent<Animation>()["Shake"].length = 0.5f;

@@ -511,16 +511,21 @@ public class HeroTests
 			Scenes.Particles("Flame", brazier).gameObject.AddComponent<Light>().enabled = false;
 			brazier.AddComponent<LightFlame>();
 
-			baby = Zone("Baby Candle", 7, 3);
-			Hint(baby, true);
-			Scenes.Obj("Map Icon", 0, 0, baby).AddComponent<NJGMapItem>();
 			Scenes.Text("GUI Text - Baby Candles", "0");
 			Scenes.Picture("Baby Candle Icon").gameObject.AddComponent<Animation>()["Icon Pulse"].length = 1;
-			BabyCandleLight idol = baby.AddComponent<BabyCandleLight>();
-			idol.TorchParticle = Scenes.Particles("Idol Flame", baby);
-			idol.TorchStartPS = Scenes.Particles("Idol Sparks", baby);
-			idol.TorchShiny = Scenes.Particles("Idol Shine", baby);
-			idol.TorchStart = Scenes.Clip("Idol Lit");
+			// The level's 10 idols: one alone, nine together before the chest.
+			for (int i = 0; i < 10; i++)
+			{
+				GameObject b = i == 0 ? baby = Zone("Baby Candle", 7, 3) : Zone("Baby Candle", 9, 1);
+				Hint(b, true);
+				Scenes.Obj("Map Icon", 0, 0, b).AddComponent<NJGMapItem>();
+				BabyCandleLight idol = b.AddComponent<BabyCandleLight>();
+				idol.TorchParticle = Scenes.Particles("Idol Flame", b);
+				idol.TorchStartPS = Scenes.Particles("Idol Sparks", b);
+				idol.TorchShiny = Scenes.Particles("Idol Shine", b);
+				idol.TorchStart = Scenes.Clip("Idol Lit");
+				idol.checkMarkSound = Scenes.Clip("Idols Checked");
+			}
 
 			chest = Zone("Chest", 11, 3);
 			chest.AddComponent<Animation>()["open"].length = 1;
@@ -647,8 +652,13 @@ public class HeroTests
 		Assert.Same(p.transform, cam.target);
 		Assert.False(p.GameOver);
 
-		// With the checkmark on (the HUD's idol count in the scene), the chest opens and gives its stained glass.
-		GameObject.Find("Checkmark Idols").guiTexture.enabled = true;
+		// Burn at the other nine: the tenth idol lit turns the checkmark on; the chest then opens and gives its stained glass.
+		WalkTo(p, 9);
+		Host.Press("Burn");
+		Host.Frames(1);
+		Assert.Equal(10, BabyCandleLight.babyCandlesLit);
+		Assert.True(GameObject.Find("Checkmark Idols").guiTexture.enabled);
+		Assert.Single(Host.Sounds, "Idols Checked");
 		WalkTo(p, 11);
 		Assert.True(chest.animation.IsPlaying("open"));
 		Assert.True(ChestOpenClose.MapFound);

@@ -148,6 +148,12 @@ public class BabyCandleLight : MonoBehaviour {
 			
 			babyCandlesLit ++;
 			
+			// The level holds 10 idols; lighting the last turns on the checkmark that opens the chest.
+			if (babyCandlesLit == 10){
+				GameObject.Find("Checkmark Idols").guiTexture.enabled = true;
+				AudioSource.PlayClipAtPoint(checkMarkSound, new Vector3(0,0,0), 0.3f);
+			}
+			
 			yield return new WaitForSeconds(1);
 			
 			// The count rises at once, but the on-screen number changes a second later.

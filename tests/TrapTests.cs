@@ -112,6 +112,12 @@ public class TrapTests
 		Transform first = GameObject.Find("Updraft(Clone)").transform;
 		Assert.True(first.position.y > 10);
 		Assert.Equal(-0.5f, first.position.z);
+		// Standing still, the candle rides the next gust to the catcher, which lets go of it before the gust dies.
+		Assert.True(RunUntil(() => p.transform.parent != null, 800));
+		Assert.True(RunUntil(() => !GameObject.Find("Wind Gust(Clone)")));
+		Assert.True(p);
+		Assert.Null(p.transform.parent);
+		Assert.True(p.transform.position.x > 9);
 
 		// A damaging wind: wax every 0.75 s inside it, and it snuffs the candle's fireballs.
 		p = TestStage.Candle(0);

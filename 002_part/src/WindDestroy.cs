@@ -29,14 +29,15 @@ public class WindDestroy : MonoBehaviour {
 	}
 	
 	void OnTriggerEnter(Collider hit) {
-		// Stops emission and the collider. The remaining particles die out, then Update destroys
-		// the object.
+		// Stops emission and the collider, and lets go of what it carries (a collider switched off
+		// sends no trigger exit). The remaining particles die out, then Update destroys the object.
 		if (hit.gameObject.name == "Wind Trap (Balloon)" || hit.gameObject.name == "Wind Horizontal" || hit.gameObject.name == "Wind Vertical")
         {
             volumeUp = false;
 			ps.loop = false;
 			ps.enableEmission = false;
 			gameObject.collider.enabled = false;
+			transform.DetachChildren();
 		}	
 	}
 }

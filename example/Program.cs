@@ -60,5 +60,6 @@ public static class Program
 			double wait = nextFrame - clock.Elapsed.TotalSeconds;
 			if (wait > 0) Thread.Sleep(TimeSpan.FromSeconds(wait));
 		}
+		PlayerPrefs.Save();
 	}
 }

@@ -69,13 +69,14 @@ public class LevelTests
 	[Fact]
 	public void J4_WorldMap()
 	{
-		Host.Reset();
+		string prefs = System.IO.Path.GetTempFileName();
+		Host.Reset(prefs);
 		PlayerPrefs.SetInt("The Lonely Journey - Score = ", 31000);
 		PlayerPrefs.SetInt("The Lonely Journey - Idols = ", 7);
 		PlayerPrefs.SetInt("The Lonely Journey - Wax = ", 20);
 		PlayerPrefs.SetInt("The Lonely Journey - Deaths = ", 2);
 		PlayerPrefs.SetString("The Lonely Journey - Finshed = ", "True");
-		Host.AddLevel("MainMenu", () => { });
+		Host.AddLevel("MainMenu", Scenes.MainMenu);
 		Host.AddLevel("World Map", MapScene);
 		Host.AddLevel("The Lonely Journey", () =>
 		{
@@ -147,6 +148,14 @@ public class LevelTests
 		Tap("Escape", 1);
 		Host.Run(2);
 		Assert.Equal("MainMenu", Application.loadedLevelName);
+
+		// Quitting from the menu writes the prefs: the cleared score is kept.
+		Host.Run(0.5f);
+		Tap("UpArrow", 30);
+		Tap("Jump", 1);
+		Assert.True(Host.QuitRequested);
+		Assert.Contains("The Lonely Journey - Score = \t0", System.IO.File.ReadAllText(prefs));
+		System.IO.File.Delete(prefs);
 	}
 
 	[Fact]
@@ -289,11 +298,12 @@ public class LevelTests
 		Assert.Equal(end.GameScore, PlayerPrefs.GetInt("The Lonely Journey - Score = "));
 		Assert.Equal(3, PlayerPrefs.GetInt("The Lonely Journey - Idols = "));
 		Assert.Equal(5, PlayerPrefs.GetInt("The Lonely Journey - Wax = "));
-		Assert.Equal(1, PlayerPrefs.GetInt("The Lonely Journey - Deaths = "));
+		Assert.Equal(end.LivesDisplay.text, PlayerPrefs.GetInt("The Lonely Journey - Deaths = ").ToString());
 		Assert.Equal("True", PlayerPrefs.GetString("The Lonely Journey - Finshed = "));
 
 		Tap("Enter", 1);
 		Assert.Equal("World Map", Application.loadedLevelName);
+		Assert.Equal(0, StainedGlassCollect.glassCollected);
 		Host.Press("Move Right", -1);
 		RunUntil(() => Shown("3/10"), 2);
 		Assert.True(Shown(end.GameScore.ToString()));

@@ -243,7 +243,7 @@ public class GameOver : MonoBehaviour {
 					// map, idol and wax counts.
 					if(GameScore >= PlayerPrefs.GetInt(Application.loadedLevelName + " - Score = ")){						
 						PlayerPrefs.SetInt(Application.loadedLevelName + " - Score = ", GameScore);
-						PlayerPrefs.SetInt(Application.loadedLevelName + " - Deaths = ", playerScript.PlayerLives);
+						PlayerPrefs.SetInt(Application.loadedLevelName + " - Deaths = ", LivesLeft);
 						// Stores the display text, "Found" or "Lost", not a bool.
 						PlayerPrefs.SetString("map" + Application.loadedLevel, MapDisplay.text.ToString());
 						PlayerPrefs.SetInt(Application.loadedLevelName + " - Idols = ", LitTorches);
@@ -291,6 +291,8 @@ public class GameOver : MonoBehaviour {
 			if(gameOver == true){
 				LivesDisplay.text = null;
 				TorchDisplay.text = null;
+				// The glass count is reset so it does not carry into the next level.
+				StainedGlassCollect.glassCollected = 0;
 				
 				Application.LoadLevel(Application.loadedLevel + 1);
 			}

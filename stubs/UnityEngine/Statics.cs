@@ -94,7 +94,7 @@ namespace UnityEngine
 		}
 
 		public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
-		public static void Quit() { Host.QuitRequested = true; }
+		public static void Quit() { Host.QuitRequested = true; PlayerPrefs.Save(); }
 	}
 
 	// Typed values in memory, read from and written to the host's file.

@@ -158,6 +158,18 @@ public class HeroTests
 		Host.Press("Push");
 		Host.Run(0.5f);
 		Assert.InRange(held.transform.position.x - 7.3f, 0.3f, 0.6f);
+
+		// A poison vent under the candle: the poison wears off after 3 s; walking out and back in poisons it again.
+		Zone("Poison Vent", 6).AddComponent<TossPlayer>();
+		Host.Run(1f);
+		Assert.True(p.poisoned);
+		Host.Run(2.2f);
+		Assert.False(p.poisoned);
+		Host.Press("Move Left", 15);
+		Host.Run(0.5f);
+		Host.Press("Move Right", 15);
+		Host.Run(0.5f);
+		Assert.True(p.poisoned);
 	}
 
 	[Fact]

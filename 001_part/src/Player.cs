@@ -98,6 +98,7 @@ public class Player : MonoBehaviour {
 	public bool CantMove;
 	public bool FOV_Max;
 	public bool poisoned = false;
+	private bool poisonedTimerOn;
 	private GameObject MainCamera;
 	
 	private float rotateLiquidAmount;
@@ -273,14 +274,17 @@ public class Player : MonoBehaviour {
 	IEnumerator poisonedTimer(float seconds){
 		yield return new WaitForSeconds(seconds);
 		poisoned=false;
+		poisonedTimerOn=false;
 	}
 	
 	void Update(){
-		// This starts a new 3 second timer on every frame while poisoned. Poison ends 3 s after
-		// the first frame, because the oldest timer clears the flag first.
+		// One 3 second timer runs per poisoning; poison ends 3 s after its first frame.
 		if(poisoned){
 			poisonedSmoke.transform.active = true;
-			StartCoroutine(poisonedTimer(3));
+			if(!poisonedTimerOn){
+				poisonedTimerOn=true;
+				StartCoroutine(poisonedTimer(3));
+			}
 		}
 		else if(!poisoned){
 			poisonedSmoke.transform.active = false;

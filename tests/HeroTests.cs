@@ -718,6 +718,33 @@ public class HeroTests
 		GameObject[] bricks = GameObject.FindGameObjectsWithTag("ObjectPhysics");
 		Assert.False(bricks[0].rigidbody.isKinematic);
 		Assert.True(bricks[1].rigidbody.isKinematic);
+
+		// The C# chest: the candle lights its three torches in play, and then it opens.
+		p = Level(() =>
+		{
+			for (int i = 1; i <= 3; i++)
+			{
+				GameObject torch = Zone("torch" + i, 2 * i + 1);
+				Scenes.Sound(torch, "Torch " + i);
+				TorchLightC c = torch.AddComponent<TorchLightC>();
+				c.TorchParticle = Scenes.Particles("Torch Flame", torch);
+				c.UIParticle = Scenes.Particles("Torch Sparks", torch);
+				c.lightOn = Scenes.Obj("Torch Light", 0, 2, torch).AddComponent<Light>();
+				c.tex = Scenes.Picture("Torch Icon " + i);
+			}
+			chest = Zone("Chest C", 10, 3);
+			chest.AddComponent<Animation>()["open"].length = 1;
+			Scenes.Sound(chest, "Chest C");
+			ChestOpenCloseC old = chest.AddComponent<ChestOpenCloseC>();
+			old.ChestOpen = Scenes.Clip("Chest C Open");
+			old.MapTexture = Scenes.Picture("Map Icon C");
+			old.MapMessage1 = Message("Chest C Line 1");
+			old.MapMessage2 = Message("Chest C Line 2");
+		});
+		Host.Run(0.6f);
+		WalkTo(p, 10);
+		Assert.True(chest.animation.IsPlaying("open"));
+		Assert.Contains("Chest C Open", Host.Sounds);
 	}
 
 	[Fact]

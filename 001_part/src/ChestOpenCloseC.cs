@@ -11,9 +11,9 @@ public class ChestOpenCloseC : MonoBehaviour {
 	public GameObject MyTorch2;
 	public GameObject MyTorch3;
 
-	private bool torch1Lit;
-	private bool torch2Lit;
-	private bool torch3Lit;
+	private TorchLightC torch1;
+	private TorchLightC torch2;
+	private TorchLightC torch3;
 
 	public ParticleSystem OpenParticle;
 
@@ -32,23 +32,20 @@ public class ChestOpenCloseC : MonoBehaviour {
 	private bool torchLit3;
 
 	/// <summary>
-	/// Torch states are read only here, once, so they reflect the torches when this chest starts.
+	/// Finds the torches' scripts; whether they're lit is read when the player comes to the chest.
 	/// </summary>
 	void Start()
 	{
-		//This code checks back with the script on the torches to see if they're lit
+		//This code finds the script on the torches to check later if they're lit
 		MapFound = false;
 		GameObject T1 = GameObject.Find("torch1");
-		TorchLightC t1 = T1.GetComponent<TorchLightC>();
-		torch1Lit = t1.OpenChest;
+		torch1 = T1.GetComponent<TorchLightC>();
 
 		GameObject T2 = GameObject.Find("torch2");
-		TorchLightC t2 = T2.GetComponent<TorchLightC>();
-		torch2Lit = t2.OpenChest;
+		torch2 = T2.GetComponent<TorchLightC>();
 		
 		GameObject T3 = GameObject.Find("torch3");
-		TorchLightC t3 = T3.GetComponent<TorchLightC>();
-		torch3Lit = t3.OpenChest;
+		torch3 = T3.GetComponent<TorchLightC>();
 
 	}
 
@@ -63,7 +60,7 @@ public class ChestOpenCloseC : MonoBehaviour {
 	/// </summary>
 	IEnumerator OnTriggerEnter(Collider hit)
 	{
-		if(hit.gameObject.name == "Player" && MapFound == false && torch1Lit == true && torch2Lit == true && torch3Lit == true)
+		if(hit.gameObject.name == "Player" && MapFound == false && torch1.OpenChest == true && torch2.OpenChest == true && torch3.OpenChest == true)
 		{
 			MapFound = true;
 

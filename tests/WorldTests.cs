@@ -592,5 +592,14 @@ public class WorldTests
 		Assert.True(walker.transform.position.x < x - 2);
 		Assert.True(anim.IsPlaying("Move"));
 		Assert.Equal(-1f, anim["Move"].speed);
+		// Turning straight from one way to the other turns the walk with it.
+		Host.Acceleration = new Vector3(0, -0.2f, 0);
+		Host.Run(1.5f);
+		Assert.Equal(1f, anim["Move"].speed);
+		Host.Acceleration = Vector3.zero;
+		Host.Press("Move Left", 30);
+		Host.Run(0.6f);
+		Assert.True(anim.IsPlaying("Move"));
+		Assert.Equal(-1f, anim["Move"].speed);
 	}
 }

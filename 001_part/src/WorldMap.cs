@@ -84,12 +84,12 @@ public class WorldMap : MonoBehaviour {
 		// Player idle, move and jump animation control. Only applies when horizontal movemnt is active.
 		if(!animationController.IsPlaying("JumpFromIdle")) {
 			if(velocity.x > 0.01f) {
-				if(!animationController.IsPlaying("Move")) {
+				if(!animationController.IsPlaying("Move") || animationController["Move"].speed != 1) {
 					animationController.CrossFade("Move", 0.1f);
 					animationController["Move"].speed = 1;
 				}
 			} else if(velocity.x < -0.01f) {
-				if(!animationController.IsPlaying("Move")) {
+				if(!animationController.IsPlaying("Move") || animationController["Move"].speed != -1) {
 					animationController.CrossFade("Move", 0.1f);
 					// Moving left plays Move backwards instead of using a separate clip.
 					animationController["Move"].speed = -1;

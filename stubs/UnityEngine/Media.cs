@@ -307,9 +307,37 @@ namespace UnityEngine
 			return isPlaying || paused || Time.time < end + startLifetime;
 		}
 
-		public int particleCount { get { return 0; } }
-		public int GetParticles(Particle[] particles) { return 0; }
-		public void SetParticles(Particle[] particles, int size) { }
+		// Live particles, brought up to the time when read: while it plays with emission on, emissionRate a
+		// second are born at its position; they stay where they are and die after startLifetime.
+		List<Particle> live = new List<Particle>();
+		float liveAt;
+
+		void Live()
+		{
+			float dt = Time.time - liveAt;
+			for (int i = live.Count - 1; i >= 0; i--)
+			{
+				Particle p = live[i];
+				p.lifetime -= dt;
+				if (p.lifetime > 0) live[i] = p; else live.RemoveAt(i);
+			}
+			int born = isPlaying && enableEmission ? (int)(Time.time * emissionRate) - (int)(Math.Max(liveAt, startedAt) * emissionRate) : 0;
+			for (int i = 0; i < born && live.Count < maxParticles; i++)
+				live.Add(new Particle { position = transform.position, lifetime = startLifetime, startLifetime = startLifetime });
+			liveAt = Time.time;
+		}
+
+		public int particleCount { get { Live(); return live.Count; } }
+
+		public int GetParticles(Particle[] particles)
+		{
+			Live();
+			int n = Math.Min(particles.Length, live.Count);
+			live.CopyTo(0, particles, 0, n);
+			return n;
+		}
+
+		public void SetParticles(Particle[] particles, int size) { live = new List<Particle>(particles).GetRange(0, size); }
 
 		// A new instance plays at once, as the engine's play-on-awake default does.
 		internal override void OnCloned()
@@ -318,6 +346,8 @@ namespace UnityEngine
 			paused = false;
 			startedAt = Time.time;
 			stoppedAt = float.NegativeInfinity;
+			live = new List<Particle>();
+			liveAt = Time.time;
 		}
 	}
 

@@ -78,6 +78,7 @@ public class HeroTests
 			Scenes.Sound(push, "Candle Push");
 			push.AddComponent<CandlePushObjects>().pushForce = 100;
 			crate = Crate(-1.3f);
+			GameObject.Find("Player/Flame").AddComponent<FlameParticleEffects>();
 		});
 		Animation anim = p.transform.FindChild("Candle Character").animation;
 		Host.Run(0.6f);
@@ -97,6 +98,10 @@ public class HeroTests
 		Assert.Equal(1f, p.transform.position.y, 2);
 		Assert.True(anim.IsPlaying("Candle Walk R2"));
 		Assert.Same(camp.spawnPoint, p.spawn);
+		// The flame's particles are drawn after the candle.
+		ParticleSystem.Particle[] flame = new ParticleSystem.Particle[p.flameParticleSystem.particleCount];
+		p.flameParticleSystem.GetParticles(flame);
+		Assert.All(flame, f => Assert.InRange(f.position.x, p.transform.position.x - 3, p.transform.position.x));
 
 		// Jump, then a second jump in the air goes higher; both land back on the floor.
 		Host.Press("Jump");

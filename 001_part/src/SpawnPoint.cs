@@ -63,9 +63,8 @@ public class SpawnPoint : MonoBehaviour {
 				
 			}
 			
+			messagePlayed = true;
 		}
-		// Set on any trigger entry, even a non-player one, which also suppresses the notice.
-		messagePlayed = true;
 	}
 	
 	// When the player leaves the trigger the GUI is destroyed

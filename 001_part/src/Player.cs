@@ -543,9 +543,8 @@ public class Player : MonoBehaviour {
 
 		//Animation
 		if(character.isGrounded && !Input.GetButtonDown ("Jump")){
-			// Jump animations are never checked here. Both of them would have to play at once for
-			// this check to block anything.
-			if (!animationController.IsPlaying("Candle Jump R") || !animationController.IsPlaying("Candle Jump L")){
+			// Walk and idle wait while either jump animation is still playing.
+			if (!animationController.IsPlaying("Candle Jump R") && !animationController.IsPlaying("Candle Jump L")){
 				if((velocity.x > 0.2f) && ((playerOnIce == false || Input.GetButton("Move Right") || Input.GetAxis("Horizontal") > 0.8f))){
 					
 					if (!animationController.IsPlaying("Candle Walk R2") && !animationController.IsPlaying("Candle Push R")){

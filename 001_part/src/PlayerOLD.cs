@@ -657,7 +657,7 @@ public class PlayerOLD : MonoBehaviour
 			if(!Input.GetButtonDown("Jump"))
 			{
 				if((!animationController.IsPlaying("Candle Jump R")) 
-				   || (!animationController.IsPlaying("Candle Jump L")))
+				   && (!animationController.IsPlaying("Candle Jump L")))
 				{
 					// On ice, walk clips only play while input is held, so a slide with no input
 					// shows the idle pose.

@@ -576,7 +576,7 @@ public class PlayerOLD1 : MonoBehaviour {
 		if(character.isGrounded == true && Input.GetButtonDown("Jump") == false)
 		{
 		
-			if((animationController.IsPlaying("Candle Jump R") && animationController.IsPlaying("Candle Jump L")) == false)
+			if((animationController.IsPlaying("Candle Jump R") || animationController.IsPlaying("Candle Jump L")) == false)
 			{
 				if(velocity.x > 0.2f && (!playerOnIce || Input.GetButton("Move Right") || 
 					Input.GetAxis("Horizontal") > 0.8))

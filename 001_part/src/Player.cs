@@ -703,8 +703,11 @@ public class Player : MonoBehaviour {
 			}
 		}
 		
-		// Hitting a ceiling adds extra downward pull, so the candle does not stick to it.
+		// Hitting a ceiling ends the rise and adds extra downward pull, so the candle does not stick to it.
 		if((character.collisionFlags & CollisionFlags.Above) != 0){
+			if(velocity.y>0){
+				velocity.y=0;
+			}
 			velocity.y -= 20.0f * Time.deltaTime;
 		}
 		

@@ -850,6 +850,10 @@ public class PlayerOLD : MonoBehaviour
 		if ( ( character.collisionFlags & CollisionFlags.Above ) != 0 )
 		{
 			// Make sure he can't move upwards anymore
+			if (velocity.y > 0)
+			{
+				velocity.y = 0;
+			}
 			velocity.y -= 20 * Time.deltaTime;
 		}
 		

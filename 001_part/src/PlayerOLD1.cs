@@ -760,6 +760,7 @@ public class PlayerOLD1 : MonoBehaviour {
 		if((character.collisionFlags & CollisionFlags.Above) != 0)
 		{
 			// If we hit our head, fall back down
+			if(velocity.y > 0) velocity.y = 0;
 			velocity.y -= 20*Time.deltaTime;
 		}
 		

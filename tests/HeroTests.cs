@@ -152,12 +152,32 @@ public class HeroTests
 		Assert.Equal(30f, p.healthCur, 0);
 		Assert.Equal(2, p.PlayerLives);
 
-		// A crate held by RestrictMovementArea moves right at no more than 1 unit a second when pushed.
-		GameObject held = Crate(7.3f);
+		// RestrictMovementArea keeps a crate within 1 (moveX, moveY) of where it started: pushed, it stops 1 to the
+		// right; one put in the air still falls to the floor.
+		GameObject held = Crate(7.3f), dropped = Crate(3);
 		held.AddComponent<RestrictMovementArea>();
+		dropped.AddComponent<RestrictMovementArea>().transform.position = new Vector3(3, 1.5f, 0);
 		Host.Press("Push");
-		Host.Run(0.5f);
-		Assert.InRange(held.transform.position.x - 7.3f, 0.3f, 0.6f);
+		Host.Run(1.5f);
+		Assert.Equal(8.3f, held.transform.position.x, 2);
+		Assert.Equal(1f, dropped.transform.position.y, 2);
+
+		// The older candle controller (PlayerScript): Burn pressed standing still leaves its idle playing,
+		// and walking with "Move Left" held shows the walk.
+		GameObject old = Scenes.Box("Old Candle", 40, 1, 1, 2);
+		old.AddComponent<Rigidbody>();
+		Animation oldAnim = old.AddComponent<Animation>();
+		Scenes.Box("Ground Collision", 40, 0, 0.8f, 0.2f, true).AddComponent<PlayerGroundCollisionCheck>().transform.parent = old.transform;
+		Scenes.Box("Sides Collision L", 39.4f, 1.2f, 0.2f, 1, true).AddComponent<PlayerSidesCollisionCheck>().transform.parent = old.transform;
+		Scenes.Box("Sides Collision R", 40.6f, 1.2f, 0.2f, 1, true).AddComponent<PlayerSidesCollisionCheck>().transform.parent = old.transform;
+		old.AddComponent<PlayerScript>();
+		Host.Run(0.1f);
+		Host.Press("Burn");
+		Host.Run(1.5f);
+		Assert.True(oldAnim.IsPlaying("Candle Idle R"));
+		Host.Press("Move Left", 10);
+		Host.Frames(10);
+		Assert.True(oldAnim.IsPlaying("Candle Walk L2"));
 	}
 
 	[Fact]

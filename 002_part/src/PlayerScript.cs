@@ -87,8 +87,8 @@ public class PlayerScript : MonoBehaviour
 	
 	public virtual void  Move (){
 		
-		// Both directions are tested. If both are held, right runs second and wins, and its return
-		// skips the idle animations.
+		// Both directions are tested. If both are held, left runs first and wins; each direction's
+		// return skips the idle animations.
 		if(Input.GetButton("Move Left") || Input.GetAxis("Horizontal") < -0.3f || Input.GetAxis("Dpad Hor") == -1)
 			
 			if(!playerSidesScriptL.isHittingSide)
@@ -104,6 +104,8 @@ public class PlayerScript : MonoBehaviour
 					animation["Candle Walk L2"].speed = 1.4f;
 					animation.CrossFade("Candle Walk L2", 0.1f);
 				}
+				
+				return;
 			}
 		
 		if(Input.GetButton("Move Right") || Input.GetAxis("Horizontal") > 0.3f || Input.GetAxis("Dpad Hor") == 1)
@@ -209,6 +211,9 @@ public class PlayerScript : MonoBehaviour
 				candleIsBurning = false;
 				speed = speedOriginal;
 			}
+			
+			// Pressed standing still, neither sprint runs, so the burn ends at once.
+			candleIsBurning = false;
 		}	
 	}
 }

@@ -13,15 +13,15 @@ public class RestrictMovementArea : MonoBehaviour
 
 	public void Update()
 	{
-		// Both velocity components are kept within 0..1 each frame, e.g. x=-2 becomes 0 and y=5
-		// becomes 1.
-		float tempX=Mathf.Clamp(rigidbody.velocity.x,0,1);
-		Vector3 tempV=rigidbody.velocity;
+		// The position is kept within moveX and moveY of where it started each frame, e.g. with 1
+		// and a start at x 3, x=5 becomes 4 and x=1 becomes 2.
+		float tempX=Mathf.Clamp(transform.position.x,originalPos.x-moveX,originalPos.x+moveX);
+		Vector3 tempV=transform.position;
 		tempV.x=tempX;
-		rigidbody.velocity=tempV;
-		float tempY=Mathf.Clamp(rigidbody.velocity.y,0,1);
-		Vector3 temp2V=rigidbody.velocity;
+		transform.position=tempV;
+		float tempY=Mathf.Clamp(transform.position.y,originalPos.y-moveY,originalPos.y+moveY);
+		Vector3 temp2V=transform.position;
 		temp2V.y=tempY;
-		rigidbody.velocity=temp2V;
+		transform.position=temp2V;
 	}
 }

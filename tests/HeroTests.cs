@@ -398,6 +398,13 @@ public class HeroTests
 		Assert.True(shown.Controls3.enabled);
 		WalkTo(p, 40);
 		Assert.DoesNotContain("Burn", Host.ScreenText());
+
+		// An older text hint without a first line shows its second line once while the candle stays, none after.
+		Zone("Fire Tip", 46, 3).AddComponent<HintTextDisplay>().message2 = Scenes.Text("Fire Line", "Fireballs light torches", true);
+		WalkTo(p, 46);
+		Assert.Single(Host.ScreenText().FindAll(t => t == "Fireballs light torches"));
+		WalkTo(p, 52);
+		Assert.DoesNotContain("Fireballs light torches", Host.ScreenText());
 	}
 
 	// An orb: a particle parent with a trigger, and the pickup on a trigger child.

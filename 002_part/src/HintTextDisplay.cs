@@ -40,8 +40,8 @@ public class HintTextDisplay : UnityEngine.MonoBehaviour
 	
 	public virtual void OnTriggerStay(UnityEngine.Collider hit)
 	{
-		// Clone1 guards against spawning a fresh set of messages on every frame the player stays.
-		if (!hit.gameObject.name.Equals("Player") || !RuntimeServices.EqualityOperator(Clone1, null)) {
+		// The clones guard against spawning a fresh set of messages on every frame the player stays.
+		if (!hit.gameObject.name.Equals("Player") || !RuntimeServices.EqualityOperator(Clone1, null) || !RuntimeServices.EqualityOperator(Clone2, null) || !RuntimeServices.EqualityOperator(Clone3, null) || !RuntimeServices.EqualityOperator(Clone4, null)) {
 		} else {
 			if (message1 != null) {
 				Clone1 = ((object)Object.Instantiate(message1));

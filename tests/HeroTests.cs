@@ -520,6 +520,12 @@ public class HeroTests
 		GameObject piece = GameObject.Find("Bees Drop(Clone)");
 		Assert.NotNull(piece);
 		Assert.True(piece.transform.position.y < 2f);
+
+		// A wax orb left lying shrinks by 0.001 a second once its lifetime is over.
+		GiveHealthOrb late = Orb<GiveHealthOrb>("Late Orb", 40);
+		late.orbLifeTime = 0.5f;
+		Host.Run(1.5f);
+		Assert.InRange(late.transform.parent.particleSystem.startSize, 0.998f, 0.9995f);
 	}
 
 	[Fact]

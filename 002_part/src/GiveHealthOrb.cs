@@ -12,6 +12,7 @@ public class GiveHealthOrb : MonoBehaviour {
 	public bool infiniteLife;
 	
 	ParticleSystem ps;
+	bool shrinking;
 
 	GameObject player;
 	Player playerScript;
@@ -31,7 +32,8 @@ public class GiveHealthOrb : MonoBehaviour {
 			Destroy(transform.parent.gameObject);
 		}
 		
-		if(orbLifeTime <= 0 && infiniteLife == false){
+		if(orbLifeTime <= 0 && infiniteLife == false && !shrinking){
+			shrinking = true;
 			StartCoroutine(scaleObject());
 		}
 	}

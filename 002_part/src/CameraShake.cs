@@ -34,6 +34,8 @@ public class CameraShake : MonoBehaviour{
             
             shake_intensity -= shake_decay * Time.deltaTime;
         } if(shake_intensity <= 0){
+            // The shake's end puts the camera back to the origin rotation.
+            if(shakeDone == false) transform.rotation = originRotation;
             // Shake is ignored until this is set again.
             shakeDone = true;
         }

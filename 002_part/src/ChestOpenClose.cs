@@ -91,9 +91,9 @@ if(hit.gameObject.name == "Player" && !MapFound && !idolsLit.guiTexture.enabled 
 }
 	
 public virtual void OnTriggerExit (){
-	Destroy(Clone1);
-	Destroy(Clone2);
-	Destroy(Clone3);
-	Destroy(hintClone);
+	if(Clone1) Destroy(Clone1.gameObject);
+	if(Clone2) Destroy(Clone2.gameObject);
+	if(Clone3) Destroy(Clone3.gameObject);
+	if(hintClone) Destroy(hintClone.gameObject);
 }
 }

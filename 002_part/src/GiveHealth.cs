@@ -118,14 +118,16 @@ public class GiveHealth : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Runs for any collider leaving, not only the player.
+	/// Runs only for the player leaving.
 	/// </summary>
-	void OnTriggerExit(){
-		inTrigger = false;
-		bannerDisplayed = false;
-		hint.renderer.enabled = false;
-		Destroy(Clone1);
-		Destroy(Clone2);
-		Destroy(hintClone);
+	void OnTriggerExit(Collider hit){
+		if(hit.name=="Player"){
+			inTrigger = false;
+			bannerDisplayed = false;
+			hint.renderer.enabled = false;
+			Destroy(Clone1);
+			Destroy(Clone2);
+			Destroy(hintClone);
+		}
 	}
 }

@@ -95,11 +95,13 @@ public class HintSystem3d : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// There is no name check here, so any collider leaving the trigger hides the hint.
+	/// Only the player leaving the trigger hides the hint.
 	/// </summary>
-	void OnTriggerExit () {
-		playerInTrigger = false;
-		renderer.enabled = false;
+	void OnTriggerExit (Collider hit) {
+		if (hit.name == "Player") {
+			playerInTrigger = false;
+			renderer.enabled = false;
+		}
 	}
 
 }

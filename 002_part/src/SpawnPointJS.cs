@@ -55,11 +55,11 @@ public class SpawnPointJS : MonoBehaviour
 					hintClone.transform.localScale = new Vector3(0.25f, 0.085f, 1);
 				}
 			}
+			
+			// This runs when the player activates the camp, so the message and hint are created at
+			// most once per camp.
+			messagePlayed = true;
 		}
-		
-		// This runs for any collider that enters, so the message and hint are created at most once
-		// per camp.
-		messagePlayed = true;
 	}
 	
 	/// <summary>

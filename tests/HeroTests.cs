@@ -157,12 +157,15 @@ public class HeroTests
 		Assert.Equal(30f, p.healthCur, 0);
 		Assert.Equal(2, p.PlayerLives);
 
-		// A crate held by RestrictMovementArea moves right at no more than 1 unit a second when pushed.
-		GameObject held = Crate(7.3f);
+		// RestrictMovementArea keeps a crate within 1 (moveX, moveY) of where it started: pushed, it stops 1 to the
+		// right; one put in the air still falls to the floor.
+		GameObject held = Crate(7.3f), dropped = Crate(3);
 		held.AddComponent<RestrictMovementArea>();
+		dropped.AddComponent<RestrictMovementArea>().transform.position = new Vector3(3, 1.5f, 0);
 		Host.Press("Push");
-		Host.Run(0.5f);
-		Assert.InRange(held.transform.position.x - 7.3f, 0.3f, 0.6f);
+		Host.Run(1.5f);
+		Assert.Equal(8.3f, held.transform.position.x, 2);
+		Assert.Equal(1f, dropped.transform.position.y, 2);
 
 		// A poison vent under the candle: the poison wears off after 3 s; walking out and back in poisons it again.
 		Zone("Poison Vent", 6).AddComponent<TossPlayer>();
@@ -175,6 +178,23 @@ public class HeroTests
 		Host.Press("Move Right", 15);
 		Host.Run(0.5f);
 		Assert.True(p.poisoned);
+
+		// The older candle controller (PlayerScript): Burn pressed standing still leaves its idle playing,
+		// and walking with "Move Left" held shows the walk.
+		GameObject old = Scenes.Box("Old Candle", 40, 1, 1, 2);
+		old.AddComponent<Rigidbody>();
+		Animation oldAnim = old.AddComponent<Animation>();
+		Scenes.Box("Ground Collision", 40, 0, 0.8f, 0.2f, true).AddComponent<PlayerGroundCollisionCheck>().transform.parent = old.transform;
+		Scenes.Box("Sides Collision L", 39.4f, 1.2f, 0.2f, 1, true).AddComponent<PlayerSidesCollisionCheck>().transform.parent = old.transform;
+		Scenes.Box("Sides Collision R", 40.6f, 1.2f, 0.2f, 1, true).AddComponent<PlayerSidesCollisionCheck>().transform.parent = old.transform;
+		old.AddComponent<PlayerScript>();
+		Host.Run(0.1f);
+		Host.Press("Burn");
+		Host.Run(1.5f);
+		Assert.True(oldAnim.IsPlaying("Candle Idle R"));
+		Host.Press("Move Left", 10);
+		Host.Frames(10);
+		Assert.True(oldAnim.IsPlaying("Candle Walk L2"));
 	}
 
 	[Fact]
@@ -395,6 +415,13 @@ public class HeroTests
 		Assert.True(shown.Controls3.enabled);
 		WalkTo(p, 40);
 		Assert.DoesNotContain("Burn", Host.ScreenText());
+
+		// An older text hint without a first line shows its second line once while the candle stays, none after.
+		Zone("Fire Tip", 46, 3).AddComponent<HintTextDisplay>().message2 = Scenes.Text("Fire Line", "Fireballs light torches", true);
+		WalkTo(p, 46);
+		Assert.Single(Host.ScreenText().FindAll(t => t == "Fireballs light torches"));
+		WalkTo(p, 52);
+		Assert.DoesNotContain("Fireballs light torches", Host.ScreenText());
 	}
 
 	// An orb: a particle parent with a trigger, and the pickup on a trigger child.
@@ -510,6 +537,12 @@ public class HeroTests
 		GameObject piece = GameObject.Find("Bees Drop(Clone)");
 		Assert.NotNull(piece);
 		Assert.True(piece.transform.position.y < 2f);
+
+		// A wax orb left lying shrinks by 0.001 a second once its lifetime is over.
+		GiveHealthOrb late = Orb<GiveHealthOrb>("Late Orb", 40);
+		late.orbLifeTime = 0.5f;
+		Host.Run(1.5f);
+		Assert.InRange(late.transform.parent.particleSystem.startSize, 0.998f, 0.9995f);
 	}
 
 	[Fact]

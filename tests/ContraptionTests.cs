@@ -577,6 +577,11 @@ public class ContraptionTests
 		Assert.False(mortarLight.light.enabled);
 		Host.Run(2f);
 		Assert.Equal(2, Count("Mortar Boom"));
+		// Up away from the cannons turns neither of them.
+		Host.Press("Move Up");
+		Host.Run(0.2f);
+		Assert.Equal(5f, gun.bulletSpeedR.y);
+		Assert.Equal(8f, twinGun.bulletSpeedL.y);
 
 		// At the ground cannon the candle can't walk or throw fire; up raises the aim, Shoot blasts the wall.
 		WalkTo(p, 3.5f);

@@ -97,11 +97,11 @@ public class CannonFire : MonoBehaviour{
                 CannonAngleL.transform.active = true;
                 CannonAngleR.transform.active = false;
         }
-        // Elevation input is read whether or not the player is on. Vertical below -0.4 raises, and
+        // Elevation input is read only while the player is on. Vertical below -0.4 raises, and
         // above 0.4 lowers.
-        if( Input.GetButton("Move Up") || !(Input.GetAxis("Vertical") >= -.4)){
+        if(playerOn == true && ( Input.GetButton("Move Up") || !(Input.GetAxis("Vertical") >= -.4))){
             StartCoroutine(cannonRaise());
-        } else if( Input.GetButton("Move Down") || !(Input.GetAxis("Vertical") <= .4)){
+        } else if(playerOn == true && ( Input.GetButton("Move Down") || !(Input.GetAxis("Vertical") <= .4))){
             StartCoroutine(cannonLower());
         }
         // A shot needs Shoot held or its axis at 0.4 or more. It fires on the held side, or else

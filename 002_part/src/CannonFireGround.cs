@@ -90,6 +90,7 @@ bool c = true;
 		if(Input.GetButton("Move Right")  || Input.GetAxis("Dpad Hor") == 1 || Input.GetAxis("Horizontal") > 0.8f)
 			lastInput = 1;
 
+		if(playerOn == c)
 		if(Input.GetButton("Move Up")  || Input.GetAxis("Vertical") < -0.4f )
 			StartCoroutine(cannonRaise());
 		else if(Input.GetButton("Move Down") || Input.GetAxis("Vertical") > 0.4f)

@@ -200,13 +200,13 @@ public class ContraptionTests
 		GameObject button = Scenes.Obj("Button", 34, 3, entrance);
 		button.AddComponent<MeshRenderer>();
 		AnimationState popup = button.AddComponent<Animation>()["Temple Button Popup Animation"];
-		entrance.AddComponent<TorchTempleEntrance>().templePosition = Scenes.Obj("Temple Inside", 70, 1).transform;
+		entrance.AddComponent<TorchTempleEntrance>().templePosition = Scenes.Obj("Temple Inside", 70, 3).transform;
 		GameObject exit = Scenes.Box("Temple Exit", 74, 1, 2, 2, true);
 		Scenes.Obj("Button", 74, 3, exit).AddComponent<MeshRenderer>().gameObject.AddComponent<Animation>();
 		exit.AddComponent<activateObject>();
 		SecretEntrance secret = exit.AddComponent<SecretEntrance>();
 		secret.entrance = false;
-		secret.templePosition = Scenes.Obj("Temple Outside", 38, 1).transform;
+		secret.templePosition = Scenes.Obj("Temple Outside", 38, 3).transform;
 
 		GameObject treasure = Scenes.Obj("Treasure Door", 50, 2);
 		treasure.AddComponent<Animation>()["Treasure Door Open"].length = 2;
@@ -228,8 +228,10 @@ public class ContraptionTests
 		GameObject.Find("Player Spawn").transform.position = new Vector3(12, 1, 0);
 		p.healthCur = 0.1f;
 		Host.Run(3f);
-		Assert.Equal(new Vector3(7, 5, 0), door.position);
+		Assert.InRange(door.position.y, 1.5f, 4f); // it opens at one unit a second
 		Assert.False(p.bIsDead);
+		Host.Run(3f);
+		Assert.Equal(new Vector3(7, 5, 0), door.position);
 
 		// The drawbridge lever: Burn lowers the bridge while the camera watches it.
 		WalkTo(p, 16);
@@ -263,6 +265,10 @@ public class ContraptionTests
 		Assert.True(temple.animation.IsPlaying("in-open-slowly"));
 		Assert.Contains("Temple Door Open", Host.Sounds);
 		Assert.Equal(2, Count("Door Locked"));
+		// Back in through the open door, the torch message stays away.
+		WalkTo(p, 31);
+		WalkTo(p, 28);
+		Assert.DoesNotContain("Light the three torches", Host.ScreenText());
 	
 		// The temple entrance: the button pops up, Move Up fades out and takes the candle inside.
 		WalkTo(p, 34);
@@ -271,9 +277,11 @@ public class ContraptionTests
 		Hold("Move Up", 0.3f);
 		Assert.True(p.GameOver);
 		Assert.True(fade.alpha > 0.2f);
-		Host.Run(0.3f);
+		Host.Run(0.6f);
+		// It arrives above the floor and drops onto it.
 		Assert.Equal(70f, p.transform.position.x, 3);
-		Host.Run(1.5f);
+		Assert.Equal(1f, p.transform.position.y, 1);
+		Host.Run(1.2f);
 		Assert.False(p.GameOver);
 		Assert.Equal(0f, fade.alpha);
 
@@ -284,8 +292,10 @@ public class ContraptionTests
 		Assert.True(p.transform.position.x > 73);
 		exit.SendMessage("activateYes", true);
 		Hold("Move Down", 0.3f);
-		Host.Run(1f);
+		Host.Run(0.6f);
 		Assert.Equal(38f, p.transform.position.x, 3);
+		Assert.Equal(1f, p.transform.position.y, 1);
+		Host.Run(0.4f);
 
 		// Five lost candles lit: the treasure door opens in a faded cut away from the candle and back.
 		BabyCandleLight.babyCandlesLit = 5;

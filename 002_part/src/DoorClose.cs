@@ -48,10 +48,12 @@ public class DoorClose : MonoBehaviour {
 			}
 		}
 		
-		// While the player is dead, this starts a new reset coroutine every frame. Each one waits
-		// a second, then moves the door back.
-		if(playerScript.bIsDead == isTrue)
+		// While the player is dead, this starts one reset coroutine. It waits a second, then
+		// moves the door back.
+		if(playerScript.bIsDead == isTrue && playerIsDead == false){
+			playerIsDead = true;
 			StartCoroutine(resetDoorPosition());
+		}
 			
 		if(door.transform.position == doorDestination.position && particlePlayed == false){
 			particle.particleSystem.Play();
@@ -79,5 +81,6 @@ public class DoorClose : MonoBehaviour {
 		
 		if(door.transform.position == doorOrigin)
 			audioPlayed = false;
+		playerIsDead = false;
 	}
 }

@@ -39,7 +39,7 @@ public class OpenDoorTemple : MonoBehaviour
 			doorOpened = true;
 		}
 		
-		else if (Clone1 == null) 
+		else if (hit.gameObject.name ==  "Player" && doorOpened == false && Clone1 == null) 
 		{
 			if(MapMessageBefore1 != null) Clone1 = (GUIText) Instantiate(MapMessageBefore1);
 			if(MapMessageBefore2 != null) Clone2 = (GUIText) Instantiate(MapMessageBefore2);

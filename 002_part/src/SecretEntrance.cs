@@ -132,6 +132,7 @@ public class SecretEntrance : MonoBehaviour
                             // GameOver and CanDamage hold the player still and unhurt for the
                             // whole 1 s move. A smoothTime of 0 makes the camera snap to the new
                             // spot instead of panning there.
+                            soundplayed = true;
                             playerScript.GameOver = true;
                             playerScript.CanDamage = false;
                             camScript.smoothTime = 0;
@@ -143,11 +144,11 @@ public class SecretEntrance : MonoBehaviour
                             hit.transform.position = templePosition.transform.position;
                             yield return new WaitForSeconds(0.5f);
                             MainCamera.SendMessage("fadeIn");
-                            // This restores the fixed 0.2 from camSpeedTemp, not the camSpeed read
-                            // in Start.
-                            camScript.smoothTime = camSpeedTemp;
+                            // This restores the camSpeed read in Start.
+                            camScript.smoothTime = camSpeed;
                             playerScript.GameOver = false;
                             playerScript.CanDamage = true;
+                            soundplayed = false;
                         }
                     }
                 }
@@ -160,6 +161,7 @@ public class SecretEntrance : MonoBehaviour
                     {
                         if (!RuntimeServices.ToBool(soundplayed))
                         {
+                            soundplayed = true;
                             playerScript.GameOver = true;
                             playerScript.CanDamage = false;
                             camScript.smoothTime = 0;
@@ -168,9 +170,10 @@ public class SecretEntrance : MonoBehaviour
                             hit.transform.position = templePosition.transform.position;
                             yield return new WaitForSeconds(0.5f);
                             MainCamera.SendMessage("fadeIn");
-                            camScript.smoothTime = camSpeedTemp;
+                            camScript.smoothTime = camSpeed;
                             playerScript.GameOver = false;
                             playerScript.CanDamage = true;
+                            soundplayed = false;
                         }
                     }
                 }
@@ -182,9 +185,10 @@ public class SecretEntrance : MonoBehaviour
     /// Leaving resets the per-visit flags so the next entry replays the hint and, in the cave, the
     /// bats. The hint is only hidden when the object is active.
     /// </summary>
-    public virtual void OnTriggerExit()
+    public virtual void OnTriggerExit(Collider hit)
     {
         bool? isActive = true;
+        if (((UnityEngine.Object)hit.gameObject).name != "Player") return;
         if (((UnityEngine.Object)transform).name == "Cave Entrance")
         {
             batsReleased = false;

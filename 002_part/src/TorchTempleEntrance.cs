@@ -61,10 +61,11 @@ public class TorchTempleEntrance : MonoBehaviour
 		// inputs.
 		if (entrance == isTrue && hit.gameObject.name == "Player") if (Input.GetAxis("Vertical") < -0.8f || Input.GetButton("Move Up") || Input.GetAxis("Dpad Vert") == 1) if (!RuntimeServices.ToBool(soundplayed)) 
 		{
+			soundplayed = true;
 			playerScript.GameOver = true;
 			playerScript.CanDamage = false;
-			// smoothTime 0 makes the camera snap to the new spot. Afterwards it is set to
-			// camSpeedTemp (0.2).
+			// smoothTime 0 makes the camera snap to the new spot. Afterwards it is set back to
+			// camSpeed, read in Start.
 			camScript.smoothTime = 0;
 			MainCamera.SendMessage("fadeOut");
 			yield return new WaitForSeconds(0.5f);
@@ -77,12 +78,14 @@ public class TorchTempleEntrance : MonoBehaviour
 			hit.transform.position = templePosition.transform.position;
 			yield return new WaitForSeconds(0.5f);
 			MainCamera.SendMessage("fadeIn");
-			camScript.smoothTime = camSpeedTemp;
+			camScript.smoothTime = camSpeed;
 			playerScript.GameOver = false;
 			playerScript.CanDamage = true;
+			soundplayed = false;
 		}
 		if (!entrance && hit.gameObject.name == "Player") if (Input.GetAxis("Vertical") > 0.8f || Input.GetButton("Move Down") || Input.GetAxis("Dpad Vert") == -1) if (!RuntimeServices.ToBool(soundplayed)) 
 		{
+			soundplayed = true;
 			playerScript.GameOver = true;
 			playerScript.CanDamage = false;
 			camScript.smoothTime = 0;
@@ -96,17 +99,19 @@ public class TorchTempleEntrance : MonoBehaviour
 			hit.transform.position = templePosition.transform.position;
 			yield return new WaitForSeconds(0.5f);
 			MainCamera.SendMessage("fadeIn");
-			camScript.smoothTime = camSpeedTemp;
+			camScript.smoothTime = camSpeed;
 			playerScript.GameOver = false;
 			playerScript.CanDamage = true;
+			soundplayed = false;
 		}
 	}
 
 	/// <summary>
 	/// Plays the popup backward to hide the hint and clears the per-entry flags.
 	/// </summary>
-	public virtual void OnTriggerExit()
+	public virtual void OnTriggerExit(Collider hit)
 	{
+		if (hit.gameObject.name != "Player") return;
 		if (transform.name == "Cave Entrance") batsReleased = false;
 		animPlayed = false;
 		hint.animation["Temple Button Popup Animation"].normalizedTime = 1f;

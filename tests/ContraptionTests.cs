@@ -147,6 +147,9 @@ public class ContraptionTests
 		Assert.Equal("Lit Tile", tile.renderer.material.mainTexture.name);
 		Hold("Move Right", 0.3f);
 		Assert.Equal("Dark Tile", tile.renderer.material.mainTexture.name);
+		// The burst is a one-shot: back in its trigger, it stays off.
+		WalkTo(p, 16);
+		Assert.False(burst.active);
 	}
 
 	[Fact]

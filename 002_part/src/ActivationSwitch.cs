@@ -34,6 +34,7 @@ public class ActivationSwitch : MonoBehaviour {
 	
 	private bool buttonPressed = false;
 	private bool playerInTrigger;
+	private bool sequenceRunning;
 	
 	private Player playerScript;
 	private CameraAttributes camMainScript;
@@ -88,6 +89,7 @@ public class ActivationSwitch : MonoBehaviour {
 		if (hit.gameObject.name == "Player"){
 			hint.renderer.enabled = true;
 			playerInTrigger = true;
+			buttonPressed = false;
 			
 			if (playerScript.keyboardInput == true){
 				hint.renderer.material.mainTexture = pcButton;
@@ -101,7 +103,7 @@ public class ActivationSwitch : MonoBehaviour {
 			
 		}
 		
-		if (hit.gameObject.name == "Bullet(Clone)"){ 
+		if (hit.gameObject.name == "Bullet(Clone)" && sequenceRunning == false){ 
 			if (objectScript.activate == false){
 					StartCoroutine(turnOn());
 				}
@@ -112,7 +114,8 @@ public class ActivationSwitch : MonoBehaviour {
 			}
 	}
 	
-	public virtual void OnTriggerExit (  ){
+	public virtual void OnTriggerExit (Collider hit  ){
+		if (hit.gameObject.name != "Player") return;
 		hint.renderer.enabled = false;
 		playerInTrigger = false;
 		buttonPressed = false;
@@ -121,6 +124,7 @@ public class ActivationSwitch : MonoBehaviour {
 	
 	public virtual IEnumerator turnOff (){
 		buttonPressed = true;
+		sequenceRunning = true;
 		hint.renderer.enabled = false;
 		flame.transform.particleSystem.loop = false;
 		flame.transform.light.enabled = false;
@@ -173,12 +177,14 @@ public class ActivationSwitch : MonoBehaviour {
 		playerScript.GameOver = false;
 		playerScript.CanJump = true; 
 		playerScript.CanDamage = true;
+		sequenceRunning = false;
 		
 		hint.renderer.enabled = true;
 		}
 		
 	public virtual IEnumerator turnOn (){
 		buttonPressed = true;
+		sequenceRunning = true;
 		hint.renderer.enabled = false;
 		
 		// Needs an AudioSource on this object.
@@ -229,6 +235,7 @@ public class ActivationSwitch : MonoBehaviour {
 		playerScript.GameOver = false;
 		playerScript.CanJump = true; 
 		playerScript.CanDamage = true;
+		sequenceRunning = false;
 		
 		}
 	}

@@ -21,8 +21,8 @@ public class TurnOnTrigger : MonoBehaviour
 			eventComplete = false; 
 		}
 		
-		// This branch also has no eventComplete check, so it fires on every entry.
-		if(hit.name == "Player" && repeatable == false)
+		// A one-shot trigger fires on the first entry only.
+		if(hit.name == "Player" && repeatable == false && eventComplete == false)
         {
             eventPart.active = true;
 			eventComplete = true; 

@@ -396,6 +396,8 @@ public class ContraptionTests
 		MovingPlatform_Rotating rotating = car.AddComponent<MovingPlatform_Rotating>();
 		rotating.distance = Scenes.Obj("Pivot", 70, 0).transform;
 		rotating.Speed = 1;
+		GameObject drop = Scenes.Obj("Drop Platform", 30, 3);
+		drop.AddComponent<fp>();
 
 		Host.Run(0.9f);
 		Assert.Equal(66f, car.transform.position.x, 1);
@@ -451,6 +453,13 @@ public class ContraptionTests
 		Host.Run(0.5f);
 		Assert.True(p.transform.position.x > x0 + 1);
 		Assert.Equal(3f, crate.rigidbody.velocity.x);
+
+		// A platform put out of play comes back where it started.
+		drop.transform.position = new Vector3(30, -20, 0);
+		drop.active = false;
+		Host.Run(0.1f);
+		Assert.True(drop.active);
+		Assert.Equal(new Vector3(30, 3, 0), drop.transform.position);
 	}
 
 	[Fact]

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 public class fp : MonoBehaviour
 {
@@ -15,6 +16,8 @@ public virtual void Start ()
 	playerScript = player.GetComponent("Player");
 
 	startPosition = transform.position;
+	// Update stops while this object is inactive, so the player's script runs the check too.
+	((MonoBehaviour)playerScript).StartCoroutine(check());
 
 }
 
@@ -27,5 +30,12 @@ this.gameObject.active = true;
 transform.position = startPosition;
 }
 
+}
+
+IEnumerator check (){
+	while(this != null){
+		Update();
+		yield return null;
+	}
 }
 }

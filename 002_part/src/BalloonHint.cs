@@ -27,6 +27,7 @@ public class BalloonHint : MonoBehaviour
 	private GameObject player;
 	private Player playerScript;
 	private Transform hint;
+	private int entries;
 
 	public void Start()
 	{
@@ -42,6 +43,7 @@ public class BalloonHint : MonoBehaviour
 		if(hit.gameObject.name=="Player")
 		{
 			hint.transform.renderer.enabled=true;
+			int entry=++entries;
 			if(Clone1==null)
 			{
 				if(hornSound!=null) AudioSource.PlayClipAtPoint(hornSound,transform.position);
@@ -56,6 +58,8 @@ public class BalloonHint : MonoBehaviour
 			}
 			// The hint hides after a fixed five seconds; leaving the trigger hides it sooner.
 			yield return new WaitForSeconds(5);
+			// A later entry has its own five seconds.
+			if(entry!=entries) yield break;
 			hint.renderer.enabled=false;
 			Destroy(Clone1);
 			Destroy(Clone2);

@@ -405,6 +405,7 @@ public class TrapTests
 		bomb.AddComponent<Rigidbody>();
 		bomb.AddComponent<MeshRenderer>();
 		bomb.AddComponent<ParticleSystem>().Play();
+		bomb.particleSystem.duration = 1;
 		Scenes.Sound(bomb, "Bomb Break");
 		CollisionDestroyTossCandle breaks = bomb.AddComponent<CollisionDestroyTossCandle>();
 		breaks.time = 10;
@@ -413,7 +414,7 @@ public class TrapTests
 		breaks.groundFire = Host.Prefab(fire);
 		breaks.groundFirePlace = true;
 		Assert.True(RunUntil(() => Host.Sounds.Contains("Bomb Break"), 100));
-		Assert.False(bomb.activeInHierarchy);
+		Assert.False(bomb.renderer.enabled);
 		Assert.NotNull(GameObject.Find("Bomb Smoke(Clone)"));
 		float y = p.transform.position.y;
 		Host.Frames(2);
@@ -425,6 +426,8 @@ public class TrapTests
 		Assert.True(Math.Abs(p.transform.position.x) > 1.5f);
 		Host.Run(5);
 		Assert.True(GameObject.Find("Ground Fire(Clone)").collider.enabled);
+		// The broken bomb goes once its smoke has lived out.
+		Assert.False(bomb);
 
 		// A rolling log tosses the candle the way it rolls, with a celebration flip.
 		p = TestStage.Candle(0);

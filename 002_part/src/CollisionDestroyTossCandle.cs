@@ -88,9 +88,10 @@ public virtual void OnCollisionEnter (){
 	halo.enabled = false;
 
 	
-	// The object is hidden now; Update removes it once its particles are no longer alive.
+	// The object is hidden and breaks no more; Update removes it once its particles are no longer alive.
 	destroyIt = true;
-	gameObject.renderer.active = false;
+	gameObject.renderer.enabled = false;
+	gameObject.collider.enabled = false;
 }
 
 

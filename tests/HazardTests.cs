@@ -221,7 +221,7 @@ public class HazardTests
 		trigger.transform.parent = lava.transform;
 		trigger.AddComponent<activateObject>().activate = true;
 		GameObject fall = Scenes.Obj("Lava Fall", 3, 5);
-		fall.transform.localScale = new Vector3(1, 0.5f, 1);
+		fall.transform.localScale = new Vector3(1, 0.1f, 1);
 		Scenes.Sound(fall, "Lava Pour");
 		GameObject door = Scenes.Obj("Door", 6, 1);
 		Scenes.Sound(door, "Door Slam");
@@ -232,6 +232,15 @@ public class HazardTests
 		flood.door = door;
 		flood.doorDestination = shut.transform;
 		flood.lavaFall1 = fall;
+		// A flood with no lavafall flows at once.
+		GameObject dry = Scenes.Obj("Dry Lava", 0, -10);
+		Scenes.Obj("Destination", 0, -9, dry);
+		GameObject dryTrigger = Scenes.Box("Dry Lava Trigger", 0, 1, 2, 2, true);
+		dryTrigger.transform.parent = dry.transform;
+		dryTrigger.AddComponent<activateObject>().activate = true;
+		LavaMove bare = dryTrigger.AddComponent<LavaMove>();
+		bare.Speed = 2;
+		bare.doorDestination = Scenes.Obj("Dry Door Shut").transform;
 		// A pool that swells and sinks, its melt trigger riding on top; a rise played by an animation.
 		GameObject pool = Scenes.Obj("Lava Pool", 30, -3);
 		pool.transform.localScale = new Vector3(4, 2, 1);
@@ -243,12 +252,15 @@ public class HazardTests
 		rise["Lava Rise"].length = 20;
 		rise.gameObject.AddComponent<LavaRise>().Speed = 0.5f;
 
+		// The lavafall pours at 0.1 a second; the lava waits for it.
 		Host.Run(0.6f);
-		Assert.True(fall.transform.localScale.y > 0.5f && fall.audio.isPlaying);
+		Assert.InRange(fall.transform.localScale.y, 0.05f, 0.07f);
+		Assert.True(fall.audio.isPlaying);
 		Assert.Equal(new Vector3(6, -1, 0), door.transform.position);
 		Assert.Contains("Door Slam", Host.Sounds);
 		Assert.True(shut.isPlaying);
-		Assert.True(lava.transform.position.y > -6);
+		Assert.Equal(-6, lava.transform.position.y);
+		Assert.Equal(-9, dry.transform.position.y, 2);
 		Assert.Equal(4, pool.transform.localScale.y, 2);
 		Assert.Equal(-2, pool.transform.position.y, 2);
 		Assert.Equal(1, melt.transform.position.y, 2);
@@ -256,10 +268,13 @@ public class HazardTests
 		Assert.Equal(0.5f, rise["Lava Rise"].speed);
 		Assert.Equal(0.58f * 0.5f / 20, rise["Lava Rise"].normalizedTime, 3);
 
+		// The lava rises once the fall has poured, and goes back a second after at half speed.
 		Host.Press("Move Right", 15);
-		Host.Run(2);
+		Host.Run(2.6f);
 		Assert.Equal(new Vector3(0, -2, 0), lava.transform.position);
-		Host.Run(3);
+		Host.Run(2.8f);
+		Assert.InRange(lava.transform.position.y, -4.2f, -3.8f);
+		Host.Run(2.2f);
 		Assert.Equal(new Vector3(0, -6, 0), lava.transform.position);
 		Assert.Equal(new Vector3(6, 1, 0), door.transform.position);
 		Assert.True(fall.transform.localScale.y <= 0 && !fall.audio.isPlaying);

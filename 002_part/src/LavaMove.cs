@@ -16,6 +16,8 @@ public class LavaMove : MonoBehaviour {
 	private Player playerScript;
 	private bool startMoving;
 	private bool lavaFlowed;
+	private bool lavaPouring;
+	private bool resetting;
 	private Transform DestinationSpot;
 	private Vector3 OriginSpot;
 	private Vector3 doorOrigin;
@@ -59,16 +61,17 @@ public class LavaMove : MonoBehaviour {
 	
 	// Update is called once per frame
 	public virtual void Update () {
-		// Both the player's entry and the external activate flag are needed. Clearing activate
-		// through activateNo pauses movement without a reset.
-		if(startMoving == true && activateScript.activate == true)
+		// Both the player's entry and the external activate flag are needed, and no reset may be
+		// running. Clearing activate through activateNo pauses movement without a reset.
+		if(startMoving == true && activateScript.activate == true && resetting == false)
 		{
 			// The lava body only moves once the fall has reached full height, which sets
 			// lavaFlowed.
 			if(lavaFlowed == true) 
 				transform.parent.position = Vector3.MoveTowards(transform.parent.position, DestinationSpot.position, Speed * Time.deltaTime);
 			
-			StartCoroutine(turnOnLavaFall());
+			if(lavaPouring == false)
+				StartCoroutine(turnOnLavaFall());
 			
 			if(door != null)
 				door.transform.position = Vector3.MoveTowards(door.transform.position, doorDestination.position, 10 * Time.deltaTime);
@@ -100,8 +103,9 @@ public class LavaMove : MonoBehaviour {
 			playerIsDead = true;
 		
 		// With reset false, the lava stays at the destination unless the player dies.
-		if(playerIsDead == true || (transform.parent.position == DestinationSpot.position && reset == true))
+		if(resetting == false && (playerIsDead == true || (transform.parent.position == DestinationSpot.position && reset == true)))
 		{
+			resetting = true;
 			StartCoroutine(resetPosition());
 			StartCoroutine(turnOffLavaFall());
 			startMoving = false;
@@ -130,33 +134,36 @@ public class LavaMove : MonoBehaviour {
 			yield return null;
 		}
 		startMoving = false;
+		resetting = false;
 	}
 	
 	public virtual IEnumerator turnOnLavaFall(){
 		
-		if(lavaFall1.audio && lavaFall1.audio.isPlaying == false)
+		lavaPouring = true;
+		if(lavaFall1 != null && lavaFall1.audio && lavaFall1.audio.isPlaying == false)
 			lavaFall1.audio.Play();
 			
 		// Grows 0.1 units per second; an original height of 2 takes about 20 seconds. It stops on
-		// the first frame above the original, so it can overshoot slightly.
-		while(lavaFall1.transform.localScale.y <= lavaFall1ScaleOrig){
+		// the first frame above the original, so it can overshoot slightly, or when a reset begins.
+		while(startMoving == true && lavaFall1 != null && lavaFall1.transform.localScale.y <= lavaFall1ScaleOrig){
 			Vector3 fallScale = lavaFall1.transform.localScale;
 			fallScale.y += 0.1f *Time.deltaTime;
 			lavaFall1.transform.localScale = fallScale;
 			yield return null;
 		}
 		lavaFlowed = true;
+		lavaPouring = false;
 	}
 	
 	public virtual IEnumerator turnOffLavaFall(){
-		while(lavaFall1.transform.localScale.y > 0){
+		while(lavaFall1 != null && lavaFall1.transform.localScale.y > 0){
 			Vector3 fallScale = lavaFall1.transform.localScale;
 			fallScale.y -= 0.1f *Time.deltaTime;
 			lavaFall1.transform.localScale = fallScale;
 			yield return null;
 		}
 		
-		if(lavaFall1.audio)
+		if(lavaFall1 != null && lavaFall1.audio)
 			lavaFall1.audio.Stop();
 		
 		lavaFlowed = false;

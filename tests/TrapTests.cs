@@ -227,12 +227,12 @@ public class TrapTests
 		Host.Run(0.3f);
 		Assert.Null(p.transform.parent);
 		Assert.True(p);
-		// The blast waves fly apart to their marks and shed their smoke; the blast set off the
-		// balloon, which blows in turn and takes its balloon with it.
+		// The blast waves fly apart to their marks, shed their smoke and start again from the middle;
+		// the blast set off the balloon, which blows in turn and takes its balloon with it.
 		Host.Run(0.5f);
 		TNTBlast wave = GameObject.Find("TNT Explosion(Clone)").GetComponent<TNTBlast>();
-		Assert.True(Vector3.Distance(wave.BlastDestinationL.position, wave.BlastLeft.position) < 0.01f);
-		Assert.True(Vector3.Distance(wave.BlastDestinationR.position, wave.BlastRight.position) < 0.01f);
+		Assert.True(RunUntil(() => Vector3.Distance(wave.BlastOrigin.position, wave.BlastRight.position) > 1.85f, 30));
+		Assert.True(RunUntil(() => wave.BlastLeft.position == wave.BlastOrigin.position && wave.BlastRight.position == wave.BlastOrigin.position, 5));
 		Assert.Null(wave.BlastLeft.FindChild("Smoke"));
 		Assert.Null(GameObject.Find("Balloon TNT"));
 		Assert.Equal(2, Count("TNT Explosion(Clone)"));

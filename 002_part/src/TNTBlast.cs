@@ -25,6 +25,8 @@ public class TNTBlast : MonoBehaviour {
 		{
 			BlastLeft.DetachChildren();
 			BlastRight.DetachChildren();
+			BlastLeft.position = BlastOrigin.position;
+			BlastRight.position = BlastOrigin.position;
 		}
 	}
 }

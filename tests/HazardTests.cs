@@ -183,11 +183,14 @@ public class HazardTests
 		secret.AddComponent<MeshRenderer>().material.color = new Color(1, 1, 1, 0);
 		secret.AddComponent<ParticleSystem>();
 		secret.AddComponent<BurnToRevealObject>();
+		GameObject ledge = Scenes.Box("Secret Ledge", 0, 1, 2, 2, true);
+		ledge.AddComponent<MeshRenderer>().material.color = new Color(1, 1, 1, 0);
+		ledge.AddComponent<BurnToRevealObject>();
 
 		Host.Run(0.6f);
 		Host.Press("Burn");
 		Host.Run(0.5f);
-		Assert.True(secret.renderer.material.color.a > 0.9f);
+		Assert.True(secret.renderer.material.color.a > 0.9f && ledge.renderer.material.color.a > 0.9f);
 		Assert.True(secret.particleSystem.isPlaying && secret.particleSystem.enableEmission);
 		Host.Run(1.5f);
 		Assert.True(secret.renderer.material.color.a < 0.1f);

@@ -25,16 +25,16 @@ public class BurnToRevealObject : MonoBehaviour{
     public virtual void Update (){
         currentPlayerRange = Vector3.Distance(transform.position, player.transform.position);
 
-        if(playerInTrigger == true){
+        if(playerInTrigger == true && transform.particleSystem){
             transform.particleSystem.enableEmission = true;
         }
 
         // This means distance strictly below activateRange.
         if(playerScript.bIsBurning == true && !(currentPlayerRange >= activateRange)){
             showObject();
-            transform.particleSystem.Play();
 
             if(transform.particleSystem){
+                transform.particleSystem.Play();
                 transform.particleSystem.enableEmission = true;
             }
 

@@ -554,6 +554,11 @@ public class TrapTests
 		Host.Run(0.6f);
 		Assert.True(glow.enabled);
 		Assert.True(statue.transform.FindChild("Eye R").particleSystem.isPlaying);
+		// A jump back through the broken ledge's trigger does not break it again once it is back.
+		Host.Press("Jump");
+		Host.Press("Move Left", 20);
+		Host.Run(1);
+		Assert.True(ledge.collider.enabled && ledge.renderer.enabled);
 		// Walking under the hanging rock sets it wobbling, and it drops a moment later.
 		Walk(() => Host.Sounds.Contains("Creak"));
 		Assert.True(rock.animation.IsPlaying("Wobble"));

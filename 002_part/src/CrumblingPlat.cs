@@ -5,6 +5,7 @@ public class CrumblingPlat : MonoBehaviour {
 	public GameObject debris;
 	public float destroyTime;
 	public float reappearTime;
+	private bool crumbling;
 
 	// Use this for initialization
 	void Start () {
@@ -12,11 +13,12 @@ public class CrumblingPlat : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Runs as a coroutine on each Player entry, so every entry starts its own crumble and return
-	/// sequence.
+	/// Runs as a coroutine on a Player entry; entries while a crumble and return sequence runs
+	/// start no other.
 	/// </summary>
 	IEnumerator  OnTriggerEnter (Collider hit) {
-		if(hit.gameObject.name == "Player"){
+		if(hit.gameObject.name == "Player" && crumbling == false){
+			crumbling = true;
 			transform.parent.animation.Play();
 			audio.Play();
 			yield return new WaitForSeconds(destroyTime);
@@ -30,6 +32,7 @@ public class CrumblingPlat : MonoBehaviour {
 			yield return new WaitForSeconds(.15f);
 			transform.parent.collider.enabled = true;
 			transform.parent.renderer.enabled = true;
+			crumbling = false;
 		}
 	}
 

@@ -13,6 +13,7 @@ public class FlameTrap : MonoBehaviour {
 	private bool activate;
 	private int particleEmissionOriginal;
 	private bool flameOn;
+	private bool fireCycleOn;
 	private GameObject player;
 	private bool fireIsOn;
 	private Transform smoke;
@@ -36,9 +37,9 @@ public class FlameTrap : MonoBehaviour {
 	}
 	
 	void Update () {
-		// flameOn stays true for the whole cycle, so only one TurnFireOn runs at a time. A TimeOff
-		// of 0 never starts a cycle.
-		if (flameOn == false && activateScript.activate == true && TimeOff != 0) {
+		// fireCycleOn stays true for the whole cycle, also when the trap is switched off and on
+		// during it, so only one TurnFireOn runs at a time. A TimeOff of 0 never starts a cycle.
+		if (flameOn == false && fireCycleOn == false && activateScript.activate == true && TimeOff != 0) {
 			StartCoroutine (TurnFireOn());
 		} else if (activateScript.activate == false ){
 			//Turn fire and it's particles and lighting off
@@ -58,6 +59,7 @@ public class FlameTrap : MonoBehaviour {
 		// One cycle is 0.5s of warning smoke, TimeOn of burning, a 0.15s light fade, then TimeOff.
 		// With both at 1, that is 2.65 seconds.
 		flameOn = true;
+		fireCycleOn = true;
 		smoke.particleSystem.emissionRate = 8;
 		yield return new WaitForSeconds (.5f);
 		//Play audio
@@ -74,6 +76,7 @@ public class FlameTrap : MonoBehaviour {
 		audio.volume = 0;
 		yield return new WaitForSeconds (TimeOff);
 		flameOn = false;
+		fireCycleOn = false;
 	}
 	
 	//While the player stays in the trigger bounds, damage them

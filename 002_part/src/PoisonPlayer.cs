@@ -11,6 +11,7 @@ public class PoisonPlayer : MonoBehaviour
 	private Player playerScript;
 	
 	private bool playerInTrigger = false;
+	private int exits = 0;
 	
 	public virtual void Start()
 	{
@@ -45,9 +46,12 @@ public class PoisonPlayer : MonoBehaviour
 		if(hit.name == "Player")
 		{ 
 			playerInTrigger = false;
+			int exit = ++exits;
 			
 			yield return new WaitForSeconds (poisonTimer);
-			playerScript.poisoned = false;
+			// Only the last exit clears the poison, and only while the player is still out.
+			if(playerInTrigger == false && exit == exits)
+				playerScript.poisoned = false;
 		}
 	}
 }

@@ -39,20 +39,21 @@ using System.Collections;
 			}
 			
 			
-			// Compares against the cached player object. An entry during the 0.75 s cooldown does
-			// not set inTrigger.
-			if(hit.gameObject == player && dealtDamage == false)
+			// Compares against the cached player object. An entry during the 0.75 s cooldown is
+			// damaged once the cooldown ends.
+			if(hit.gameObject == player)
             {
 				inTrigger = true;
 			}
 		}
 		
 		/// <summary>
-		/// Takes no collider, so any collider leaving stops the damage.
+		/// Only the player leaving stops the damage.
 		/// </summary>
-		void OnTriggerExit()
+		void OnTriggerExit(Collider hit)
         {
-			inTrigger = false;
+			if(hit.gameObject == player)
+				inTrigger = false;
 		}
 		
 		IEnumerator damagePlayer() {

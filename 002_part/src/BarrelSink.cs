@@ -8,6 +8,7 @@ public class BarrelSink : MonoBehaviour {
 	public Transform SplashParticleSystem;				// Particle system for splash
 	
 	private bool playerOn;
+	private bool deadStop;
 	private Transform DestinationSpot;
 	private Transform OriginSpot;
 	private GameObject player;
@@ -45,7 +46,7 @@ public class BarrelSink : MonoBehaviour {
 		bool t = true;
 		
 		//If player is dead stop moving
-		if (playerScript.bIsDead == t)  {
+		if (playerScript.bIsDead == t && deadStop == false)  {
 			StartCoroutine(playerDead());
 		}
 		
@@ -64,6 +65,7 @@ public class BarrelSink : MonoBehaviour {
 	/// </summary>
 	public IEnumerator playerDead()  {
 		//Stop
+		deadStop = true;
 		playerOn = false;
 		
 		//Stop movement
@@ -72,5 +74,6 @@ public class BarrelSink : MonoBehaviour {
 	    yield return new WaitForSeconds(2);
 	    
 	    transform.parent.collider.enabled = true;
+	    deadStop = false;
 	}
 }

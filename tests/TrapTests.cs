@@ -227,12 +227,12 @@ public class TrapTests
 		Host.Run(0.3f);
 		Assert.Null(p.transform.parent);
 		Assert.True(p);
-		// The blast waves fly apart to their marks and shed their smoke; the blast set off the
-		// balloon, which blows in turn and takes its balloon with it.
+		// The blast waves fly apart to their marks, shed their smoke and start again from the middle;
+		// the blast set off the balloon, which blows in turn and takes its balloon with it.
 		Host.Run(0.5f);
 		TNTBlast wave = GameObject.Find("TNT Explosion(Clone)").GetComponent<TNTBlast>();
-		Assert.True(Vector3.Distance(wave.BlastDestinationL.position, wave.BlastLeft.position) < 0.01f);
-		Assert.True(Vector3.Distance(wave.BlastDestinationR.position, wave.BlastRight.position) < 0.01f);
+		Assert.True(RunUntil(() => Vector3.Distance(wave.BlastOrigin.position, wave.BlastRight.position) > 1.85f, 30));
+		Assert.True(RunUntil(() => wave.BlastLeft.position == wave.BlastOrigin.position && wave.BlastRight.position == wave.BlastOrigin.position, 5));
 		Assert.Null(wave.BlastLeft.FindChild("Smoke"));
 		Assert.Null(GameObject.Find("Balloon TNT"));
 		Assert.Equal(2, Count("TNT Explosion(Clone)"));
@@ -405,6 +405,7 @@ public class TrapTests
 		bomb.AddComponent<Rigidbody>();
 		bomb.AddComponent<MeshRenderer>();
 		bomb.AddComponent<ParticleSystem>().Play();
+		bomb.particleSystem.duration = 1;
 		Scenes.Sound(bomb, "Bomb Break");
 		CollisionDestroyTossCandle breaks = bomb.AddComponent<CollisionDestroyTossCandle>();
 		breaks.time = 10;
@@ -413,7 +414,7 @@ public class TrapTests
 		breaks.groundFire = Host.Prefab(fire);
 		breaks.groundFirePlace = true;
 		Assert.True(RunUntil(() => Host.Sounds.Contains("Bomb Break"), 100));
-		Assert.False(bomb.activeInHierarchy);
+		Assert.False(bomb.renderer.enabled);
 		Assert.NotNull(GameObject.Find("Bomb Smoke(Clone)"));
 		float y = p.transform.position.y;
 		Host.Frames(2);
@@ -425,6 +426,8 @@ public class TrapTests
 		Assert.True(Math.Abs(p.transform.position.x) > 1.5f);
 		Host.Run(5);
 		Assert.True(GameObject.Find("Ground Fire(Clone)").collider.enabled);
+		// The broken bomb goes once its smoke has lived out.
+		Assert.False(bomb);
 
 		// A rolling log tosses the candle the way it rolls, with a celebration flip.
 		p = TestStage.Candle(0);
@@ -551,6 +554,11 @@ public class TrapTests
 		Host.Run(0.6f);
 		Assert.True(glow.enabled);
 		Assert.True(statue.transform.FindChild("Eye R").particleSystem.isPlaying);
+		// A jump back through the broken ledge's trigger does not break it again once it is back.
+		Host.Press("Jump");
+		Host.Press("Move Left", 20);
+		Host.Run(1);
+		Assert.True(ledge.collider.enabled && ledge.renderer.enabled);
 		// Walking under the hanging rock sets it wobbling, and it drops a moment later.
 		Walk(() => Host.Sounds.Contains("Creak"));
 		Assert.True(rock.animation.IsPlaying("Wobble"));

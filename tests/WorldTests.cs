@@ -531,6 +531,8 @@ public class WorldTests
 		debug.transform.position = new Vector3(0.25f, 0.5f, 0);
 		Host.Frames(1);
 		Assert.Equal(new Vector3(320, 360, 0), debug.transform.position);
+		Host.Frames(1);
+		Assert.Equal(new Vector3(320, 360, 0), debug.transform.position);
 
 		Host.Press("Move Right", -1);
 		bool blue = false, dusty = false, lit = false, dark = false, off = false;
@@ -559,6 +561,10 @@ public class WorldTests
 		Assert.True(mill.transform.FindChild("Mill Sign").rotation * new Vector3(0, 1, 0) == new Vector3(0, 1, 0));
 		Assert.InRange(gear.transform.localEulerAngles.y / (20f * Time.time), 0.9f, 1.1f);
 		Assert.False(fan.transform.rotation * new Vector3(1, 1, 1) == new Vector3(1, 1, 1));
+		// The fan turns at most 9 degrees a second about its upright: its front barely moves in a frame.
+		Vector3 front = fan.transform.forward;
+		Host.Frame();
+		Assert.InRange(Vector3.Distance(front, fan.transform.forward), 0f, 9 * Host.frameTime * 3.1416f / 180);
 		Assert.True(off);
 		for (int i = 0; i < 250 && sputter.emissionRate == 0; i++) Host.Frame();
 		Assert.Equal(15f, sputter.emissionRate);

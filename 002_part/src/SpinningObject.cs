@@ -16,7 +16,7 @@ public class SpinningObject : MonoBehaviour
 	}
 	
 	public virtual void  Update (){
-		transform.Rotate(spinX, spinY, spinZ * Time.deltaTime);
+		transform.Rotate(spinX, spinY * Time.deltaTime, spinZ * Time.deltaTime);
 	}
 	
 	public virtual void  Main (){

@@ -234,6 +234,8 @@ public class FrontEndTests
 		Assert.True(st.candleFlame.enableEmission);
 
 		Host.Run(12f);
+		// The first spirit charges onto its candle before it goes out.
+		Assert.Equal(s.chargeSpot1.position, s.smokeMonster1.position);
 		Assert.False(s.candle1.gameObject.active);
 		Assert.Equal("Scared Face", s.candleFace1.renderer.material.mainTexture.name);
 		List<string> captions = Watch(new List<string>(), 85);

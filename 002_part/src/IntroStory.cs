@@ -163,6 +163,7 @@ public class IntroStory : MonoBehaviour {
 		yield return new WaitForSeconds(1);
 		MainCamera.transform.animation.Play();			// Shake the camera
 
+		Monster1Charge = true;						// Start monster charge
 		audio.PlayOneShot(smokeMove);					// Play Smoke Move
 		
 		yield return new WaitForSeconds(0.8f);		// Wait for monster to jump to the candle

@@ -5,6 +5,7 @@ public class Credits : MonoBehaviour {
 	
 	public GameObject stopCredits;
 	private Camera MainCamera;
+	private bool loading = false;
 	
 	void Start () {
 		MainCamera = GameObject.FindWithTag("MainCamera").camera;
@@ -13,21 +14,22 @@ public class Credits : MonoBehaviour {
 	}
 	
 	void Update () {
-		// GetButton is true every frame the button is held, and each frame starts another
+		// GetButton is true every frame the button is held, so loading keeps it to one
 		// loadMainMenu.
-		if(Input.GetButton("Back")){
+		if(Input.GetButton("Back") && !loading){
 			StartCoroutine(loadMainMenu());
 		}
 	}
 	
 	void OnTriggerEnter (Collider hit) {
 		// This checks object identity, so only that exact object ends the credits.
-		if(hit.gameObject == stopCredits){
+		if(hit.gameObject == stopCredits && !loading){
 			StartCoroutine(loadMainMenu());
 		}
 	}
 	
 	IEnumerator loadMainMenu(){
+		loading = true;
 		MainCamera.SendMessage("fadeOut");
 		yield return new WaitForSeconds(2);
 		// The music stops only after the 2 s fade.

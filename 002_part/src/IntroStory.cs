@@ -21,6 +21,7 @@ public class IntroStory : MonoBehaviour {
 	bool Monster2Charge = false;
 	bool Monster3Charge = false;
 	bool Monster4Charge = false;
+	bool skipped = false;
 	
 	public float Speed;						// Monster speed
 	public Transform candle1;					// Candle transforms
@@ -409,7 +410,8 @@ public class IntroStory : MonoBehaviour {
 	{
 		// Skipping uses the same saved flag as the end of Start, so both routes load the same
 		// scene.
-		if(Input.GetButtonDown("Jump") || Input.GetButton("Back")){			// Load level if they press a button
+		if(!skipped && (Input.GetButtonDown("Jump") || Input.GetButton("Back"))){			// Load level if they press a button
+			skipped = true;
 			if(PlayerPrefs.GetString("The Lonely Journey" + " - Finshed = ") == "True"){
 				StartCoroutine( "loadLevel" );						// Load Level
 			}else{

@@ -17,6 +17,7 @@ public class IntroStory1 : MonoBehaviour {
 	private GameObject endPoint;
 	
 	private GameObject player;
+	private bool skipped;
 	
 	public float Speed;
 	
@@ -620,10 +621,11 @@ public class IntroStory1 : MonoBehaviour {
 	void Update () {
 		
 		// Jump counts only on the frame it goes down, but Back counts on every frame it is held,
-		// and every frame that passes this test starts one more load coroutine. The Start timeline
-		// is not stopped here and keeps running while the camera fades.
-		if(Input.GetButtonDown ("Jump") || Input.GetButton ("Back"))
+		// so skipped lets only the first frame that passes this test start a load coroutine. The
+		// Start timeline is not stopped here and keeps running while the camera fades.
+		if(!skipped && (Input.GetButtonDown ("Jump") || Input.GetButton ("Back")))
 		{
+			skipped = true;
 			// load level
 			if (PlayerPrefs.GetString("The Lonely Journey" + " - Finshed = ") == "True")
 			{

@@ -7,6 +7,7 @@ public class pw : MonoBehaviour
 	private Camera MainCamera;
 	private GameObject player;
 	private Player playerScript;
+	private bool loading;
 
 	public void Start()
 	{
@@ -20,12 +21,12 @@ public class pw : MonoBehaviour
 
 	public void Update()
 	{
-		if(Input.GetButton("Back")) StartCoroutine(loadWorldMap());
+		if(Input.GetButton("Back") && !loading) StartCoroutine(loadWorldMap());
 	}
 
 	public void OnTriggerEnter(Collider hit)
 	{
-		if(hit.gameObject==player) StartCoroutine(loadWorldMap());
+		if(hit.gameObject==player && !loading) StartCoroutine(loadWorldMap());
 	}
 
 	/// <summary>
@@ -34,6 +35,7 @@ public class pw : MonoBehaviour
 	/// </summary>
 	public IEnumerator loadWorldMap()
 	{
+		loading=true;
 		MainCamera.SendMessage("fadeOut");
 		yield return new WaitForSeconds(1);
 		audio.Stop();

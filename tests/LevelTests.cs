@@ -114,11 +114,13 @@ public class LevelTests
 			Assert.True(Shown(text), text);
 		Assert.True(Active("Star 3"));
 
-		// Jump enters the level after two seconds; its exit brings the candle back to the marker.
+		// Jump, held a moment, enters the level once after two seconds; its exit brings the candle back to the marker.
 		float x = candle.position.x;
-		Tap("Jump", 1);
+		Host.Press("Jump", 10);
+		Host.Frames(1);
 		Host.Run(1.9f);
 		Assert.Equal("World Map", Application.loadedLevelName);
+		Assert.Single(Host.Sounds, s => s == "Enter Level");
 		Host.Run(0.2f);
 		Assert.Equal("The Lonely Journey", Application.loadedLevelName);
 		Transform hero = GameObject.Find("Player").transform;

@@ -183,6 +183,7 @@ bool pauseTimer;
 		}
 	
 		public virtual IEnumerator loadLevel () {  
+		pauseTimer = false;		// Input locks again, so a held button loads once
 		audio.Play();
         // Saving the hero's spot first lets the map put him back at this marker on return.
         PlayerPrefs.SetFloat("PlayerPosX", this.Player.position.x);

@@ -11,6 +11,7 @@ public class SteamGreenlightTrigger : MonoBehaviour {
 	private Camera MainCamera;
 	private Transform Player;
 	private bool steamOpened = false;
+	private bool buttonPressed = false;
 	
 	public Texture keyboardTexture;
 	
@@ -45,7 +46,7 @@ public class SteamGreenlightTrigger : MonoBehaviour {
 				loadSteamURL();
 			}
 		}
-		if ((Input.GetButton("Shoot")) || (Input.GetKey(KeyCode.Escape))) 
+		if (((Input.GetButton("Shoot")) || (Input.GetKey(KeyCode.Escape))) && (!buttonPressed)) 
 		{
 			StartCoroutine(loadMainMenu());
 		}
@@ -89,6 +90,7 @@ public class SteamGreenlightTrigger : MonoBehaviour {
 	/// Waits two seconds for the camera fade before the menu scene loads.
 	/// </summary>
 	public virtual IEnumerator loadMainMenu (  ) {
+		buttonPressed = true;
 		MainCamera.SendMessage("fadeOut");
 		yield return new WaitForSeconds(2);
 		Application.LoadLevel("MainMenu");
@@ -96,9 +98,11 @@ public class SteamGreenlightTrigger : MonoBehaviour {
 	
 	
 	//Checks for trigger exit, quick killswitch
-	public virtual void OnTriggerExit (   ) {
+	public virtual void OnTriggerExit (  Collider hit  ) {
+		if (hit.tag == "Player") {
 		playerInTrigger = false;
 		title.active = false;
 		button.active = false;
+		}
 	}
 }

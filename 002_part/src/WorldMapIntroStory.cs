@@ -117,11 +117,13 @@ Button = XboxButton;
 		Application.LoadLevel("MainMenu");
 		}
 	
-		public virtual void OnTriggerExit () {
+		public virtual void OnTriggerExit (Collider hit) {
+		if (hit.tag == "Player") {
 		playerInTrigger = false;
 		UI.animation["Temple Button Popup Animation"].normalizedTime = 1.0f;
 	 	UI.animation["Temple Button Popup Animation"].speed = -1.0f;
 		UI.animation.Play();
+		}
 		}
 		
 			public virtual void OnGUI() {   

@@ -41,6 +41,7 @@ public int threeStarScore;
 public string level;
 Transform Player;
 bool pauseTimer;
+bool buttonPressed;
 
  	/// <summary>
  	/// A coroutine, so input stays locked until pauseTimer is set one second after load.
@@ -136,7 +137,9 @@ bool pauseTimer;
         if(Input.GetButton("Push")  || Input.GetKey(KeyCode.S))
         StartCoroutine(resetLevel());
 
- 		// Escape or Shoot returns to the menu from anywhere, with no lock.
+ 		// Escape or Shoot returns to the menu from anywhere, with no lock; loadMainMenu sets
+ 		// buttonPressed, so only the first frame starts it.
+ 		if(!buttonPressed)
  		if(Input.GetButton("Shoot")  || Input.GetKey(KeyCode.Escape))
  		StartCoroutine(loadMainMenu());
  		
@@ -197,6 +200,7 @@ bool pauseTimer;
 		}
 		
 		public virtual IEnumerator loadMainMenu () { 
+		buttonPressed = true;
 		MainCamera.SendMessage("fadeOut");
 		yield return new WaitForSeconds (2);
 		Application.LoadLevel("MainMenu");
@@ -228,9 +232,10 @@ bool pauseTimer;
 		}
 		
         /// <summary>
-        /// With no collider argument, any object leaving hides the panel.
+        /// Only the player leaving hides the panel.
         /// </summary>
-        public virtual void OnTriggerExit () {
+        public virtual void OnTriggerExit (Collider hit) {
+	if (hit.tag == "Player") {
 		playerInTrigger = false;
 		background.transform.active = false;
 		title.active = false; 
@@ -249,5 +254,6 @@ bool pauseTimer;
 		stardark2.active = false;
 		stardark3.active = false;
 		button.active = false;
+		}
 	}
 }

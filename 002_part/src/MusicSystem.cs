@@ -6,6 +6,7 @@ public class MusicSystem : MonoBehaviour
 	
 	public AudioClip[] SoundTracks;
 	float audioVolOrig;
+	bool stopping;
 	
 	GameObject player;
 	Player playerScript;
@@ -42,12 +43,12 @@ public class MusicSystem : MonoBehaviour
 	}
 	
 	public void Update () {
-		// A new StopMusic starts every frame while audio is still playing, so several fades can
-		// run at once.
-		if(gameOverScript != null && gameOverScript.gameOver == true && audio.isPlaying == true) StartCoroutine(StopMusic());
+		// StopMusic sets stopping, so only one fade runs while the audio is still playing.
+		if(gameOverScript != null && gameOverScript.gameOver == true && audio.isPlaying == true && !stopping) StartCoroutine(StopMusic());
 	}
 	
 	public IEnumerator StopMusic(){
+		stopping = true;
 	
 		// Each step lowers the volume by 0.02; from 1.0 that takes about 50 steps.
 		while(audio.volume > 0){
@@ -55,5 +56,6 @@ public class MusicSystem : MonoBehaviour
 			yield return new WaitForSeconds (0.01f);
 		}
 		audio.Stop();
+		stopping = false;
 	}
 }

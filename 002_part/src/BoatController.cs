@@ -31,6 +31,7 @@ public class BoatController : MonoBehaviour {
 	private float playerRangeL;
 	private float playerRangeR;
 	private float audVolOrig;
+	private bool lowering;
 	public bool stopBoatL;
 	public bool stopBoatR;
 	
@@ -213,7 +214,8 @@ public class BoatController : MonoBehaviour {
 			splashL.particleSystem.Stop();
 			splashR.particleSystem.Stop();
 				
-			if (audio && !(audio.volume <= 0))  {
+			// lowerVolume stops at 0.01 and sets lowering while it runs, so one fade runs at a time.
+			if (audio && !lowering && !(audio.volume <= 0.01f))  {
 				StartCoroutine(lowerVolume());
 			}
 		}
@@ -249,6 +251,7 @@ public class BoatController : MonoBehaviour {
 	
 	//for changing volume
 	public IEnumerator lowerVolume() {
+		lowering = true;
 		
 		// Steps of 0.01 every 0.01 s or more; fading from 1.0 takes about 100 steps and stops at
 		// or below 0.01.
@@ -256,6 +259,7 @@ public class BoatController : MonoBehaviour {
 			audio.volume = audio.volume - 0.01f;					//Lower by 0.01
 			yield return new WaitForSeconds(0.01f);					//Wait some seconds
 		}                                        
+		lowering = false;
 	}
 	
 	public IEnumerator raiseVolume() {

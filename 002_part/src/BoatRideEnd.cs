@@ -48,11 +48,11 @@ public class BoatRideEnd: MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Each entry by an object named "Player" replays the audio and starts another endStory next to
-	/// any already running.
+	/// The first entry by an object named "Player" plays the audio and starts endStory; startRide
+	/// keeps later entries from starting them again.
 	/// </summary>
 	public virtual void OnTriggerEnter(Collider hit) {
-		if((hit.transform.name=="Player")){
+		if((hit.transform.name=="Player")&&(startRide==false)){
 			Platform.audio.Play();
 			startRide=true;
 			splash.transform.particleSystem.Play();

@@ -70,7 +70,7 @@ public class PreGameOver : MonoBehaviour
 				hintClone = (GUITexture)UnityEngine.Object.Instantiate(hintBackground);
 			}
 		}
-		if (Input.GetButton("Burn") && !gameOver)
+		if ((hit.gameObject.name == "Player") && Input.GetButton("Burn") && !gameOver)
 		{
 			UnityEngine.Object.Destroy(Clone1);
 			UnityEngine.Object.Destroy(Clone2);

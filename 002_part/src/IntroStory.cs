@@ -21,6 +21,7 @@ public class IntroStory : MonoBehaviour {
 	bool Monster2Charge = false;
 	bool Monster3Charge = false;
 	bool Monster4Charge = false;
+	bool skipped = false;
 	
 	public float Speed;						// Monster speed
 	public Transform candle1;					// Candle transforms
@@ -163,6 +164,7 @@ public class IntroStory : MonoBehaviour {
 		yield return new WaitForSeconds(1);
 		MainCamera.transform.animation.Play();			// Shake the camera
 
+		Monster1Charge = true;						// Start monster charge
 		audio.PlayOneShot(smokeMove);					// Play Smoke Move
 		
 		yield return new WaitForSeconds(0.8f);		// Wait for monster to jump to the candle
@@ -408,7 +410,8 @@ public class IntroStory : MonoBehaviour {
 	{
 		// Skipping uses the same saved flag as the end of Start, so both routes load the same
 		// scene.
-		if(Input.GetButtonDown("Jump") || Input.GetButton("Back")){			// Load level if they press a button
+		if(!skipped && (Input.GetButtonDown("Jump") || Input.GetButton("Back"))){			// Load level if they press a button
+			skipped = true;
 			if(PlayerPrefs.GetString("The Lonely Journey" + " - Finshed = ") == "True"){
 				StartCoroutine( "loadLevel" );						// Load Level
 			}else{

@@ -691,6 +691,7 @@ public class ContraptionTests
 		bounce.pushHorizontal = 0.3f;
 		bounce.pushVerical = -1;
 		bounce.hitParticle = Scenes.Prefab("Bump Sparks");
+		bounce.bumpSound = Scenes.Sound(barrier, "Bump");
 		GameObject storm = Scenes.Box("Storm", 16, 5, 2, 20, true);
 		balloonCrashStory crash = storm.AddComponent<balloonCrashStory>();
 		crash.thunder = Scenes.Sound(storm, "Thunder");

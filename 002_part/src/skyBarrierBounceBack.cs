@@ -39,7 +39,7 @@ public class skyBarrierBounceBack : MonoBehaviour
 			// example, -0.5 over 10 steps gives -5.
 			balloonScript.velocity.x = balloonScript.velocity.x + pushHorizontal;
 			balloonScript.velocity.y = balloonScript.velocity.y + pushVerical;
-			if (!soundplayed && bumpSound != null) bumpSound.Play();
+			if (!soundplayed) bumpSound.Play();
 			soundplayed = true;
 		}
 	}

@@ -55,12 +55,17 @@ public class EnemyTests
 		GameObject skeleton = Scenes.Obj("Skeleton", 160, 1);
 		skeleton.AddComponent<Animation>().wrapMode = WrapMode.Loop;
 		skeleton.AddComponent<AI_Skeleton>();
+		// A skeleton whose animation sits on its model idles as well.
+		GameObject bones = Scenes.Obj("Skeleton Model", 170, 1, Scenes.Obj("Skeleton 2", 170, 1));
+		bones.AddComponent<Animation>().wrapMode = WrapMode.Loop;
+		bones.transform.parent.gameObject.AddComponent<AI_Skeleton>();
 		Host.Run(1.1f);
 		Assert.Equal(104, card.transform.position.x, 1);
 		Assert.Equal(3, Count("Spike Ball(Clone)"));
 		Assert.True(Find("Spike Ball(Clone)").rigidbody.velocity.x < 0);
 		Assert.True(Find("Bomb(Clone)").rigidbody.velocity.x < 0);
 		Assert.True(skeleton.animation.IsPlaying("idle"));
+		Assert.True(bones.animation.IsPlaying("idle"));
 		Assert.DoesNotContain("Bat Shot", Host.Sounds);
 		Host.Run(1.8f);
 		Assert.Equal(0, Count("Bomb(Clone)"));
@@ -216,6 +221,19 @@ public class EnemyTests
 		Host.Run(1.3f);
 		Assert.True(p.healthCur < 5);
 		Assert.True(System.Math.Abs(p.transform.position.x) > 1);
+
+		// A bat that sees the candle as it crosses its travel limit fires, then goes on patrolling.
+		p = Arena(7.4f);
+		bat = Body("Fire Bat", 0, 1.5f, 1, false);
+		Scenes.Obj("Face", 0, 0, Scenes.Obj("Head", 0, 1.5f, bat));
+		Scenes.Sound(bat, "Bat Shot");
+		fire = bat.AddComponent<AI_Fire_Enemy>();
+		fire.bullet = Shot("Fire Shot");
+		Host.Run(6f);
+		Assert.True(Host.Sounds.Count(s => s == "Bat Shot") >= 3);
+		Host.Press("Move Right", 50);
+		Host.Run(3f);
+		Assert.True(bat.transform.position.x < 1);
 	}
 
 	[Fact]
@@ -760,22 +778,5 @@ public class EnemyTests
 		Assert.Equal(1, sweeping.speed);
 		Assert.Equal(sweep, beam.renderer.material.mainTexture);
 		Assert.Equal(1, light.object1.transform.position.y, 2);
-	}
-
-	// A bat that sees the candle as it crosses its travel limit fires, then must go on patrolling.
-	[Fact]
-	public void FireBatTurningWhileShootingKeepsPatrolling()
-	{
-		Player p = Arena(7.4f);
-		GameObject bat = Body("Fire Bat", 0, 1.5f, 1, false);
-		Scenes.Obj("Face", 0, 0, Scenes.Obj("Head", 0, 1.5f, bat));
-		Scenes.Sound(bat, "Bat Shot");
-		AI_Fire_Enemy fire = bat.AddComponent<AI_Fire_Enemy>();
-		fire.bullet = Shot("Fire Shot");
-		Host.Run(6f);
-		Assert.True(Host.Sounds.Count(s => s == "Bat Shot") >= 3);
-		Host.Press("Move Right", 50);
-		Host.Run(3f);
-		Assert.True(bat.transform.position.x < 1);
 	}
 }

@@ -8,7 +8,7 @@ public class AI_Skeleton : MonoBehaviour {
 		// Searches this object and its children; null if none has an Animation.
 		animationController = GetComponentInChildren(typeof(Animation)) as Animation;
 		
-		animation.Play("idle");
+		animationController.Play("idle");
 	}
 	
 	void Update () {

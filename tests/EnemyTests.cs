@@ -730,6 +730,15 @@ public class EnemyTests
 		Assert.Equal(0, XmasTreeFight.presentsCollected);
 		Assert.DoesNotContain("Presents Collected", Host.ScreenText());
 		Assert.Null(Find("Present -10"));
+
+		// The last two presents picked up in the same step still win it.
+		p = Arena();
+		Tree(2, 3.5f, 3.5f);
+		Host.Run(0.5f);
+		Host.Press("Move Right", 18);
+		Host.Run(1f);
+		Assert.Equal(3, Host.Sounds.Count(s => s == "Present Get"));
+		Assert.DoesNotContain("Presents Collected", Host.ScreenText());
 	}
 
 	[Fact]

@@ -61,9 +61,9 @@ public class XmasTreeFight : MonoBehaviour {
 		}
 		
 		
-		// The test is for an exact match; each present adds only 1, so the count cannot jump past
-		// presentsNeeded.
-		if (presentsCollected == presentsNeeded) {
+		// Presents picked up in the same step can carry the count past presentsNeeded, so any count
+		// at or above it wins.
+		if (presentsCollected >= presentsNeeded) {
 		
 			Destroy(titleDisplay);
 			

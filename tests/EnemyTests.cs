@@ -781,6 +781,16 @@ public class EnemyTests
 		Assert.Equal(light.foundTexture, beam.renderer.material.mainTexture);
 		Assert.True(light.object1.transform.position.y > 2);
 
+		// Stepping out and back in within the second keeps it caught.
+		Host.Press("Move Right", 10);
+		Host.Run(0.2f);
+		Assert.True(p.transform.position.x > 7.9f);
+		Host.Press("Move Left", 10);
+		Host.Run(1.5f);
+		Assert.Equal(0, sweeping.speed);
+		Assert.Equal(light.foundTexture, beam.renderer.material.mainTexture);
+		Assert.True(light.object1.transform.position.y > 2);
+
 		// A second after the candle leaves, the beam sweeps on and the gate closes.
 		Host.Press("Move Right", 10);
 		Host.Run(3f);

@@ -9,6 +9,7 @@ public class LighthouseSpotlight : MonoBehaviour {
 	public GameObject bullet;
 	private GameObject bulletClone;
 	private bool playerInTrigger;
+	private bool playerInLight;
 	public Texture spottedTexture;
 	private Texture originalTexture;
 	public Texture foundTexture;
@@ -88,6 +89,7 @@ public class LighthouseSpotlight : MonoBehaviour {
 	public virtual void OnTriggerEnter (Collider hit) {
 		// A hidden player is not spotted. playerInTrigger stops re-entry from starting the
 		// spotting again.
+		if (System.Object.ReferenceEquals(hit.gameObject, player)) playerInLight = !(playerScript.Hidden);
 		if (System.Object.ReferenceEquals(hit.gameObject, player) && !(playerScript.Hidden) && !playerInTrigger) {
 			StartCoroutine(turnOn());
 		}
@@ -113,8 +115,11 @@ public class LighthouseSpotlight : MonoBehaviour {
 	
 	public virtual IEnumerator turnOff(){
 		
-		// The light resumes sweeping at lightSpeed one second after the player leaves.
+		// The light resumes sweeping at lightSpeed one second after the player leaves, unless the
+		// player has come back into it unhidden by then.
+		playerInLight = false;
 		yield return new WaitForSeconds(1);
+		if (playerInLight) yield break;
 		playerInTrigger = false;
 		animation["Lighthouse Light Animation"].speed = lightSpeed;
 		transform.renderer.material.mainTexture = originalTexture;

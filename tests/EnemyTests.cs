@@ -258,7 +258,7 @@ public class EnemyTests
 		Assert.True(old.animation.IsPlaying("Dyna Move"));
 		Assert.Equal(2 / 1.5f, old.animation["Dyna Move"].speed, 3);
 
-		// The new dynamite patrols until the candle touches it: an alert, a burning fuse, then the blast.
+		// The new dynamite stops when it sees the candle ahead; touched, it gives an alert, burns its fuse, then blows.
 		p = Arena();
 		GameObject walker = Scenes.Obj("Dynamite Walker", -4, 1);
 		walker.AddComponent<Animation>();
@@ -278,7 +278,10 @@ public class EnemyTests
 		fuse.BlastPush = Scenes.Prefab("Blast Push");
 		fuse.DamageArea = Host.Prefab(Scenes.Box("Dynamite Damage Area", 0, 0, 8, 8, true));
 		fuse.DamageArea.AddComponent<damagePlayer>().damage = 10;
-		Host.Run(1.6f);
+		Host.Run(1f);
+		Assert.Equal(-4, dyna.transform.position.x, 1);
+		Host.Press("Move Left", 16);
+		Host.Run(0.6f);
 		Assert.Contains("Dyna Alert", Host.Sounds);
 		Assert.True(walker.animation.IsPlaying("Dyna Alert"));
 		Assert.True(fuse.ignite.isPlaying);

@@ -119,6 +119,7 @@ public class AI_DynamiteNew : UnityEngine.MonoBehaviour
     public virtual void chasePlayer()
     {
         this.Speed = 0;
+        this.velocity.x = this.Speed;
     }
 
     /// <summary>

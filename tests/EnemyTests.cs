@@ -350,7 +350,14 @@ public class EnemyTests
 		Assert.Equal(0.5f, Time.timeScale);
 		Assert.True(p.GameOver);
 		Assert.True(GameObject.Find("Bridge").transform.position.y > 1);
-		Host.Run(3.7f);
+		// Awake, the colour target holds its colour too.
+		Color colour = Find("Colour Target").renderer.material.color;
+		for (int frame = 0; frame < 10; frame++)
+		{
+			Host.Frame();
+			Assert.Equal(colour, Find("Colour Target").renderer.material.color);
+		}
+		Host.Run(3.5f);
 		Assert.Equal(1, Time.timeScale);
 		Assert.Contains("Water Monster", Host.ScreenText());
 		Assert.Contains(Host.GuiCalls, c => c.StartsWith("HorizontalScrollbar"));

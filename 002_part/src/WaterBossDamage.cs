@@ -10,6 +10,7 @@ public class WaterBossDamage : MonoBehaviour {
 	private GameObject boss;
 	private AI_Water_Boss1 bossScript;
 	private bool bossIsHit;
+	private bool bossWasResting;
 	private int changeColor;
 	private ParticleSystem ps;
 	private float psEmitSpeedOriginal;
@@ -55,9 +56,10 @@ public class WaterBossDamage : MonoBehaviour {
 	
 	// Update is called once per frame
 	public virtual void Update () {
-		// The colour is re-rolled every frame while the boss is not resting, which also re-arms
-		// the hit and restores emission.
-		if(!bossScript.bossResting) assignColor();
+		// The colour is re-rolled once as each rest ends, which also re-arms the hit and restores
+		// emission.
+		if(!bossScript.bossResting && bossWasResting) assignColor();
+		bossWasResting = bossScript.bossResting;
 		
 	}
 	

@@ -30,26 +30,25 @@ public class WaterBossDamage : MonoBehaviour {
 	}
 	
 	public virtual IEnumerator OnCollisionEnter(Collision hit){
-		// bossIsHit is set only after the 0.2 second wait, so another bullet landing in that
-		// window also counts.
+		// bossIsHit is set before the 0.2 second wait, so another bullet landing in that window
+		// does not count.
 		if( hit.gameObject.name == "Bullet(Clone)" && gameObject.renderer.material.color == Color.red && !bossIsHit){
 				bossScript.bossHealth -= 1;
+			bossIsHit = true;
 			audio.Play();
 			particleSystem.startSpeed = psEmitSpeedOriginal * 6;
 			yield return new WaitForSeconds(0.2f);
 			particleSystem.emissionRate = 0;
 			particleSystem.startSpeed = psEmitSpeedOriginal;
-			bossIsHit = true;
 		
 		}else if(hit.gameObject.name == "Bullet(Clone)" && gameObject.renderer.material.color == Color.blue && !bossIsHit){
 			bossScript.bossHealth += 1;
-			
+			bossIsHit = true;
 			particleSystem.startSpeed = psEmitSpeedOriginal * 6;
 			yield return new WaitForSeconds(0.2f);
 			particleSystem.emissionRate = 0;
 			particleSystem.startSpeed = psEmitSpeedOriginal;
 			
-			bossIsHit = true;
 		}
 		
 	}

@@ -139,7 +139,7 @@ public class AI_Water_Boss1 : MonoBehaviour
 		head.particleSystem.emissionRate = 0; //Stops the water from the head terminal.
 		neck.particleSystem.emissionRate = 0; //Stops the water from the neck.
 		face.active = false; //Hides the face.
-		bossIsDead = false; //Makes the boss vulnrable, able to be defeated by standing near his hitbox.
+		bossIsDead = true; //Keeps the fight logic off until the next intro ends, as at the start.
 		bossResting = false; //Gets the boss out of resting, "vulnrable" state.
 		bossHealth = bossHealthOriginal; //Restores the boss's health (Initially).
 		fightStart = false; //Makes it so the player is not in a boss fight state anymore.

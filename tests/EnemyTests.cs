@@ -451,6 +451,7 @@ public class EnemyTests
 		boss.guitext = Scenes.Text("Boss Title", "", true).gameObject;
 		boss.bossHealthFrame = Scenes.Picture("Boss Health Frame", true).gameObject;
 		CameraAttributes cam = Find("Main Camera").GetComponent<CameraAttributes>();
+		Scenes.Obj("Probe").AddComponent<ProbeTmp>().boss = boss;
 
 		// The candle walks in: the boss rises while the candle can't act, then rains shards, zaps the ground
 		// into ice, and sleeps with its chest open.

@@ -326,10 +326,10 @@ public IEnumerator zapAttack() // second attack
         {
             beamScript.targetObject = zapper.transform.gameObject;
         }
-        stageTime = stageTimeOrig; // restore stage time
+        zapAttackStart = false; // ends the attack, so no more zaps start during the wait
         yield return new WaitForSeconds(2);
+        stageTime = stageTimeOrig; // restore stage time
         shardAttackStart = false;
-        zapAttackStart = false;
         sleepSound.audio.Play(); // play sleeping audio
         sleepStart = true; // start next attack
     }

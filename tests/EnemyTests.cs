@@ -417,7 +417,8 @@ public class EnemyTests
 		spot.AddComponent<ParticleSystem>();
 		Scenes.Sound(spot, "Zap");
 		IceBoss boss = go.AddComponent<IceBoss>();
-		boss.stageTime = boss.stageSleepTime = 1;
+		boss.stageTime = 1;
+		boss.stageSleepTime = 4;
 		boss.iceBossAnims = Scenes.Box("Ice Boss Body", 0, 5, 2, 2);
 		boss.iceBossAnims.AddComponent<Animation>();
 		Scenes.Sound(boss.iceBossAnims, "Boss Call");
@@ -451,7 +452,6 @@ public class EnemyTests
 		boss.guitext = Scenes.Text("Boss Title", "", true).gameObject;
 		boss.bossHealthFrame = Scenes.Picture("Boss Health Frame", true).gameObject;
 		CameraAttributes cam = Find("Main Camera").GetComponent<CameraAttributes>();
-		Scenes.Obj("Probe").AddComponent<ProbeTmp>().boss = boss;
 
 		// The candle walks in: the boss rises while the candle can't act, then rains shards, zaps the ground
 		// into ice, and sleeps with its chest open.
@@ -472,20 +472,23 @@ public class EnemyTests
 		Assert.Equal(2, boss.bossHealth);
 		Host.Run(4.5f);
 		Assert.NotNull(Find("Frozen Spot(Clone)"));
-		Host.Run(3.2f);
-		Assert.True(chest.collider.enabled);
-		// It shouts; a fireball on its body makes it flinch.
-		Host.Run(2.1f);
+		// Resting after its zaps, a fireball on its body makes it flinch.
+		Host.Run(1.5f);
 		Host.Press("Move Up");
 		Host.Press("Shoot");
 		Host.Run(0.4f);
 		Assert.True(boss.iceBossAnims.animation.IsPlaying("Ice Boss Hit"));
+		Host.Run(1.3f);
+		Assert.True(chest.collider.enabled);
 
-		// The candle dies on the zapped ground: the fight resets, boss hidden and at full health.
+		// The candle dies on the zapped ground while it sleeps: the fight resets, boss hidden, chest shut
+		// and at full health.
 		Host.Press("Move Left", 20);
 		Host.Run(1f);
 		Assert.True(p.bIsDead);
 		Host.Run(2.9f);
+		Assert.False(chest.collider.enabled);
+		Assert.False(boss.chestParticle.particleSystem.enableEmission);
 		Assert.False(Find("Ice Boss Model").renderer.enabled);
 		Assert.False(boss.fightMusic.isPlaying);
 		Assert.DoesNotContain("Ice Monster", Host.ScreenText());

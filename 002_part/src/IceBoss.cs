@@ -180,6 +180,12 @@ public IEnumerator resetFight() // resets the fight
     bossHealthFrameClone.transform.active = false;
     titleDisplay.transform.active = false;
     stageTime = stageTimeOrig;
+    stageSleepTime = stageSleepTimeOrig;
+    shardAttackStart = false; // the next intro starts the first attack again
+    zapAttackStart = false;
+    sleepStart = false;
+    chestParticle.particleSystem.enableEmission = false; // shuts the chest if it died while the boss slept
+    chestParticle.transform.parent.gameObject.collider.enabled = false;
     killZone1.transform.active = false;
     killZone2.transform.active = false;
     

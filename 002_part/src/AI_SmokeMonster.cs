@@ -19,11 +19,10 @@ public class AI_SmokeMonster : MonoBehaviour
 		
 
 	public void OnTriggerEnter (Collider hit) {
-		// Fleeing is one-way, because runaway is never cleared. The sound plays at the world
-		// origin.
+		// Fleeing is one-way, because runaway is never cleared. The sound plays at the monster.
 		if (hit.gameObject.name == "Player" && runaway == false) {
 			runaway = true;
-			AudioSource.PlayClipAtPoint(monsterSound, new Vector3 (0, 0, 0), 0.3F);
+			AudioSource.PlayClipAtPoint(monsterSound, transform.position, 0.3F);
 				}
 	} 
 	public void Update () {

@@ -48,10 +48,11 @@ public class AI_Dynamite : MonoBehaviour {
 			playerSeen = false;
 			Speed = originalSpeed;
 		}
-		// Exact equality works because MoveTowards lands exactly on its target.
-		if (rigidbody.position == leftWall.position) {
+		// Exact equality works because MoveTowards lands exactly on its target. One Pause runs per
+		// wall: it holds CantMove false while it waits, and then Switch points away from the wall.
+		if (rigidbody.position == leftWall.position && !Switch && CantMove) {
 			StartCoroutine(Pause(true));
-		} else if (rigidbody.position == rightWall.position) {
+		} else if (rigidbody.position == rightWall.position && Switch && CantMove) {
 			StartCoroutine(Pause(false));
 		}
 		// Movement happens only while CantMove is true.
@@ -63,9 +64,11 @@ public class AI_Dynamite : MonoBehaviour {
 	}
 	
 	public virtual IEnumerator Pause (bool switchDir) {
+		CantMove = false;
 		animation.Play("Dyna Idle");
 		yield return new WaitForSeconds(waitTime);
 		Switch = switchDir;
+		CantMove = true;
 		animation.Play("Dyna Move");
 		// Speeds of 1 or more scale the animation, for example 3 gives 2. Lower speeds use a fixed
 		// 1.5.

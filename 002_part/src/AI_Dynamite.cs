@@ -65,17 +65,17 @@ public class AI_Dynamite : MonoBehaviour {
 	
 	public virtual IEnumerator Pause (bool switchDir) {
 		CantMove = false;
-		animation.Play("Dyna Idle");
+		animationController.Play("Dyna Idle");
 		yield return new WaitForSeconds(waitTime);
 		Switch = switchDir;
 		CantMove = true;
-		animation.Play("Dyna Move");
+		animationController.Play("Dyna Move");
 		// Speeds of 1 or more scale the animation, for example 3 gives 2. Lower speeds use a fixed
 		// 1.5.
 		if (Speed >= 1) {
-			animation["Dyna Move"].speed = Speed / 1.5f;
+			animationController["Dyna Move"].speed = Speed / 1.5f;
 		} else {
-			animation["Dyna Move"].speed = 1.5f;
+			animationController["Dyna Move"].speed = 1.5f;
 		}
 	}
 	

@@ -51,6 +51,7 @@ public class SmokeMonsterDamage : UnityEngine.MonoBehaviour
     UnityEngine.GameObject[] brickWithPhysics;
     bool bossDestroyed;
     bool bossHit;
+    bool musicFading;
     UnityEngine.GameObject player;
     Player playerScript;
     UnityEngine.Camera MainCamera;
@@ -140,7 +141,7 @@ public class SmokeMonsterDamage : UnityEngine.MonoBehaviour
         {
             fightStart = true;
             displayHUD = true;
-            if (!fightMusic.audio.isPlaying)
+            if (!fightMusic.audio.isPlaying || musicFading)
             {
                 startMusic();
             }
@@ -151,8 +152,9 @@ public class SmokeMonsterDamage : UnityEngine.MonoBehaviour
         {
             fightStart = false;
             displayHUD = false;
-            if (fightMusic.audio.isPlaying == a)
+            if (fightMusic.audio.isPlaying == a && !musicFading)
             {
+                musicFading = true;
                 StartCoroutine(stopMusic());
             }
             if (!bossDestroyed)
@@ -374,20 +376,25 @@ public class SmokeMonsterDamage : UnityEngine.MonoBehaviour
 
     public virtual void startMusic()
     {
-        // Resets the volume that stopMusic may have faded out.
+        // Resets the volume that stopMusic may have faded out, and ends that fade.
+        musicFading = false;
         fightMusic.audio.volume = 0.75f;
         fightMusic.audio.Play();
     }
 
     public virtual System.Collections.IEnumerator stopMusic()
     {
-        // Fades from 0.75 by 0.02 every 0.05 s, which takes 38 steps or about 1.9 s, then stops.
-        while (fightMusic.audio.volume > 0)
+        // Fades from 0.75 by 0.02 every 0.05 s, which takes 38 steps or about 1.9 s, then stops,
+        // unless startMusic has ended the fade.
+        while (fightMusic.audio.volume > 0 && musicFading)
         {
             fightMusic.audio.volume = fightMusic.audio.volume - 0.02f;
             yield return new UnityEngine.WaitForSeconds(0.05f);
         }
-        fightMusic.audio.Stop();
+        if (musicFading)
+        {
+            fightMusic.audio.Stop();
+        }
     }
 
     public virtual void Main()

@@ -55,12 +55,17 @@ public class EnemyTests
 		GameObject skeleton = Scenes.Obj("Skeleton", 160, 1);
 		skeleton.AddComponent<Animation>().wrapMode = WrapMode.Loop;
 		skeleton.AddComponent<AI_Skeleton>();
+		// A skeleton whose animation sits on its model idles as well.
+		GameObject bones = Scenes.Obj("Skeleton Model", 170, 1, Scenes.Obj("Skeleton 2", 170, 1));
+		bones.AddComponent<Animation>().wrapMode = WrapMode.Loop;
+		bones.transform.parent.gameObject.AddComponent<AI_Skeleton>();
 		Host.Run(1.1f);
 		Assert.Equal(104, card.transform.position.x, 1);
 		Assert.Equal(3, Count("Spike Ball(Clone)"));
 		Assert.True(Find("Spike Ball(Clone)").rigidbody.velocity.x < 0);
 		Assert.True(Find("Bomb(Clone)").rigidbody.velocity.x < 0);
 		Assert.True(skeleton.animation.IsPlaying("idle"));
+		Assert.True(bones.animation.IsPlaying("idle"));
 		Assert.DoesNotContain("Bat Shot", Host.Sounds);
 		Host.Run(1.8f);
 		Assert.Equal(0, Count("Bomb(Clone)"));
@@ -216,6 +221,19 @@ public class EnemyTests
 		Host.Run(1.3f);
 		Assert.True(p.healthCur < 5);
 		Assert.True(System.Math.Abs(p.transform.position.x) > 1);
+
+		// A bat that sees the candle as it crosses its travel limit fires, then goes on patrolling.
+		p = Arena(7.4f);
+		bat = Body("Fire Bat", 0, 1.5f, 1, false);
+		Scenes.Obj("Face", 0, 0, Scenes.Obj("Head", 0, 1.5f, bat));
+		Scenes.Sound(bat, "Bat Shot");
+		fire = bat.AddComponent<AI_Fire_Enemy>();
+		fire.bullet = Shot("Fire Shot");
+		Host.Run(6f);
+		Assert.True(Host.Sounds.Count(s => s == "Bat Shot") >= 3);
+		Host.Press("Move Right", 50);
+		Host.Run(3f);
+		Assert.True(bat.transform.position.x < 1);
 	}
 
 	[Fact]
@@ -240,7 +258,7 @@ public class EnemyTests
 		Assert.True(old.animation.IsPlaying("Dyna Move"));
 		Assert.Equal(2 / 1.5f, old.animation["Dyna Move"].speed, 3);
 
-		// The new dynamite patrols until the candle touches it: an alert, a burning fuse, then the blast.
+		// The new dynamite stops when it sees the candle ahead; touched, it gives an alert, burns its fuse, then blows.
 		p = Arena();
 		GameObject walker = Scenes.Obj("Dynamite Walker", -4, 1);
 		walker.AddComponent<Animation>();
@@ -260,7 +278,10 @@ public class EnemyTests
 		fuse.BlastPush = Scenes.Prefab("Blast Push");
 		fuse.DamageArea = Host.Prefab(Scenes.Box("Dynamite Damage Area", 0, 0, 8, 8, true));
 		fuse.DamageArea.AddComponent<damagePlayer>().damage = 10;
-		Host.Run(1.6f);
+		Host.Run(1f);
+		Assert.Equal(-4, dyna.transform.position.x, 1);
+		Host.Press("Move Left", 16);
+		Host.Run(0.6f);
 		Assert.Contains("Dyna Alert", Host.Sounds);
 		Assert.True(walker.animation.IsPlaying("Dyna Alert"));
 		Assert.True(fuse.ignite.isPlaying);
@@ -329,7 +350,14 @@ public class EnemyTests
 		Assert.Equal(0.5f, Time.timeScale);
 		Assert.True(p.GameOver);
 		Assert.True(GameObject.Find("Bridge").transform.position.y > 1);
-		Host.Run(3.7f);
+		// Awake, the colour target holds its colour too.
+		Color colour = Find("Colour Target").renderer.material.color;
+		for (int frame = 0; frame < 10; frame++)
+		{
+			Host.Frame();
+			Assert.Equal(colour, Find("Colour Target").renderer.material.color);
+		}
+		Host.Run(3.5f);
 		Assert.Equal(1, Time.timeScale);
 		Assert.Contains("Water Monster", Host.ScreenText());
 		Assert.Contains(Host.GuiCalls, c => c.StartsWith("HorizontalScrollbar"));
@@ -389,7 +417,8 @@ public class EnemyTests
 		spot.AddComponent<ParticleSystem>();
 		Scenes.Sound(spot, "Zap");
 		IceBoss boss = go.AddComponent<IceBoss>();
-		boss.stageTime = boss.stageSleepTime = 1;
+		boss.stageTime = 1;
+		boss.stageSleepTime = 4;
 		boss.iceBossAnims = Scenes.Box("Ice Boss Body", 0, 5, 2, 2);
 		boss.iceBossAnims.AddComponent<Animation>();
 		Scenes.Sound(boss.iceBossAnims, "Boss Call");
@@ -443,20 +472,23 @@ public class EnemyTests
 		Assert.Equal(2, boss.bossHealth);
 		Host.Run(4.5f);
 		Assert.NotNull(Find("Frozen Spot(Clone)"));
-		Host.Run(3.2f);
-		Assert.True(chest.collider.enabled);
-		// It shouts; a fireball on its body makes it flinch.
-		Host.Run(2.1f);
+		// Resting after its zaps, a fireball on its body makes it flinch.
+		Host.Run(1.5f);
 		Host.Press("Move Up");
 		Host.Press("Shoot");
 		Host.Run(0.4f);
 		Assert.True(boss.iceBossAnims.animation.IsPlaying("Ice Boss Hit"));
+		Host.Run(1.3f);
+		Assert.True(chest.collider.enabled);
 
-		// The candle dies on the zapped ground: the fight resets, boss hidden and at full health.
+		// The candle dies on the zapped ground while it sleeps: the fight resets, boss hidden, chest shut
+		// and at full health.
 		Host.Press("Move Left", 20);
 		Host.Run(1f);
 		Assert.True(p.bIsDead);
 		Host.Run(2.9f);
+		Assert.False(chest.collider.enabled);
+		Assert.False(boss.chestParticle.particleSystem.enableEmission);
 		Assert.False(Find("Ice Boss Model").renderer.enabled);
 		Assert.False(boss.fightMusic.isPlaying);
 		Assert.DoesNotContain("Ice Monster", Host.ScreenText());
@@ -712,6 +744,15 @@ public class EnemyTests
 		Assert.Equal(0, XmasTreeFight.presentsCollected);
 		Assert.DoesNotContain("Presents Collected", Host.ScreenText());
 		Assert.Null(Find("Present -10"));
+
+		// The last two presents picked up in the same step still win it.
+		p = Arena();
+		Tree(2, 3.5f, 3.5f);
+		Host.Run(0.5f);
+		Host.Press("Move Right", 18);
+		Host.Run(1f);
+		Assert.Equal(3, Host.Sounds.Count(s => s == "Present Get"));
+		Assert.DoesNotContain("Presents Collected", Host.ScreenText());
 	}
 
 	[Fact]
@@ -754,28 +795,21 @@ public class EnemyTests
 		Assert.Equal(light.foundTexture, beam.renderer.material.mainTexture);
 		Assert.True(light.object1.transform.position.y > 2);
 
+		// Stepping out and back in within the second keeps it caught.
+		Host.Press("Move Right", 10);
+		Host.Run(0.2f);
+		Assert.True(p.transform.position.x > 7.9f);
+		Host.Press("Move Left", 10);
+		Host.Run(1.5f);
+		Assert.Equal(0, sweeping.speed);
+		Assert.Equal(light.foundTexture, beam.renderer.material.mainTexture);
+		Assert.True(light.object1.transform.position.y > 2);
+
 		// A second after the candle leaves, the beam sweeps on and the gate closes.
 		Host.Press("Move Right", 10);
 		Host.Run(3f);
 		Assert.Equal(1, sweeping.speed);
 		Assert.Equal(sweep, beam.renderer.material.mainTexture);
 		Assert.Equal(1, light.object1.transform.position.y, 2);
-	}
-
-	// A bat that sees the candle as it crosses its travel limit fires, then must go on patrolling.
-	[Fact]
-	public void FireBatTurningWhileShootingKeepsPatrolling()
-	{
-		Player p = Arena(7.4f);
-		GameObject bat = Body("Fire Bat", 0, 1.5f, 1, false);
-		Scenes.Obj("Face", 0, 0, Scenes.Obj("Head", 0, 1.5f, bat));
-		Scenes.Sound(bat, "Bat Shot");
-		AI_Fire_Enemy fire = bat.AddComponent<AI_Fire_Enemy>();
-		fire.bullet = Shot("Fire Shot");
-		Host.Run(6f);
-		Assert.True(Host.Sounds.Count(s => s == "Bat Shot") >= 3);
-		Host.Press("Move Right", 50);
-		Host.Run(3f);
-		Assert.True(bat.transform.position.x < 1);
 	}
 }

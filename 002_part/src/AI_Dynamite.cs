@@ -48,10 +48,11 @@ public class AI_Dynamite : MonoBehaviour {
 			playerSeen = false;
 			Speed = originalSpeed;
 		}
-		// Exact equality works because MoveTowards lands exactly on its target.
-		if (rigidbody.position == leftWall.position) {
+		// Exact equality works because MoveTowards lands exactly on its target. One Pause runs per
+		// wall: it holds CantMove false while it waits, and then Switch points away from the wall.
+		if (rigidbody.position == leftWall.position && !Switch && CantMove) {
 			StartCoroutine(Pause(true));
-		} else if (rigidbody.position == rightWall.position) {
+		} else if (rigidbody.position == rightWall.position && Switch && CantMove) {
 			StartCoroutine(Pause(false));
 		}
 		// Movement happens only while CantMove is true.
@@ -63,16 +64,18 @@ public class AI_Dynamite : MonoBehaviour {
 	}
 	
 	public virtual IEnumerator Pause (bool switchDir) {
-		animation.Play("Dyna Idle");
+		CantMove = false;
+		animationController.Play("Dyna Idle");
 		yield return new WaitForSeconds(waitTime);
 		Switch = switchDir;
-		animation.Play("Dyna Move");
+		CantMove = true;
+		animationController.Play("Dyna Move");
 		// Speeds of 1 or more scale the animation, for example 3 gives 2. Lower speeds use a fixed
 		// 1.5.
 		if (Speed >= 1) {
-			animation["Dyna Move"].speed = Speed / 1.5f;
+			animationController["Dyna Move"].speed = Speed / 1.5f;
 		} else {
-			animation["Dyna Move"].speed = 1.5f;
+			animationController["Dyna Move"].speed = 1.5f;
 		}
 	}
 	

@@ -180,6 +180,12 @@ public IEnumerator resetFight() // resets the fight
     bossHealthFrameClone.transform.active = false;
     titleDisplay.transform.active = false;
     stageTime = stageTimeOrig;
+    stageSleepTime = stageSleepTimeOrig;
+    shardAttackStart = false; // the next intro starts the first attack again
+    zapAttackStart = false;
+    sleepStart = false;
+    chestParticle.particleSystem.enableEmission = false; // shuts the chest if it died while the boss slept
+    chestParticle.transform.parent.gameObject.collider.enabled = false;
     killZone1.transform.active = false;
     killZone2.transform.active = false;
     
@@ -326,10 +332,10 @@ public IEnumerator zapAttack() // second attack
         {
             beamScript.targetObject = zapper.transform.gameObject;
         }
-        stageTime = stageTimeOrig; // restore stage time
+        zapAttackStart = false; // ends the attack, so no more zaps start during the wait
         yield return new WaitForSeconds(2);
+        stageTime = stageTimeOrig; // restore stage time
         shardAttackStart = false;
-        zapAttackStart = false;
         sleepSound.audio.Play(); // play sleeping audio
         sleepStart = true; // start next attack
     }

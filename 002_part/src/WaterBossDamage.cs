@@ -10,6 +10,7 @@ public class WaterBossDamage : MonoBehaviour {
 	private GameObject boss;
 	private AI_Water_Boss1 bossScript;
 	private bool bossIsHit;
+	private bool bossWasResting;
 	private int changeColor;
 	private ParticleSystem ps;
 	private float psEmitSpeedOriginal;
@@ -29,35 +30,35 @@ public class WaterBossDamage : MonoBehaviour {
 	}
 	
 	public virtual IEnumerator OnCollisionEnter(Collision hit){
-		// bossIsHit is set only after the 0.2 second wait, so another bullet landing in that
-		// window also counts.
+		// bossIsHit is set before the 0.2 second wait, so another bullet landing in that window
+		// does not count.
 		if( hit.gameObject.name == "Bullet(Clone)" && gameObject.renderer.material.color == Color.red && !bossIsHit){
 				bossScript.bossHealth -= 1;
+			bossIsHit = true;
 			audio.Play();
 			particleSystem.startSpeed = psEmitSpeedOriginal * 6;
 			yield return new WaitForSeconds(0.2f);
 			particleSystem.emissionRate = 0;
 			particleSystem.startSpeed = psEmitSpeedOriginal;
-			bossIsHit = true;
 		
 		}else if(hit.gameObject.name == "Bullet(Clone)" && gameObject.renderer.material.color == Color.blue && !bossIsHit){
 			bossScript.bossHealth += 1;
-			
+			bossIsHit = true;
 			particleSystem.startSpeed = psEmitSpeedOriginal * 6;
 			yield return new WaitForSeconds(0.2f);
 			particleSystem.emissionRate = 0;
 			particleSystem.startSpeed = psEmitSpeedOriginal;
 			
-			bossIsHit = true;
 		}
 		
 	}
 	
 	// Update is called once per frame
 	public virtual void Update () {
-		// The colour is re-rolled every frame while the boss is not resting, which also re-arms
-		// the hit and restores emission.
-		if(!bossScript.bossResting) assignColor();
+		// The colour is re-rolled once as each rest ends, which also re-arms the hit and restores
+		// emission.
+		if(!bossScript.bossResting && bossWasResting) assignColor();
+		bossWasResting = bossScript.bossResting;
 		
 	}
 	

@@ -82,6 +82,8 @@ public class WorldTests
 		Assert.True(sails.IsPlaying("Sail Full L"));
 		Host.Release("Burn");
 		Host.Release("Move Left");
+		Host.Run(2.5f);
+		Assert.True(ship.audio.volume <= 0.011f);
 
 		// The raft: its tiller takes the candle aboard; Burn paddles it on, the current takes it back.
 		Host.Reset();

@@ -255,7 +255,7 @@ public class BoatController : MonoBehaviour {
 		
 		// Steps of 0.01 every 0.01 s or more; fading from 1.0 takes about 100 steps and stops at
 		// or below 0.01.
-		while (audio.volume > 0.01f)  {
+		while (lowering && audio.volume > 0.01f)  {
 			audio.volume = audio.volume - 0.01f;					//Lower by 0.01
 			yield return new WaitForSeconds(0.01f);					//Wait some seconds
 		}                                        
@@ -263,9 +263,11 @@ public class BoatController : MonoBehaviour {
 	}
 	
 	public IEnumerator raiseVolume() {
+		// Sailing ends a fade down, and a fade down that begins ends this rise.
+		lowering = false;
 		
 		// Can overshoot audVolOrig by up to 0.01.
-		while (audio.volume < audVolOrig)  {
+		while (!lowering && audio.volume < audVolOrig)  {
 			audio.volume = audio.volume + 0.01f;					//Raise by 0.01
 			yield return new WaitForSeconds(0.01f);					//Wait some seconds
 		}

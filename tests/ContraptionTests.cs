@@ -397,7 +397,7 @@ public class ContraptionTests
 		rotating.distance = Scenes.Obj("Pivot", 70, 0).transform;
 		rotating.Speed = 1;
 		GameObject drop = Scenes.Obj("Drop Platform", 30, 3);
-		drop.AddComponent<fp>();
+		drop.AddComponent<RespawnOnDeactivate>();
 
 		Host.Run(0.9f);
 		Assert.Equal(66f, car.transform.position.x, 1);
@@ -734,7 +734,7 @@ public class ContraptionTests
 		door.transform.parent = b2.transform;
 		Scenes.Obj("Arrow", 47, 3, door.transform.FindChild("Hint 3D").gameObject).AddComponent<MeshRenderer>();
 		Scenes.Obj("Controls", 47, 4, door).AddComponent<MeshRenderer>();
-		pz gate = door.AddComponent<pz>();
+		BalloonBoarding gate = door.AddComponent<BalloonBoarding>();
 		gate.audioIn = Scenes.Sound(door, "Board");
 		gate.audioOut = Scenes.Sound(door, "Leave");
 		gate.audioRise = Scenes.Sound(door, "Rise");

@@ -83,7 +83,7 @@ public class LevelTests
 			LevelScene(40);
 			GameObject exit = Scenes.Box("Map Exit", 4, 1, 1, 3, true);
 			Scenes.Sound(exit, "Exit");
-			exit.AddComponent<pw>();
+			exit.AddComponent<WorldMapTransition>();
 		});
 		Host.LoadLevel("World Map");
 		Transform candle = GameObject.FindWithTag("Player").transform;

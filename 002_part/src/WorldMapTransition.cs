@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 //v3 world map transition
-public class pw : MonoBehaviour
+public class WorldMapTransition : MonoBehaviour
 {
 	private Camera MainCamera;
 	private GameObject player;

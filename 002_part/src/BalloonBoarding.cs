@@ -5,7 +5,7 @@ using System.Collections;
 /// Balloon enter/exit point: shows the control hint, boards or unboards the player, and lifts the
 /// balloon on Burn.
 /// </summary>
-public class pz : MonoBehaviour
+public class BalloonBoarding : MonoBehaviour
 {
 	public string messageText1;
 	public string messageText2;

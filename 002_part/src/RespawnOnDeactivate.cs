@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 
-public class fp : MonoBehaviour
+public class RespawnOnDeactivate : MonoBehaviour
 {
 
 GameObject player; 

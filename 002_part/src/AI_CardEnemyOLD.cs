@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 
-public class cf : MonoBehaviour 
+public class AI_CardEnemyOLD : MonoBehaviour 
 {
 	public float speed;
 	public float waitTop;

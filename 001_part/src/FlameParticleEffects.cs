@@ -18,7 +18,7 @@ public class FlameParticleEffects : MonoBehaviour {
 		{
 			float pPosX;
 			// The factor falls from 0.1 at birth to 0 at end of life.
-			pPosX = Mathf.Lerp (pArray[i].position.x, this.transform.position.x, ((1 - ((float)(pArray[i].startLifetime - pArray[i].lifetime) / (float)pArray[i].startLifetime)) / 10.0f));
+			pPosX = Mathf.Lerp (pArray[i].position.x, this.transform.position.x, ((1 - ((pArray[i].startLifetime - pArray[i].lifetime) / pArray[i].startLifetime)) / 10.0f));
 			pArray[i].position = new Vector3(pPosX, pArray[i].position.y, pArray[i].position.z);
 		}
 		ps.SetParticles(pArray, pCount);

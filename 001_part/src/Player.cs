@@ -298,9 +298,9 @@ public class Player : MonoBehaviour {
 		// Knockback from traps fades on its own, faster sideways than vertically.
 		trapVelocity.x=Mathf.Lerp(trapVelocity.x, 0, 4*Time.deltaTime);
 		trapVelocity.y=Mathf.Lerp(trapVelocity.y, 0, 2*Time.deltaTime);
-		Vector3 someVar=transform.position;
-		someVar.z=0;
-		transform.position=someVar;
+		Vector3 newPosition=transform.position;
+		newPosition.z=0;
+		transform.position=newPosition;
 		
 		if(healthCur>healthMax){
 			healthCur=healthMax;

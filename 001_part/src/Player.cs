@@ -63,7 +63,7 @@ public class Player : MonoBehaviour {
 	public bool playerIsOnPlatform=false;
 	public bool playerIsDamaged=false;
 	public bool bIsBurning = false;
-	private bool scaredFaceTurnFinished = false;
+	private bool scaredFaceTurning = false;
 	public float particleSpeedMod = 1.5f;
 	public int PlayerLives=1;
 	private Vector3 innerMeshInitialScale;
@@ -234,13 +234,13 @@ public class Player : MonoBehaviour {
 	IEnumerator scaredFaceTurn( float seconds ){
         // The flag stops a second turn from starting while one is running. Without it, the call
         // made every idle frame from MoveUpdate would pile up coroutines.
-        if(!scaredFaceTurnFinished){
-        	scaredFaceTurnFinished = true;
+        if(!scaredFaceTurning){
+        	scaredFaceTurning = true;
         	yield return new WaitForSeconds( Random.Range(seconds, seconds+1.0f) );
  	       	candleFace.transform.localEulerAngles=new Vector3(0, -290, 0);
  	       	yield return new WaitForSeconds( Random.Range(seconds, seconds+1.0f) );
 	        candleFace.transform.localEulerAngles=new Vector3(0, 290, 0);
-	        scaredFaceTurnFinished = false;
+	        scaredFaceTurning = false;
 		}
 	}
 	IEnumerator Wait( float seconds ) {

@@ -77,7 +77,7 @@ public class PlayerOLD : MonoBehaviour
 
 	public float particleSpeedMod = 1.5f; // The modifier for the player's particle speed
 
-	bool scaredFaceTurnFinished = false;
+	bool scaredFaceTurning = false;
 
 	Vector3 innerMeshInitialScale; 		// The starting scale of the inner candle mesh
 	public float curScale; 				// The current scale of the inner candle mesh
@@ -284,14 +284,14 @@ public class PlayerOLD : MonoBehaviour
 	{
 		// The flag keeps only one turn sequence running. The caller starts this every idle frame
 		// while scared, so later calls end at once while one is in progress.
-		if(!scaredFaceTurnFinished)
+		if(!scaredFaceTurning)
 		{
-			scaredFaceTurnFinished = true;
+			scaredFaceTurning = true;
 			yield return new WaitForSeconds(Random.Range(seconds, seconds + 1));
 			candleFace.transform.localEulerAngles = new Vector3(0, -290, 0);
 			yield return new WaitForSeconds(Random.Range(seconds, seconds + 1));
 			candleFace.transform.localEulerAngles = new Vector3(0, 290, 0);
-			scaredFaceTurnFinished = false;
+			scaredFaceTurning = false;
 		}
 	}
 	

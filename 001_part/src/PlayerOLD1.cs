@@ -61,7 +61,7 @@ public class PlayerOLD1 : MonoBehaviour {
 	public bool playerIsOnPlatform;
 	public bool playerIsDamaged;
 	public bool bIsBurning;
-	private bool scaredFaceTurnFinished = false;
+	private bool scaredFaceTurning = false;
 	private Vector3 innerMeshInitialScale;
 	public float curScale;
 	private float rotateLiquidAmount;
@@ -250,14 +250,14 @@ public class PlayerOLD1 : MonoBehaviour {
 	{
 		// The flag stops overlapping turn coroutines; each call looks both ways once over 2 to 4
 		// seconds.
-		if(!scaredFaceTurnFinished)
+		if(!scaredFaceTurning)
 		{
-			scaredFaceTurnFinished = true;
+			scaredFaceTurning = true;
 			yield return new WaitForSeconds(Random.Range(seconds, seconds + 1));
 			candleFace.transform.localEulerAngles = new Vector3(0, -290, 0);
 			yield return new WaitForSeconds(Random.Range(seconds, seconds + 1));
 			candleFace.transform.localEulerAngles = new Vector3(0, 290, 0);
-			scaredFaceTurnFinished = false;
+			scaredFaceTurning = false;
 		}
 	}
 	

@@ -111,7 +111,6 @@ public class AI_Water_Boss1 : MonoBehaviour
 
 	void OnGUI() //Called for rendering and handling GUI events.
 	{
-		bool a = true;
 		GUI.skin = customSkin; //Makes the GUI adopt a certain framework than just defualt.
 		// Laid out for 640x400 and scaled; on 1280x800 the scale is 2, so the bar at (255, 352)
 		// draws at (510, 704).
@@ -120,7 +119,7 @@ public class AI_Water_Boss1 : MonoBehaviour
 		scale.z = 1; //Keeps the depth scale unchanged.
 		GUI.matrix = Matrix4x4.TRS (Vector3.zero, Quaternion.identity, scale); //How the GUI will be drawn. Allows for relative position.
 		//If the boss has started his "fight mode", then make the title appear over his head with a description.
-		if(!bossIsDead && fightStart==a)
+		if(!bossIsDead && fightStart)
 		{
 			// Thumb size is bossHealth over a range of 0 to bossHealthOriginal: at 10 of 10 it
 			// fills the bar, at 5 it covers half.
@@ -160,7 +159,6 @@ public class AI_Water_Boss1 : MonoBehaviour
 
 	void Update () //Update is called once per frame.
 	{
-		bool or = true;
 		// x and y use the same sine, so the boss moves diagonally within plus or minus amplitude
 		// of (x0, y0); any other movement on these axes is overwritten every frame.
 		float newY = y0 + amplitude * Mathf.Sin(bobSpeed*Time.time); //The new Y value of the boss's position when he bobs up and down.
@@ -169,12 +167,12 @@ public class AI_Water_Boss1 : MonoBehaviour
 		transform.position = transform.position = new Vector3(newX, transform.position.y, transform.position.z); //Changes the boss's position in the x-axis.
 		playerRange = Vector3.Distance(transform.position, player.transform.position);
 		//Gets the boss out of his "boss fight" mode if the player is dead or has moved away.
-		if(playerScript.bIsDead==or || playerRange>15) if(fightStart==or) StartCoroutine(resetFight());
+		if(playerScript.bIsDead || playerRange>15) if(fightStart) StartCoroutine(resetFight());
 		// bossDeath sets bossIsDead first, so it is started only once.
 		if(bossHealth<=0 && !bossIsDead) StartCoroutine(bossDeath()); //Coroutine to end the boss sequence.
 		// stageTime stays at or below 0 from the start of a rest until bossRestingStage restores
 		// it, which stops both shooting and a second rest from starting in that window.
-		if(fightStart==or && !bossIsDead && !bossResting && !(stageTime<=0))
+		if(fightStart && !bossIsDead && !bossResting && !(stageTime<=0))
 		{
 			stageTime -= Time.deltaTime;
 			// When time runs out a rest starts; otherwise a shot is requested every frame, limited

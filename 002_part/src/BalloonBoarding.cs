@@ -78,12 +78,11 @@ public class BalloonBoarding : MonoBehaviour
 
 	public void Update()
 	{
-		bool condition=true;
 		// This runs before boarding below, so the Burn press that boards gives no lift until the
 		// next frame.
-		if(Input.GetButton("Burn")&&playerInBalloon==condition) balloonUp();
+		if(Input.GetButton("Burn")&&playerInBalloon) balloonUp();
 		//if player gets killed in balloon
-		if(playerScript.bIsDead==condition)
+		if(playerScript.bIsDead)
 		{
 			playerInBalloon=false;
 			playerEnterTrigger=false;
@@ -91,34 +90,34 @@ public class BalloonBoarding : MonoBehaviour
 		}
 		// balloonOnPad is set only while the BalloonEnterExit trigger overlaps, so boarding and
 		// hints work only on the pad.
-		if(balloonOnPad==condition)
+		if(balloonOnPad)
 		{
 			//if player is in trigger
-			if(playerEnterTrigger==condition) hint.transform.active=true;
-			if(Input.GetButton("Burn")&&playerEnterTrigger==condition&&!playerInBalloon)
+			if(playerEnterTrigger) hint.transform.active=true;
+			if(Input.GetButton("Burn")&&playerEnterTrigger&&!playerInBalloon)
 			{
 				getInBalloon();
 				// Lerp with t=1 returns the target, so the player snaps 0.15 below this point, and
 				// the Vector2 target sets z to 0.
 				player.transform.position=Vector3.Lerp(player.transform.position,new Vector2(transform.position.x,transform.position.y-0.15f),1);
 			}
-			else if(Input.GetButtonDown("Jump")&&playerEnterTrigger==condition&&playerInBalloon==condition)
+			else if(Input.GetButtonDown("Jump")&&playerEnterTrigger&&playerInBalloon)
 			{
 				StartCoroutine(getOutBalloon());
 				// Snaps the player 1.5 left and 0.5 below this point, with z 0.
 				player.transform.position=Vector3.Lerp(player.transform.position,new Vector2(transform.position.x-1.5f,transform.position.y-0.5f),1);
 			}
-			if(playerInBalloon==condition)
+			if(playerInBalloon)
 			{
 				controls.transform.active=true;
 				balloonLight.transform.active=true;
 				arrow.renderer.material.mainTexture=jumpOut;
-				if(playerScript.keyboardInput==condition)
+				if(playerScript.keyboardInput)
 				{
 					hint.renderer.material.mainTexture=keyboardButtonOut;
 					controls.renderer.material.mainTexture=keyboardButton;
 				}
-				if(playerScript.keyboardInput!=true)
+				if(!playerScript.keyboardInput)
 				{
 					hint.renderer.material.mainTexture=buttonOut;
 					controls.renderer.material.mainTexture=button;
@@ -129,8 +128,8 @@ public class BalloonBoarding : MonoBehaviour
 				controls.transform.active=false;
 				balloonLight.transform.active=false;
 				arrow.renderer.material.mainTexture=originalArrowTexture;
-				if(playerScript.keyboardInput==condition) hint.renderer.material.mainTexture=keyboardButton;
-				if(playerScript.keyboardInput!=true) hint.renderer.material.mainTexture=button;
+				if(playerScript.keyboardInput) hint.renderer.material.mainTexture=keyboardButton;
+				if(!playerScript.keyboardInput) hint.renderer.material.mainTexture=button;
 			}
 		}
 		else hint.transform.active=false;
@@ -186,7 +185,6 @@ public class BalloonBoarding : MonoBehaviour
 
 	public IEnumerator OnTriggerEnter(Collider hit)
 	{
-		bool condition=true;
 		if(hit.gameObject.tag=="Player")
 		{
 			playerEnterTrigger=true;
@@ -194,11 +192,11 @@ public class BalloonBoarding : MonoBehaviour
 			if(Clone1==null)
 			{
 				if(hornSound!=null) AudioSource.PlayClipAtPoint(hornSound,transform.position);
-				if(playerScript.keyboardInput==condition)
+				if(playerScript.keyboardInput)
 				{
 					hint.renderer.material.mainTexture=keyboardButton;
 				}
-				if(playerScript.keyboardInput!=true)
+				if(!playerScript.keyboardInput)
 				{
 					hint.renderer.material.mainTexture=button;
 				}

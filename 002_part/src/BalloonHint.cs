@@ -39,7 +39,6 @@ public class BalloonHint : MonoBehaviour
 
 	public IEnumerator OnTriggerEnter(Collider hit)
 	{
-		bool condition=true;
 		if(hit.gameObject.name=="Player")
 		{
 			hint.transform.renderer.enabled=true;
@@ -47,11 +46,11 @@ public class BalloonHint : MonoBehaviour
 			if(Clone1==null)
 			{
 				if(hornSound!=null) AudioSource.PlayClipAtPoint(hornSound,transform.position);
-				if(playerScript.keyboardInput==condition)
+				if(playerScript.keyboardInput)
 				{
 					hint.renderer.material.mainTexture=button;
 				}
-				if(playerScript.keyboardInput!=true)
+				if(!playerScript.keyboardInput)
 				{
 					hint.renderer.material.mainTexture=xboxButton;
 				}

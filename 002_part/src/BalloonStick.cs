@@ -46,11 +46,10 @@ public class BalloonStick : MonoBehaviour {
 	}
 	
 	public void Update () {
-		bool t = true;										// (true) for the moment that the player enters the trigger
 															
 		// Press burn button to raise balloon
 		
-		if (Input.GetButton("Burn") && (playerEnterTrigger == t)) 
+		if (Input.GetButton("Burn") && playerEnterTrigger) 
 			balloonUp();
 		
 		// Loop balloon
@@ -67,7 +66,7 @@ public class BalloonStick : MonoBehaviour {
 		}
 		
 		// Turn off light when the player is dead
-		if (playerScript.bIsDead == t) 
+		if (playerScript.bIsDead) 
 			balLight.light.enabled = false;			//Turn off light
 	}
 	

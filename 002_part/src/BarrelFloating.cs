@@ -24,10 +24,9 @@ public class BarrelFloating : MonoBehaviour {
 	
 	
 	public void Update () {
-		bool bur = true;
 		Vector3 barrelVelocity;
 		
-		if (inTrigger == bur) {
+		if (inTrigger) {
 			// Suppresses the upward push below for this frame only; it is cleared again at the end
 			// of Update.
 			playerCollided = true;	// Stop player logic from colliding with updwards force

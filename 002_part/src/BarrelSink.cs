@@ -43,14 +43,13 @@ public class BarrelSink : MonoBehaviour {
 	}
 	
 	public void Update () {
-		bool t = true;
 		
 		//If player is dead stop moving
-		if (playerScript.bIsDead == t && deadStop == false)  {
+		if (playerScript.bIsDead && deadStop == false)  {
 			StartCoroutine(playerDead());
 		}
 		
-		if (playerOn == t) {
+		if (playerOn) {
 			// MoveTowards steps sinkSpeed units per second and never overshoots the target.
 			transform.parent.position = Vector3.MoveTowards(transform.parent.position, DestinationSpot.position, sinkSpeed * Time.deltaTime);
 		}

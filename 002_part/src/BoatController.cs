@@ -81,21 +81,19 @@ public class BoatController : MonoBehaviour {
 	/// </summary>
 	public IEnumerator OnTriggerEnter(Collider hit) {
 		
-		bool t = true;
-		
 		if (hit.name == "Player") {
 			playerOn = true;
 			playerScript.CantMove = true;
 			
 			//Hint display	
-			hint.transform.active = t;
+			hint.transform.active = true;
 			
 			//Turn on light
 			if (boatLight)
-				boatLight.transform.active = t;
+				boatLight.transform.active = true;
 			
 			//Set hint image at start, won't update
-			if (playerScript.keyboardInput == t)
+			if (playerScript.keyboardInput)
 				hint.renderer.material.mainTexture = keyboardButton;
 			
 			// The texture is chosen once on entry; button is set to the Xbox texture in Start.
@@ -126,14 +124,13 @@ public class BoatController : MonoBehaviour {
 	
 	public void Update () {
 		
-		bool t = true;
 		bool boatMoving = false;
 	
 		playerRangeL = Vector3.Distance(leftBounds.transform.position, player.transform.position);
 		playerRangeR = Vector3.Distance(rightBounds.transform.position, player.transform.position);
 		
 		//Use player input logic
-		if ((playerOn == t) && (stopBoatR == false) && (Input.GetButton("Burn"))) {
+		if (playerOn && (stopBoatR == false) && (Input.GetButton("Burn"))) {
 			// Right counts as the button, a D-pad value of exactly 1, or the stick past 0.8.
 			if (Input.GetButton("Move Right") || Input.GetAxis("Dpad Hor") == 1 || (!(Input.GetAxis("Horizontal") <= 0.8F)))  {
 			transform.position = Vector3.MoveTowards(transform.position, rightBounds.position, Speed * Time.deltaTime);
@@ -162,7 +159,7 @@ public class BoatController : MonoBehaviour {
 		}
 		
 		//Use player input logic
-		if (!boatMoving && (playerOn == t) && (stopBoatL == false) && (Input.GetButton("Burn"))) {
+		if (!boatMoving && playerOn && (stopBoatL == false) && (Input.GetButton("Burn"))) {
 			if (Input.GetButton("Move Left") || Input.GetAxis("Dpad Hor") == -1 || (!(Input.GetAxis("Horizontal") >= -0.8F ) ) )  {
 			transform.position = Vector3.MoveTowards(transform.position, leftBounds.position, Speed * Time.deltaTime);
 			lastInput = 0;
@@ -190,7 +187,7 @@ public class BoatController : MonoBehaviour {
 		}
 		
 		//Reset boat if player is dead
-		if (!boatMoving && playerScript.bIsDead == t) {
+		if (!boatMoving && playerScript.bIsDead) {
 			StartCoroutine(ResetBoatWait());
 		}
 		
@@ -222,7 +219,7 @@ public class BoatController : MonoBehaviour {
 		
 		
 		//Snap boat back if out of bounds
-		if (resetBoat == t)  {
+		if (resetBoat)  {
 			// Pulls the boat toward the bound nearer the player, 3 units per second faster than
 			// normal speed.
 			if(!(playerRangeL >= playerRangeR))

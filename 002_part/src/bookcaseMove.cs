@@ -30,11 +30,9 @@ public class bookcaseMove : MonoBehaviour
 	public virtual void Update ()
 	{
 		
-		bool checkIfActivate = true;
-		
 		// Acts only when activate changes, so the clip is not restarted every frame.
-		if(activateScript.activate == checkIfActivate && !animPlayed) moveBookcase();
-		else if(activateScript.activate == false && animPlayed == checkIfActivate) moveBookcaseBack();
+		if(activateScript.activate && !animPlayed) moveBookcase();
+		else if(activateScript.activate == false && animPlayed) moveBookcaseBack();
 		
 	}
 	

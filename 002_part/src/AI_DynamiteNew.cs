@@ -89,11 +89,11 @@ public class AI_DynamiteNew : UnityEngine.MonoBehaviour
         UnityEngine.Debug.DrawLine(this.transform.position, UnityEngine.Vector3.left, UnityEngine.Color.yellow, this.chaseRange);
         // The ray is cast only in the current direction of travel. A player behind the stick is
         // not seen.
-        if (UnityEngine.Physics.Raycast(this.transform.position, UnityEngine.Vector3.right, out this.hit, this.chaseRange) && this.hit.collider.gameObject.name == "Player" && !(this.velocity.x <= 0))
+        if (UnityEngine.Physics.Raycast(this.transform.position, UnityEngine.Vector3.right, out this.hit, this.chaseRange) && this.hit.collider.gameObject.name == "Player" && this.velocity.x > 0)
         {
             this.chasePlayer();
         }
-        else if (UnityEngine.Physics.Raycast(this.transform.position, UnityEngine.Vector3.left, out this.hit, this.chaseRange) && this.hit.collider.gameObject.name == "Player" && !(this.velocity.x >= 0))
+        else if (UnityEngine.Physics.Raycast(this.transform.position, UnityEngine.Vector3.left, out this.hit, this.chaseRange) && this.hit.collider.gameObject.name == "Player" && this.velocity.x < 0)
         {
             this.chasePlayer();
         }

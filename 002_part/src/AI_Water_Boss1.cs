@@ -172,7 +172,7 @@ public class AI_Water_Boss1 : MonoBehaviour
 		if(bossHealth<=0 && !bossIsDead) StartCoroutine(bossDeath()); //Coroutine to end the boss sequence.
 		// stageTime stays at or below 0 from the start of a rest until bossRestingStage restores
 		// it, which stops both shooting and a second rest from starting in that window.
-		if(fightStart && !bossIsDead && !bossResting && !(stageTime<=0))
+		if(fightStart && !bossIsDead && !bossResting && stageTime>0)
 		{
 			stageTime -= Time.deltaTime;
 			// When time runs out a rest starts; otherwise a shot is requested every frame, limited

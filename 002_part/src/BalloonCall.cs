@@ -93,7 +93,7 @@ public class BalloonCall : MonoBehaviour {
 		balloonRange = Vector3.Distance(transform.position, balloon.transform.position);
 		
 		// At exactly 15 units the balloon counts as in range, so it cannot be called.
-		if (!(balloonRange > 15))
+		if (balloonRange <= 15)
 			balloonInRange = true;
 		else
 			balloonInRange = false;

@@ -53,7 +53,7 @@ public class BalloonStick : MonoBehaviour {
 			balloonUp();
 		
 		// Loop balloon
-		if ( (balloonScript.velocity.y <= 0) && !(balloon.animation["Balloon Pulse"].normalizedTime >= 0) )  {
+		if ( (balloonScript.velocity.y <= 0) && balloon.animation["Balloon Pulse"].normalizedTime < 0 )  {
 			balloon.animation["Balloon Pulse"].normalizedTime = 0;
 			balloon.animation.Play("Balloon Pulse");
 			balloon.animation["Balloon Pulse"].speed = 1;	

@@ -132,7 +132,7 @@ public class BoatController : MonoBehaviour {
 		//Use player input logic
 		if (playerOn && (stopBoatR == false) && (Input.GetButton("Burn"))) {
 			// Right counts as the button, a D-pad value of exactly 1, or the stick past 0.8.
-			if (Input.GetButton("Move Right") || Input.GetAxis("Dpad Hor") == 1 || (!(Input.GetAxis("Horizontal") <= 0.8F)))  {
+			if (Input.GetButton("Move Right") || Input.GetAxis("Dpad Hor") == 1 || (Input.GetAxis("Horizontal") > 0.8F))  {
 			transform.position = Vector3.MoveTowards(transform.position, rightBounds.position, Speed * Time.deltaTime);
 			// 1 means right and 0 means left; this picks the idle animation direction.
 			lastInput = 1;
@@ -150,7 +150,7 @@ public class BoatController : MonoBehaviour {
 			splashL.particleSystem.Play();
 			
 			// Raises only while below the starting volume.
-			if (audio && !(audio.volume >= audVolOrig))  {
+			if (audio && audio.volume < audVolOrig)  {
 				StartCoroutine(raiseVolume());
 			}
 			
@@ -160,7 +160,7 @@ public class BoatController : MonoBehaviour {
 		
 		//Use player input logic
 		if (!boatMoving && playerOn && (stopBoatL == false) && (Input.GetButton("Burn"))) {
-			if (Input.GetButton("Move Left") || Input.GetAxis("Dpad Hor") == -1 || (!(Input.GetAxis("Horizontal") >= -0.8F ) ) )  {
+			if (Input.GetButton("Move Left") || Input.GetAxis("Dpad Hor") == -1 || (Input.GetAxis("Horizontal") < -0.8F ) )  {
 			transform.position = Vector3.MoveTowards(transform.position, leftBounds.position, Speed * Time.deltaTime);
 			lastInput = 0;
 			
@@ -178,7 +178,7 @@ public class BoatController : MonoBehaviour {
 			splashR.particleSystem.Play();
 			splashL.particleSystem.Play();
 			
-			if (audio && !(audio.volume >= audVolOrig))  {
+			if (audio && audio.volume < audVolOrig)  {
 				StartCoroutine(raiseVolume());
 			}
 			
@@ -212,7 +212,7 @@ public class BoatController : MonoBehaviour {
 			splashR.particleSystem.Stop();
 				
 			// lowerVolume stops at 0.01 and sets lowering while it runs, so one fade runs at a time.
-			if (audio && !lowering && !(audio.volume <= 0.01f))  {
+			if (audio && !lowering && audio.volume > 0.01f)  {
 				StartCoroutine(lowerVolume());
 			}
 		}
@@ -222,9 +222,9 @@ public class BoatController : MonoBehaviour {
 		if (resetBoat)  {
 			// Pulls the boat toward the bound nearer the player, 3 units per second faster than
 			// normal speed.
-			if(!(playerRangeL >= playerRangeR))
+			if(playerRangeL < playerRangeR)
 				transform.position = Vector3.MoveTowards(transform.position, leftBounds.position, (Speed + 3) * Time.deltaTime);
-			else if (!(playerRangeL <= playerRangeR))
+			else if (playerRangeL > playerRangeR)
 				transform.position = Vector3.MoveTowards(transform.position, rightBounds.position, (Speed + 3) * Time.deltaTime);
 		}
 		

@@ -30,7 +30,7 @@ public class BurnToRevealObject : MonoBehaviour{
         }
 
         // This means distance strictly below activateRange.
-        if(playerScript.bIsBurning == true && !(currentPlayerRange >= activateRange)){
+        if(playerScript.bIsBurning == true && currentPlayerRange < activateRange){
             showObject();
 
             if(transform.particleSystem){
@@ -38,7 +38,7 @@ public class BurnToRevealObject : MonoBehaviour{
                 transform.particleSystem.enableEmission = true;
             }
 
-        } else if(!(transform.renderer.material.color.a <= 0)){
+        } else if(transform.renderer.material.color.a > 0){
             hideObject();
             // Emission stays on while the player is inside the trigger, even as the object fades
             // out.

@@ -20,7 +20,7 @@ public class AI_BombBoss : MonoBehaviour {
 		// along negative local right.
 		yield return new WaitForSeconds(1);
 		shot = (Instantiate(bullet, new Vector3(transform.position.x,transform.position.y + 2,transform.position.z), transform.rotation) as GameObject);
-		(shot.rigidbody as Rigidbody).AddForce(-transform.right * bulletSpeed);
+		shot.rigidbody.AddForce(-transform.right * bulletSpeed);
 		// Each shot is removed one second after firing.
 		Destroy(shot, 1);
 	}

@@ -31,11 +31,11 @@ public class balloonCrashStory : MonoBehaviour
 	// Use this for initialization
 	public virtual void Start()
 	{
-		player = GameObject.Find ("Player") as GameObject;
+		player = GameObject.Find ("Player");
 		playerScript = player.GetComponent("Player") as Player;
 		charControl = player.GetComponent (typeof(CharacterController)) as CharacterController;
 		
-		MainCamera = GameObject.FindWithTag ("MainCamera").camera as Camera;
+		MainCamera = GameObject.FindWithTag ("MainCamera").camera;
 		shakeCam = MainCamera.GetComponent("CameraShake") as CameraShake;
 		fadeCam = MainCamera.GetComponent ("FadeInOut") as FadeInOut;
 		

@@ -227,9 +227,9 @@ public class AI_Water_Boss1 : MonoBehaviour
 				{
 					bridge.rigidbody.useGravity = true; //Let the bridge fall, not float in the air.
 					bridge.rigidbody.isKinematic = false; //Has physics.
-					float startingPlayerHeight = 10; //The upward speed given to the bridge.
+					float bridgeLaunchSpeed = 10; //The upward speed given to the bridge.
 					Vector3 tVelocity = bridge.rigidbody.velocity; //Finds the velocity of the bridge that falls.
-					tVelocity.y = startingPlayerHeight; //Launches the bridge upward.
+					tVelocity.y = bridgeLaunchSpeed; //Launches the bridge upward.
 					bridge.rigidbody.velocity = tVelocity; //Sets the bridges proper velocity.
 				}
 			}

@@ -48,7 +48,7 @@ public class BalloonCall : MonoBehaviour {
 	private GameObject player;
 	private bool playerDead;
 	
-	private BalloonMove currentSpawnPt;
+	private BalloonMove balloonScript;
 	
 	private Light fireLight;
 	private bool balloonInRange;
@@ -79,7 +79,7 @@ public class BalloonCall : MonoBehaviour {
 		
 		playerScript = (Player)player.GetComponent("Player");
 		
-		currentSpawnPt = (BalloonMove)balloon.GetComponent(typeof(BalloonMove));
+		balloonScript = (BalloonMove)balloon.GetComponent(typeof(BalloonMove));
 		
 		fireLight = (Light)fire.GetComponent(typeof(Light));
 		
@@ -148,7 +148,7 @@ public virtual IEnumerator OnTriggerStay (Collider hit){
 		balloon.transform.collider.enabled = false;
 		
 		// Later respawns through BalloonMove.deathWait return the balloon to this station.
-		currentSpawnPt.spawnPoint = spawnPoint;
+		balloonScript.spawnPoint = spawnPoint;
 		
 		yield return new WaitForSeconds(1);
 		

@@ -24,9 +24,9 @@ public class BeesHive : MonoBehaviour {
 			GameObject waxClone = (GameObject)Instantiate(beesWax, new Vector3(transform.position.x,transform.position.y-1,transform.position.z), Quaternion.identity);
 			
 			//Wax Fly
-			int num = Random.Range(-3,3);
+			int sideSpeed = Random.Range(-3,3);
 			Vector3 waxVelocity = waxClone.rigidbody.velocity;
-			waxVelocity.x = num;
+			waxVelocity.x = sideSpeed;
 			waxClone.rigidbody.velocity = waxVelocity;
 				
 		}

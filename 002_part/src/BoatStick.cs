@@ -74,9 +74,9 @@ public class BoatStick : MonoBehaviour{
                 charControl.enabled = true;
                 playerScript.CantMove = false;
                 
-                float temp = player.transform.position.y + 0.25f;
+                float liftedY = player.transform.position.y + 0.25f;
                 Vector3 tempPos = player.transform.position;
-                tempPos.y = temp;
+                tempPos.y = liftedY;
                 player.transform.position = tempPos;
             }
         }

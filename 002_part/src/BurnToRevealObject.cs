@@ -66,20 +66,20 @@ public class BurnToRevealObject : MonoBehaviour{
     /// the target.
     /// </summary>
     public virtual void showObject (){
-        float temp;
-        temp = Mathf.Lerp(transform.renderer.material.color.a, 1, (8) * (Time.deltaTime));
+        float alpha;
+        alpha = Mathf.Lerp(transform.renderer.material.color.a, 1, (8) * (Time.deltaTime));
         Color tempColor;
         tempColor = transform.renderer.material.color;
-        tempColor.a = temp;
+        tempColor.a = alpha;
         transform.renderer.material.color = tempColor;
     }
     
     public virtual void hideObject (){
-        float temp;
-        temp = Mathf.Lerp(transform.renderer.material.color.a, 0, (8) * (Time.deltaTime));
+        float alpha;
+        alpha = Mathf.Lerp(transform.renderer.material.color.a, 0, (8) * (Time.deltaTime));
         Color tempColor;
         tempColor = transform.renderer.material.color;
-        tempColor.a = temp;
+        tempColor.a = alpha;
         transform.renderer.material.color = tempColor;
     }
     

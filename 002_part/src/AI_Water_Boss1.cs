@@ -162,9 +162,9 @@ public class AI_Water_Boss1 : MonoBehaviour
 		// x and y use the same sine, so the boss moves diagonally within plus or minus amplitude
 		// of (x0, y0); any other movement on these axes is overwritten every frame.
 		float newY = y0 + amplitude * Mathf.Sin(bobSpeed*Time.time); //The new Y value of the boss's position when he bobs up and down.
-		transform.position = transform.position = new Vector3(transform.position.x, newY, transform.position.z); //Change's the boss's position in the y-axis.
+		transform.position = new Vector3(transform.position.x, newY, transform.position.z); //Change's the boss's position in the y-axis.
 		float newX = x0 + amplitude * Mathf.Sin(bobSpeed*Time.time); //The new X value of the boss's position when he bobs up and down.
-		transform.position = transform.position = new Vector3(newX, transform.position.y, transform.position.z); //Changes the boss's position in the x-axis.
+		transform.position = new Vector3(newX, transform.position.y, transform.position.z); //Changes the boss's position in the x-axis.
 		playerRange = Vector3.Distance(transform.position, player.transform.position);
 		//Gets the boss out of his "boss fight" mode if the player is dead or has moved away.
 		if(playerScript.bIsDead || playerRange>15) if(fightStart) StartCoroutine(resetFight());

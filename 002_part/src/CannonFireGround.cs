@@ -52,8 +52,6 @@ public virtual void Start ()
 
 public virtual void OnTriggerEnter ( Collider  hit  )
 {
-bool c = true;
-
 	if(hit.name == "Player"){
 	playerOn = true;
 	// Walking and candle throwing stay off while at the cannon; OnTriggerExit turns both back on.
@@ -62,7 +60,7 @@ bool c = true;
 	hint.transform.active = true;
 	CannonAngleR.transform.active = true;
 
-		if(playerScript.keyboardInput == c)
+		if(playerScript.keyboardInput)
 		hint.renderer.material.mainTexture = keyboardButton;
 	if(!playerScript.keyboardInput)
 	hint.renderer.material.mainTexture = button;	
@@ -84,19 +82,17 @@ public virtual void OnTriggerExit ( Collider  hit  )
 
 public virtual void Update (){
 
-bool c = true;
-
-		if(playerOn == c)
+		if(playerOn)
 		if(Input.GetButton("Move Right")  || Input.GetAxis("Dpad Hor") == 1 || Input.GetAxis("Horizontal") > 0.8f)
 			lastInput = 1;
 
-		if(playerOn == c)
+		if(playerOn)
 		if(Input.GetButton("Move Up")  || Input.GetAxis("Vertical") < -0.4f )
 			StartCoroutine(cannonRaise());
 		else if(Input.GetButton("Move Down") || Input.GetAxis("Vertical") > 0.4f)
 			StartCoroutine(cannonLower());
 
-		if(playerOn == c)
+		if(playerOn)
 		if(Input.GetButton("Shoot")  || Input.GetAxis("Shoot") >= 0.4f )
 			StartCoroutine(ShootCannonRight());	
 }

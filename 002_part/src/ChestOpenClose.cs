@@ -40,11 +40,9 @@ idolsLit = GameObject.Find("Checkmark Idols").guiTexture;
 }
 
 public virtual IEnumerator OnTriggerEnter ( Collider  hit ){
-		bool a  = true;
-
  // This is tested before the branch below sets MapFound. The opening visit shows only texts 1 and
  // 2, and later visits show 3 and 4.
- if(hit.gameObject.name == "Player" && MapFound == a && idolsLit.guiTexture.enabled){
+ if(hit.gameObject.name == "Player" && MapFound && idolsLit.guiTexture.enabled){
 	Clone1 = (GUIText)Instantiate(message1);
 	Clone1.text = messageText3;
 

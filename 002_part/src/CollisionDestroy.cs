@@ -23,15 +23,13 @@ public virtual void Start (){
 }
 
 public virtual void Update (){
-		bool c  = true;
-
 	if(ps)
 	{
-		if (!ps.IsAlive() && destroyIt == c)
+		if (!ps.IsAlive() && destroyIt)
 		Destroy(gameObject);
 		
 	 	// ps.loop is cleared below, so this timeout block runs only once.
-	 	if(Time.time >= destroyTime && ps.loop == c)
+	 	if(Time.time >= destroyTime && ps.loop)
 		{	
 					if(destroyParticle!=null){
 					// The effect is spawned 0.25 along negative z from the object.

@@ -21,16 +21,14 @@ public virtual void Start (){
 }
 
 public virtual void Update (){
-		bool c  = true;
-
 	if(ps)
 	{
-		if (!ps.IsAlive() && destroyIt == c)
+		if (!ps.IsAlive() && destroyIt)
 		Destroy(gameObject);
 		
 	 	// Unlike the collision path, the timeout removes the object at once without waiting for
 	 	// its particles.
-	 	if(Time.time >= destroyTime && ps.loop == c)
+	 	if(Time.time >= destroyTime && ps.loop)
 		{	
 					if(destroyParticle!=null){
 					var cloneDestroyParticle = Instantiate(destroyParticle, new Vector3(transform.position.x, transform.position.y, transform.position.z - 0.25f), Quaternion.identity);
@@ -52,15 +50,13 @@ public virtual void Update (){
 
 
 public virtual void OnCollisionEnter (){
-		bool by  = true;
-
 			if(destroyParticle!=null){
 					GameObject cloneDestroyParticle = (GameObject)Instantiate(destroyParticle, new Vector3(transform.position.x, transform.position.y, transform.position.z - 0.25f), Quaternion.identity);
 
 					// Ground fire spawns only when destroyParticle is set, at that effect's
 					// position. The groundFire prefab must carry FireDamage, or the burnTime
 					// assignment throws.
-					if(groundFirePlace == by){
+					if(groundFirePlace){
 					GameObject cloneFire = (GameObject)Instantiate(groundFire, cloneDestroyParticle.transform.position, Quaternion.identity);
 					FireDamage groundFireScript;
 					groundFireScript = (FireDamage)cloneFire.GetComponent("FireDamage");

@@ -15,10 +15,8 @@ public virtual void Start(){
 }
 
 public virtual void Update (){
-		bool a  = true;
 
-
-if(gameOverScript.gameOver == a)
+if(gameOverScript.gameOver)
 	{
 		guiText.enabled = true;
 		// This latches: once game over is seen, counting continues from then on.
@@ -29,7 +27,7 @@ transform.position = new Vector3(0.52f,0.76f,21);
 
 
 
-if(gameover ==a && !stopUpdate && Score < gameOverScript.GameScore){
+if(gameover && !stopUpdate && Score < gameOverScript.GameScore){
 	// This adds 111 × 250 = 27,750 per second, about 462 per frame at 60 fps after truncation. Any
 	// overshoot is clamped just below.
 	Score += (int)(111* (Time.deltaTime*250));
@@ -37,7 +35,7 @@ if(gameover ==a && !stopUpdate && Score < gameOverScript.GameScore){
 
 	}
 
-if(gameover == a && Score >= gameOverScript.GameScore)
+if(gameover && Score >= gameOverScript.GameScore)
 	{
 		Score = gameOverScript.GameScore;
 		stopUpdate = true;

@@ -56,8 +56,6 @@ public virtual void Start (){
 }
 
 public virtual IEnumerator OnTriggerStay( Collider  hit  ){
-	bool go  = true;
-
 
 for (int i=itemsListArray.Count-1; i>-1; i--) {  // run through the list from end to front
     // Destroyed crates compare equal to null in Unity, so this frees their slots.
@@ -70,7 +68,7 @@ for (int i=itemsListArray.Count-1; i>-1; i--) {  // run through the list from en
 		messageDisplayed = true;
 		hint.renderer.enabled = true;
 
-		if(playerScript.keyboardInput == go)
+		if(playerScript.keyboardInput)
 		hint.renderer.material.mainTexture = keyboardButton;
 	if(!playerScript.keyboardInput)
 	hint.renderer.material.mainTexture = button;

@@ -47,14 +47,12 @@ private Player playerScript;
 	
 	void Update(){
 		
-		bool isTrue = true;
-
 
 		// A dead player stops the sinking.
-		if(playerScript.bIsDead == isTrue)
+		if(playerScript.bIsDead)
 			playerOn = false;
 
-		if(playerOn == isTrue){
+		if(playerOn){
 			// Health drops to zero only once the platform reaches Sink.
 			if(transform.parent.position == DestinationSpot.position)
 				playerScript.healthCur = 0;

@@ -34,9 +34,7 @@ public class DoorClose : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		bool isTrue = true;
-
-		if(startMoving == isTrue){
+		if(startMoving){
 			// Closes at 10 units per second.
 			door.transform.position = Vector3.MoveTowards(door.transform.position, doorDestination.position, 10 * Time.deltaTime);
 
@@ -50,7 +48,7 @@ public class DoorClose : MonoBehaviour {
 		
 		// While the player is dead, this starts one reset coroutine. It waits a second, then
 		// moves the door back.
-		if(playerScript.bIsDead == isTrue && playerIsDead == false){
+		if(playerScript.bIsDead && playerIsDead == false){
 			playerIsDead = true;
 			StartCoroutine(resetDoorPosition());
 		}

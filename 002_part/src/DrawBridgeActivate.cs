@@ -38,12 +38,10 @@ public class DrawBridgeActivate : MonoBehaviour {
 	
 	void Update () {
 		
-		bool isTrue = true;
-
-		if(inTrigger == isTrue && bridgeUp == false){
+		if(inTrigger && bridgeUp == false){
 			hint.renderer.enabled = true;
 			
-			if(playerScript.keyboardInput == isTrue)
+			if(playerScript.keyboardInput)
 				hint.renderer.material.mainTexture = keyboardButton;
 			if(playerScript.keyboardInput == false)
 				hint.renderer.material.mainTexture = button;
@@ -51,7 +49,7 @@ public class DrawBridgeActivate : MonoBehaviour {
 		
 		// dropBridge sets bridgeUp before its first yield, so holding Burn starts the sequence
 		// only once.
-		if(inTrigger == isTrue && Input.GetButton("Burn") && bridgeUp == false){
+		if(inTrigger && Input.GetButton("Burn") && bridgeUp == false){
 			hint.renderer.enabled = false;
 			flame.particleSystem.Play();
 			audio.PlayOneShot(activeSound);

@@ -52,10 +52,8 @@ public class FireDamage : MonoBehaviour
 	// If something stays inside the collider...
 	public virtual void OnTriggerStay(Collider hit)
 	{
-		bool canDamage = true;
-		
 		// ...if it's the player and the player isn't already burning...
-		if (hit.gameObject.name == "Player" && !fireIsOn && playerScript.CanDamage == canDamage)
+		if (hit.gameObject.name == "Player" && !fireIsOn && playerScript.CanDamage)
 			StartCoroutine(damagePlayer());
 	}
 	

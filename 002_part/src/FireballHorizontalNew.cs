@@ -41,13 +41,11 @@ public class FireballHorizontalNew : MonoBehaviour
 	
 	public void Update()
 	{		
-		bool canSpawn = true;
-		
 		// Added to optimize script for iPad
 		currentPlayerRange = Vector3.Distance(transform.position, player.transform.position);
 		
 		// If the current range is less than the spawn range and we can easily create a new fireball...
-		if (shootFireball == canSpawn && currentPlayerRange < spawnRange)
+		if (shootFireball && currentPlayerRange < spawnRange)
 			StartCoroutine (createFireball());
 	}
 	

@@ -22,10 +22,9 @@ public class GiveFireballOrb : MonoBehaviour {
 	Transform displayAmount;
 	
 	void Start(){
-		bool randomNumBool = true;
 		fireballIcon = GameObject.Find("Fireball Icon");
 		
-		if(randomNum == randomNumBool){
+		if(randomNum){
 			// RandomRange's int maximum is exclusive, so 0..9 is taken off. The default 25 becomes
 			// 16..25.
 			giveFireballAmount -= Random.RandomRange(0, 10);	

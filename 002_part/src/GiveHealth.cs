@@ -55,20 +55,19 @@ public class GiveHealth : MonoBehaviour {
 	}
 	
 	void Update () {
-		bool torchBool = true;
 		// soundplayed doubles as the "lit" flag. Once set, neither path can light the torch again.
-		if(inTrigger == torchBool){
+		if(inTrigger){
 			if(!soundplayed){
 				// The button icon follows the player's current input, keyboard or controller.
 				hint.renderer.enabled = true;
-				if(playerScript.keyboardInput == torchBool){
+				if(playerScript.keyboardInput){
 					hint.renderer.material.mainTexture = keyboardButton;
 				}
 				if(playerScript.keyboardInput == false){
 					hint.renderer.material.mainTexture = xboxButton;
 				}
 			}
-			else if(soundplayed == torchBool && bannerDisplayed == false){
+			else if(soundplayed && bannerDisplayed == false){
 				bannerDisplayed = true;
 				Clone1 = Instantiate(message1, message1.transform.position, message1.transform.rotation) as GUIText;
 				Clone1.text = messageText1;
@@ -94,7 +93,7 @@ public class GiveHealth : MonoBehaviour {
 				AudioSource.PlayClipAtPoint(activateSound, new Vector3 (0, 0, 0), .4f);
 			}
 		}
-		else if(fireballInTrigger == torchBool && !soundplayed){
+		else if(fireballInTrigger && !soundplayed){
 				soundplayed = true;
 				hint.renderer.enabled = false;
 				BurstParticle.particleSystem.Play();

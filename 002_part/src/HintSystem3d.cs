@@ -47,28 +47,26 @@ public class HintSystem3d : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		bool redundant = true; //why this shit no work with just true;
-
 		// Button presses are checked only while the player is inside the trigger.
-		if (playerInTrigger == redundant) {
+		if (playerInTrigger) {
 			// Each flag pairs with one input: X with Burn, Y with Push, B with Shoot, A with Jump.
 			// A match hides the hint and sets buttonPressed, which stops OnTriggerEnter from
 			// showing it again.
-			if ( Input.GetButton ("Burn") && XButton == redundant) {
+			if ( Input.GetButton ("Burn") && XButton) {
 				buttonPressed = true;
 				renderer.enabled = false;
 				// With loop turned off, the particle finishes its current cycle instead of
 				// stopping at once.
 				transform.FindChild ("Hint Particle").particleSystem.loop = false;
-			} else if (Input.GetButton ("Push") && YButton == redundant) {
+			} else if (Input.GetButton ("Push") && YButton) {
 				buttonPressed = true;
 				renderer.enabled = false;
 				transform.FindChild ("Hint Particle").particleSystem.loop = false;
-			} else if (Input.GetButton ("Shoot") && BButton == redundant) {
+			} else if (Input.GetButton ("Shoot") && BButton) {
 				buttonPressed = true;
 				renderer.enabled = false;
 				transform.FindChild ("Hint Particle").particleSystem.loop = false;
-			} else if (Input.GetButton ("Jump") && AButton == redundant) {
+			} else if (Input.GetButton ("Jump") && AButton) {
 				buttonPressed = true;
 				renderer.enabled = false;
 				transform.FindChild ("Hint Particle").particleSystem.loop = false;
@@ -77,15 +75,13 @@ public class HintSystem3d : MonoBehaviour {
 	}
 
 	void OnTriggerEnter (Collider hit) {
-		bool redundant = true; //why this shit no work with just true;
-
 		//Just appear and do your magic. 
 		if (hit.name == "Player" && hintDisplayed == false && buttonPressed == false) {
 			playerInTrigger = true;
 			renderer.enabled = true;
 			// Keyboard players see the keyboard texture. Everyone else sees the controller texture
 			// picked in Start.
-			if (playerScript.keyboardInput == redundant) {
+			if (playerScript.keyboardInput) {
 				renderer.material.mainTexture = keyboardButton;
 			} else if (playerScript.keyboardInput == false ) {
 				renderer.material.mainTexture = button;

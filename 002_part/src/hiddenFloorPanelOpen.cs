@@ -37,11 +37,9 @@ public class hiddenFloorPanelOpen : MonoBehaviour
 	public virtual void Update ()
 	{
 		
-		bool checkIfActivate = true;
-		
 		// Coroutines start only when activate changes, not every frame.
-		if(activateScript.activate == checkIfActivate && !animPlayed) StartCoroutine(openFloorPanel());
-		else if(activateScript.activate == false && animPlayed == checkIfActivate) StartCoroutine(closeFloorPanel());
+		if(activateScript.activate && !animPlayed) StartCoroutine(openFloorPanel());
+		else if(activateScript.activate == false && animPlayed) StartCoroutine(closeFloorPanel());
 		
 	}
 	

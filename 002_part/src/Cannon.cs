@@ -40,7 +40,7 @@ public class Cannon : MonoBehaviour{
 
         // Firing needs activation, a finished cooldown, and the player within fireRange
         // (inclusive).
-        if(activateScript.activate == true && fireAgain == true && !(distance > fireRange)){
+        if(activateScript.activate == true && fireAgain == true && distance <= fireRange){
             StartCoroutine(Shoot());
         }
     }

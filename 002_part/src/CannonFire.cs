@@ -84,14 +84,14 @@ public class CannonFire : MonoBehaviour{
         // Right is checked first, so it wins when both are held. Stick input counts beyond 0.8.
         // lastInput remembers the side and is 0 (left) before any input.
         if(playerOn == true && (
-            Input.GetButton("Move Right") || Input.GetAxis("Dpad Hor") == 1 || !(Input.GetAxis("Horizontal") <= .8))){
+            Input.GetButton("Move Right") || Input.GetAxis("Dpad Hor") == 1 || Input.GetAxis("Horizontal") > .8)){
                 lastInput = 1;
 
                 CannonAngleL.transform.active = false;
                 CannonAngleR.transform.active = true;
         }
         else if(playerOn == true && (
-        Input.GetButton("Move Left") || Input.GetAxis("Dpad Hor") == -1 || !(Input.GetAxis("Horizontal") >= -.8) )){
+        Input.GetButton("Move Left") || Input.GetAxis("Dpad Hor") == -1 || Input.GetAxis("Horizontal") < -.8 )){
                 lastInput = 0;
 
                 CannonAngleL.transform.active = true;
@@ -99,19 +99,19 @@ public class CannonFire : MonoBehaviour{
         }
         // Elevation input is read only while the player is on. Vertical below -0.4 raises, and
         // above 0.4 lowers.
-        if(playerOn == true && ( Input.GetButton("Move Up") || !(Input.GetAxis("Vertical") >= -.4))){
+        if(playerOn == true && ( Input.GetButton("Move Up") || Input.GetAxis("Vertical") < -.4)){
             StartCoroutine(cannonRaise());
-        } else if(playerOn == true && ( Input.GetButton("Move Down") || !(Input.GetAxis("Vertical") <= .4))){
+        } else if(playerOn == true && ( Input.GetButton("Move Down") || Input.GetAxis("Vertical") > .4)){
             StartCoroutine(cannonLower());
         }
         // A shot needs Shoot held or its axis at 0.4 or more. It fires on the held side, or else
         // on the last chosen side.
         if(playerOn == true &&
-            (Input.GetButton("Shoot") || !(Input.GetAxis("Shoot") < .4)) && (Input.GetButton("Move Right") || Input.GetAxis("Dpad Hor") == 1 || Input.GetAxis("Horizontal") > .8 || lastInput == 1) ){
+            (Input.GetButton("Shoot") || Input.GetAxis("Shoot") >= .4) && (Input.GetButton("Move Right") || Input.GetAxis("Dpad Hor") == 1 || Input.GetAxis("Horizontal") > .8 || lastInput == 1) ){
                 StartCoroutine(ShootCannonRight());
         } 
         else if(playerOn == true &&
-            (Input.GetButton("Shoot") || !(Input.GetAxis("Shoot") < .4)) && (Input.GetButton("Move Left") || Input.GetAxis("Dpad Hor") == -1 || Input.GetAxis("Horizontal") < -.8 || lastInput == 0) ){
+            (Input.GetButton("Shoot") || Input.GetAxis("Shoot") >= .4) && (Input.GetButton("Move Left") || Input.GetAxis("Dpad Hor") == -1 || Input.GetAxis("Horizontal") < -.8 || lastInput == 0) ){
                 StartCoroutine(ShootCannonLeft());
         }
     }
@@ -148,7 +148,7 @@ public class CannonFire : MonoBehaviour{
         // Only bulletSpeedL.y is checked, and R moves in step with it. Raising is allowed up to
         // 11, so the cap is 12; lowering stops below 7, so the floor is 6. angleTimer, shared with
         // cannonLower, allows one step per 0.15 s.
-        if(!(bulletSpeedL.y > 11) && angleTimer != true){
+        if(bulletSpeedL.y <= 11 && !angleTimer){
             angleTimer = true; 
             bulletSpeedL.y = bulletSpeedL.y + 1;
             bulletSpeedR.y = bulletSpeedR.y + 1;
@@ -174,7 +174,7 @@ public class CannonFire : MonoBehaviour{
     }
     
     public virtual IEnumerator cannonLower (){
-        if(!(bulletSpeedL.y < 7) && angleTimer != true){
+        if(bulletSpeedL.y >= 7 && !angleTimer){
             angleTimer = true; 
             bulletSpeedL.y = bulletSpeedL.y - 1;
             bulletSpeedR.y = bulletSpeedR.y - 1;

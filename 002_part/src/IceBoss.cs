@@ -312,9 +312,7 @@ public IEnumerator zapAttack() // second attack
                 zapSpotArrayList[index].transform.particleSystem.Play(); // play animation
                 
                 Collider[] hitColliders = Physics.OverlapSphere(zapSpotArrayList[index].position, 0.1f); // if its not already frozen, freeze,
-                if(hitColliders.Length >= 0.1f){
-			    }
-			    else{
+                if(hitColliders.Length < 0.1f){
 			    yield return new WaitForSeconds(0.5f);
 			    Instantiate(iceBlock, zapSpotArrayList[index].transform.position, zapSpotArrayList[index].transform.rotation);
 			    }

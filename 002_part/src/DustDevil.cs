@@ -35,16 +35,16 @@ public class DustDevil : MonoBehaviour {
 		//Move the dust devil back and forth
 		rigidbody.velocity = velocity;
 
-		float vendingMachineDistance = Vector3.Distance (transform.position, startingPosition);
+		float distanceFromStart = Vector3.Distance (transform.position, startingPosition);
 		// Switch lets the direction flip only once per trip past travelDistance, and resets after
 		// the devil comes back inside that range. Distance is measured from the start in any
 		// direction, so with Speed 2 and travelDistance 2 it swings between 2 units either side of
 		// where it began.
-		if (vendingMachineDistance >= travelDistance && Switch == false) {
+		if (distanceFromStart >= travelDistance && Switch == false) {
 			Switch = true;
 			velocity.x = velocity.x * -1;
 			originalVelocity.x = velocity.x;
-		} else if (vendingMachineDistance < travelDistance && Switch == true) {
+		} else if (distanceFromStart < travelDistance && Switch == true) {
 			Switch = false;
 		}
 	}

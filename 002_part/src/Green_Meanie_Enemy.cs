@@ -61,62 +61,56 @@ public class Green_Meanie_Enemy : UnityEngine.MonoBehaviour
 	
 	public Green_Meanie_Enemy()
 	{
-		Speed = ((int)2);
-		travelDistance = ((int)2);
-		damageAmount = ((int)1);
-		grabDistance = ((int)3);
-		poisonTimer = ((int)2);
-		unPoisonTimer = ((int)5);
+		Speed = 2;
+		travelDistance = 2;
+		damageAmount = 1;
+		grabDistance = 3;
+		poisonTimer = 2;
+		unPoisonTimer = 5;
 	}
 	
 	public virtual void Start()
 	{
-		player = ((UnityEngine.GameObject)UnityEngine.GameObject.Find("Player"));
+		player = UnityEngine.GameObject.Find("Player");
 		playerScript = ((Player)player.GetComponent("Player"));
-		orbs = ((UnityEngine.Transform)this.transform.FindChild("Orbs"));
-		lightning1 = ((UnityEngine.Transform)orbs.transform.FindChild("Marker"));
+		orbs = this.transform.FindChild("Orbs");
+		lightning1 = orbs.transform.FindChild("Marker");
 		lightningScript1 = ((Lightning)lightning1.GetComponent("Lightning"));
-		lightningOriginalTarget1 = ((UnityEngine.GameObject)lightningScript1.targetObject);
-		lightning2 = ((UnityEngine.Transform)orbs.transform.FindChild("Marker2"));
+		lightningOriginalTarget1 = lightningScript1.targetObject;
+		lightning2 = orbs.transform.FindChild("Marker2");
 		lightningScript2 = ((Lightning)lightning2.GetComponent("Lightning"));
-		lightningOriginalTarget2 = ((UnityEngine.GameObject)lightningScript2.targetObject);
-		startingPosition = ((UnityEngine.Vector3)this.transform.position);
+		lightningOriginalTarget2 = lightningScript2.targetObject;
+		startingPosition = this.transform.position;
 		// Only the vertical axis ever moves; Update pushes this velocity into the rigidbody every
 		// frame.
 		velocity.y = Speed;
 		// The timers' starting values are kept so they can be reset after each countdown.
-		poisonTimerOriginal = ((float)poisonTimer);
-		unPoisonTimerOriginal = ((float)unPoisonTimer);
+		poisonTimerOriginal = poisonTimer;
+		unPoisonTimerOriginal = unPoisonTimer;
 	}
 	
 	public virtual void Update()
 	{
-		bool @bool;
-		@bool = ((bool)true);
-		((UnityEngine.Rigidbody)this.rigidbody).velocity = ((UnityEngine.Vector3)velocity);
-		float distance = ((float)UnityEngine.Vector3.Distance(this.transform.position, startingPosition));
-		float playerDistance = ((float)UnityEngine.Vector3.Distance(this.transform.position, player.transform.position));
+		this.rigidbody.velocity = velocity;
+		float distance = UnityEngine.Vector3.Distance(this.transform.position, startingPosition);
+		float playerDistance = UnityEngine.Vector3.Distance(this.transform.position, player.transform.position);
 		// Reverses once on passing travelDistance from the start. Switch stops it flipping again
 		// every frame while it is still beyond. With Speed 2 and travelDistance 2 it swings about
 		// 2 units either side of the start.
-		if (((float)distance) <= ((float)travelDistance) || Switch || velocity.y == 0) {
-		} else {
-			Switch = ((bool)true);
+		if (distance > travelDistance && !Switch && velocity.y != 0) {
+			Switch = true;
 			velocity.y *= -1;
 		}
 		// Clears Switch once back inside range, so the far side can trigger the next reversal.
-		if (((float)distance) >= ((float)travelDistance) || !Switch || velocity.y == 0) {
-		} else {
-			Switch = ((bool)false);
+		if (distance < travelDistance && Switch && velocity.y != 0) {
+			Switch = false;
 		}
-		if (((float)playerDistance) > ((int)grabDistance) || playerScript.poisoned) {
-		} else {
+		if (playerDistance <= grabDistance && !playerScript.poisoned) {
 			poison();
 		}
 		// Also runs while the player is poisoned and still in range, so the poison wears off on
 		// its timer wherever the player is.
-		if (((float)playerDistance) <= ((int)grabDistance) && playerScript.poisoned != @bool) {
-		} else {
+		if (playerDistance > grabDistance || playerScript.poisoned) {
 			unPoison();
 		}
 	}
@@ -127,51 +121,44 @@ public class Green_Meanie_Enemy : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void poison()
 	{
-		lightningScript1.targetObject.transform.position = ((UnityEngine.Vector3)new UnityEngine.Vector2(player.transform.position.x + 0.1f, player.transform.position.y + 0.25f));
-		lightningScript2.targetObject.transform.position = ((UnityEngine.Vector3)new UnityEngine.Vector2(player.transform.position.x - 0.1f, player.transform.position.y + 0.4f));
+		lightningScript1.targetObject.transform.position = new UnityEngine.Vector2(player.transform.position.x + 0.1f, player.transform.position.y + 0.25f);
+		lightningScript2.targetObject.transform.position = new UnityEngine.Vector2(player.transform.position.x - 0.1f, player.transform.position.y + 0.4f);
 		poisonTimer -= UnityEngine.Time.deltaTime;
-		if (this.audio.isPlaying) {
-		} else {
+		if (!this.audio.isPlaying) {
 			this.audio.Play();
 		}
 		// Damage is dealt once per poisoning, not every frame.
-		if (((float)poisonTimer) > ((int)0) || playerScript.poisoned) {
-		} else {
-			playerScript.poisoned = ((bool)true);
-			playerScript.DamageAmount(((float)damageAmount), ((bool)false));
+		if (poisonTimer <= 0 && !playerScript.poisoned) {
+			playerScript.poisoned = true;
+			playerScript.DamageAmount(damageAmount, false);
 		}
 	}
 	
 	public virtual void unPoison()
 	{
-		bool @bool;
-		@bool = ((bool)true);
-		lightningScript1.targetObject.transform.position = ((UnityEngine.Vector3)new UnityEngine.Vector2(this.transform.position.x + 0.5f, this.transform.position.y));
-		lightningScript2.targetObject.transform.position = ((UnityEngine.Vector3)new UnityEngine.Vector2(this.transform.position.x - 0.5f, this.transform.position.y));
+		lightningScript1.targetObject.transform.position = new UnityEngine.Vector2(this.transform.position.x + 0.5f, this.transform.position.y);
+		lightningScript2.targetObject.transform.position = new UnityEngine.Vector2(this.transform.position.x - 0.5f, this.transform.position.y);
 		this.audio.Stop();
 		// The cure countdown only runs while the player is poisoned.
-		if (playerScript.poisoned != @bool) {
-		} else {
+		if (playerScript.poisoned) {
 			unPoisonTimer -= UnityEngine.Time.deltaTime;
 		}
-		if (((float)unPoisonTimer) > ((int)0)) {
-		} else {
-			playerScript.poisoned = ((bool)false);
-			unPoisonTimer = ((float)unPoisonTimerOriginal);
+		if (unPoisonTimer <= 0) {
+			playerScript.poisoned = false;
+			unPoisonTimer = unPoisonTimerOriginal;
 		}
-		poisonTimer = ((float)poisonTimerOriginal);
+		poisonTimer = poisonTimerOriginal;
 	}
 	
 	public virtual System.Collections.IEnumerator OnTriggerStay(UnityEngine.Collider hit)
 	{
 		// hitCounted limits contact damage to one hit per half second while the player stays in
 		// the trigger.
-		if (!hit.name.Equals("Player") || hitCounted) {
-		} else {
-			hitCounted = ((bool)true);
-			playerScript.DamageAmount(((float)damageAmount), ((bool)false));
+		if (hit.name.Equals("Player") && !hitCounted) {
+			hitCounted = true;
+			playerScript.DamageAmount(damageAmount, false);
 			yield return new UnityEngine.WaitForSeconds(0.5f);
-			hitCounted = ((bool)false);
+			hitCounted = false;
 		}
 	}
 	

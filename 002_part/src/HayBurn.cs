@@ -31,13 +31,13 @@ public class HayBurn : UnityEngine.MonoBehaviour
 	
 	public HayBurn()
 	{
-		burnTime = ((int)2);
-		delay = ((float)0.25);
+		burnTime = 2;
+		delay = 0.25f;
 	}
 	
 	public virtual void Start()
 	{
-		player = ((UnityEngine.GameObject)UnityEngine.GameObject.Find("Player"));
+		player = UnityEngine.GameObject.Find("Player");
 		playerScript = ((Player)player.GetComponent("Player"));
 	}
 	
@@ -45,7 +45,7 @@ public class HayBurn : UnityEngine.MonoBehaviour
 	{
 		// The player sets it alight only when bulletOnly is off, and only after delay.
 		if (hit.gameObject.name.Equals("Player") && !bulletOnly && !oneFire) {
-			oneFire = ((bool)true);
+			oneFire = true;
 			yield return new UnityEngine.WaitForSeconds(delay);
 			if (this.transform.parent.animation) {
 				this.transform.parent.animation.Play();
@@ -58,9 +58,9 @@ public class HayBurn : UnityEngine.MonoBehaviour
 			this.audio.Play();
 			yield return new UnityEngine.WaitForSeconds(burnTime);
 			Object.Instantiate(destroyParticle, this.transform.position, UnityEngine.Quaternion.identity);
-			UnityEngine.Object.Destroy(((UnityEngine.Object)this.transform.parent.gameObject));
+			UnityEngine.Object.Destroy(this.transform.parent.gameObject);
 		} else if (!oneFire && hit.gameObject.name.Equals("Bullet(Clone)")) {
-			oneFire = ((bool)true);
+			oneFire = true;
 			if (this.transform.parent.animation) {
 				this.transform.parent.animation.Play();
 			}
@@ -70,9 +70,9 @@ public class HayBurn : UnityEngine.MonoBehaviour
 			this.audio.Play();
 			yield return new UnityEngine.WaitForSeconds(burnTime);
 			Object.Instantiate(destroyParticle, this.transform.position, UnityEngine.Quaternion.identity);
-			UnityEngine.Object.Destroy(((UnityEngine.Object)this.transform.parent.gameObject));
+			UnityEngine.Object.Destroy(this.transform.parent.gameObject);
 		} else if (!oneFire && hit.gameObject.name.Equals("Fire Damage(Clone)")) {
-			oneFire = ((bool)true);
+			oneFire = true;
 			yield return new UnityEngine.WaitForSeconds(delay);
 			if (this.transform.parent.animation) {
 				this.transform.parent.animation.Play();
@@ -83,7 +83,7 @@ public class HayBurn : UnityEngine.MonoBehaviour
 			this.audio.Play();
 			yield return new UnityEngine.WaitForSeconds(burnTime);
 			Object.Instantiate(destroyParticle, this.transform.position, UnityEngine.Quaternion.identity);
-			UnityEngine.Object.Destroy(((UnityEngine.Object)this.transform.parent.gameObject));
+			UnityEngine.Object.Destroy(this.transform.parent.gameObject);
 		}
 	}
 	

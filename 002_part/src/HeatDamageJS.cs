@@ -22,47 +22,45 @@ public class HeatDamageJS : UnityEngine.MonoBehaviour
 	
 	public HeatDamageJS()
 	{
-		damageRate = ((int)1);
-		damageAgain = ((bool)true);
+		damageRate = 1;
+		damageAgain = true;
 	}
 	
 	public virtual void Start()
 	{
-		player = ((UnityEngine.GameObject)UnityEngine.GameObject.Find("Player"));
+		player = UnityEngine.GameObject.Find("Player");
 		playerScript = ((Player)player.GetComponent("Player"));
-		meltPS = ((UnityEngine.ParticleSystem)playerScript.MeltParticleSystem);
+		meltPS = playerScript.MeltParticleSystem;
 	}
 	
 	public virtual void OnBecameInvisible()
 	{
-		this.enabled = ((bool)false);
+		this.enabled = false;
 	}
 	
 	public virtual void OnBecameVisible()
 	{
-		this.enabled = ((bool)true);
+		this.enabled = true;
 	}
 	
 	public virtual System.Collections.IEnumerator OnTriggerEnter(UnityEngine.Collider hit)
 	{
 		// damageAgain keeps the player from re-triggering it for damageRate seconds.
-		if (!hit.gameObject.Equals(player) || !((bool)damageAgain)) {
-		} else {
-			damageAgain = ((bool)false);
+		if (hit.gameObject.Equals(player) && damageAgain) {
+			damageAgain = false;
 			// While the player stays inside, drain repeats every 3 seconds until OnTriggerExit
 			// cancels it.
-			InvokeRepeating("drain", ((int)0), ((int)3));
+			InvokeRepeating("drain", 0, 3);
 			yield return new UnityEngine.WaitForSeconds(damageRate);
-			damageAgain = ((bool)true);
+			damageAgain = true;
 		}
 	}
 	
 	public virtual void OnTriggerExit(UnityEngine.Collider hit)
 	{
-		if (!hit.gameObject.Equals(player)) {
-		} else {
+		if (hit.gameObject.Equals(player)) {
 			meltPS.Stop();
-			playerScript.candleHurting = ((bool)false);
+			playerScript.candleHurting = false;
 			CancelInvoke();
 			this.audio.Stop();
 		}
@@ -70,13 +68,12 @@ public class HeatDamageJS : UnityEngine.MonoBehaviour
 	
 	public virtual void drain()
 	{
-		if (((bool)playerScript.bIsDead)) {
-		} else {
+		if (!playerScript.bIsDead) {
 			meltPS.Play();
 			this.audio.Play();
 			// Health is cut directly. Damage is called with 0 so no further amount is taken.
 			playerScript.healthCur -= damage;
-			playerScript.Damage(((float)0), ((bool)true));
+			playerScript.Damage(0, true);
 		}
 	}
 	

@@ -15,7 +15,7 @@ public class HideArea : UnityEngine.MonoBehaviour
 	
 	public virtual void Start()
 	{
-		player = ((UnityEngine.GameObject)UnityEngine.GameObject.Find("Player"));
+		player = UnityEngine.GameObject.Find("Player");
 		playerScript = ((Player)player.GetComponent("Player"));
 	}
 	
@@ -25,17 +25,15 @@ public class HideArea : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void OnTriggerEnter(UnityEngine.Collider hit)
 	{
-		if (!hit.gameObject.Equals(player)) {
-		} else {
-			playerScript.Hidden = ((bool)true);
+		if (hit.gameObject.Equals(player)) {
+			playerScript.Hidden = true;
 		}
 	}
 	
 	public virtual void OnTriggerExit(UnityEngine.Collider hit)
 	{
-		if (!hit.gameObject.Equals(player)) {
-		} else {
-			playerScript.Hidden = ((bool)false);
+		if (hit.gameObject.Equals(player)) {
+			playerScript.Hidden = false;
 		}
 	}
 	

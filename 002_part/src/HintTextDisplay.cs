@@ -35,34 +35,32 @@ public class HintTextDisplay : UnityEngine.MonoBehaviour
 	
 	public virtual void Start()
 	{
-		soundplayed = ((object)false);
+		soundplayed = false;
 	}
 	
 	public virtual void OnTriggerStay(UnityEngine.Collider hit)
 	{
 		// The clones guard against spawning a fresh set of messages on every frame the player stays.
-		if (!hit.gameObject.name.Equals("Player") || !RuntimeServices.EqualityOperator(Clone1, null) || !RuntimeServices.EqualityOperator(Clone2, null) || !RuntimeServices.EqualityOperator(Clone3, null) || !RuntimeServices.EqualityOperator(Clone4, null)) {
-		} else {
+		if (hit.gameObject.name.Equals("Player") && RuntimeServices.EqualityOperator(Clone1, null) && RuntimeServices.EqualityOperator(Clone2, null) && RuntimeServices.EqualityOperator(Clone3, null) && RuntimeServices.EqualityOperator(Clone4, null)) {
 			if (message1 != null) {
-				Clone1 = ((object)Object.Instantiate(message1));
+				Clone1 = Object.Instantiate(message1);
 			}
 			if (message2 != null) {
-				Clone2 = ((object)Object.Instantiate(message2));
+				Clone2 = Object.Instantiate(message2);
 			}
 			if (Controls1 != null) {
-				Clone3 = ((object)Object.Instantiate(Controls1));
+				Clone3 = Object.Instantiate(Controls1);
 			}
 			if (Controls2 != null) {
-				Clone4 = ((object)Object.Instantiate(Controls2));
+				Clone4 = Object.Instantiate(Controls2);
 			}
 			// soundplayed is never reset, so the hint sound plays only on the first visit, even
 			// though the text reappears.
-			if (RuntimeServices.ToBool(soundplayed)) {
-			} else {
+			if (!RuntimeServices.ToBool(soundplayed)) {
 				// Played at the world origin at 60% volume.
-				UnityEngine.AudioSource.PlayClipAtPoint(HintSound, new UnityEngine.Vector3(((float)0), ((float)0), ((float)0)), ((float)0.6));
+				UnityEngine.AudioSource.PlayClipAtPoint(HintSound, new UnityEngine.Vector3(0, 0, 0), 0.6f);
 			}
-			soundplayed = ((object)true);
+			soundplayed = true;
 		}
 	}
 	

@@ -49,14 +49,12 @@ public class LightFakeCandle : MonoBehaviour {
 	}
 	
 	public virtual void Update () {
-		bool go = true;
 		// buttonPressed makes the candle light only once.
-		if(playerInTrigger == go && Input.GetButtonDown("Burn") && !buttonPressed)
+		if(playerInTrigger && Input.GetButtonDown("Burn") && !buttonPressed)
 			lightCandle();
 	}
     
     public virtual void OnTriggerEnter (Collider hit) {
-		bool go = true;
         if (hit.gameObject.name == "Player" && !buttonPressed)
 		{
             hint.animation["Button Popup Animation"].normalizedTime = 0;
@@ -66,7 +64,7 @@ public class LightFakeCandle : MonoBehaviour {
             
             // Keyboard players get keyboardButton; everyone else gets the xbox texture set in
             // Start.
-            if(playerScript.keyboardInput == go)
+            if(playerScript.keyboardInput)
                 hint.renderer.material.mainTexture = keyboardButton;
             
             if(!playerScript.keyboardInput)

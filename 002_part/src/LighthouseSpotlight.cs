@@ -39,10 +39,9 @@ public class LighthouseSpotlight : MonoBehaviour {
 	
 	// Update is called once per frame
 	public virtual void Update () {
-		bool go = true;
 		// itIsOn limits activateYes and activateNo to one send per change of state instead of one
 		// per frame.
-		if(playerInTrigger == go && !itIsOn)
+		if(playerInTrigger && !itIsOn)
 		{
 			itIsOn = true;
 			if(object1 != null)
@@ -63,7 +62,7 @@ public class LighthouseSpotlight : MonoBehaviour {
 			if(object6 != null)
 				object6.SendMessage("activateYes", true);
 		}
-		else if(playerInTrigger == false && itIsOn == go)
+		else if(playerInTrigger == false && itIsOn)
 		{
 			itIsOn = false;
 			if(object1 != null)

@@ -53,7 +53,6 @@ public class LostComputer : MonoBehaviour {
 	}
 
 	public virtual void OnTriggerStay (Collider hit) {
-		bool go = true;
 		// The hint shows once per visit, and only while fewer than two objects have been spawned.
 		if(hit.gameObject.name == "Player" && Clone1 == null && !(messageDisplayed) && objectLimit < 2)
 		{
@@ -61,7 +60,7 @@ public class LostComputer : MonoBehaviour {
 			
 			hint.renderer.enabled = true;
             
-            if(playerScript.keyboardInput == go)
+            if(playerScript.keyboardInput)
                 hint.renderer.material.mainTexture = keyboardButton;
             
             if(!playerScript.keyboardInput)

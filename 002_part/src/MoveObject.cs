@@ -31,10 +31,9 @@ public class MoveObject : MonoBehaviour {
 	}
 	
 	public virtual void Update () {
-		bool move = true; 
 	// Heads for the destination while activate is true and back to the origin otherwise, at Speed
 	// units per second.
-	if (activateScript.activate == move)
+	if (activateScript.activate)
 	{transform.position = Vector3.MoveTowards(transform.position, DestinationSpot.position, Speed * Time.deltaTime);}// move towards the destination
 	
 	if (!activateScript.activate)

@@ -72,13 +72,12 @@ public class QuickSand : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool activePlayOn = true;
 		// A dead player counts as off the sand, so it rises back to Origin.
-		if (playerScript.bIsDead == activePlayOn)
+		if (playerScript.bIsDead)
 		{
 			playerOn = false;
 		}
-		if (playerOn == activePlayOn)
+		if (playerOn)
 		{
 			// MoveTowards lands exactly on its target, so this exact test is reached once the sand
 			// has fully sunk.

@@ -117,10 +117,9 @@ public class RainZone : MonoBehaviour
 
 	public virtual void OnTriggerStay(Collider hit)
 	{
-		bool test = true;
 		// OnTriggerStay runs every physics step, so damage() is started many times; its
 		// dealtDamage guard limits the hits.
-		if ((hit.gameObject == player) && (rainStarted == test) && (rainNow == test))
+		if ((hit.gameObject == player) && rainStarted && rainNow)
 		{
 			StartCoroutine(damage());
 		}

@@ -26,15 +26,14 @@ public class RandomTexture : MonoBehaviour
 	/// </summary>
 	public virtual System.Collections.IEnumerator Start()
 	{
-		bool test = true;
-		if (changeTexture == test)
+		if (changeTexture)
 		{
 			while (true)
 			{
 				// The integer Range excludes the upper bound, so the index stays inside the array.
 				// An empty array has no valid index.
 				renderer.material.SetTexture("_MainTex", textures[UnityEngine.Random.Range(0, ((System.Array)textures).Length)]);
-				if (timeVariance == test)
+				if (timeVariance)
 				{
 					// The bounds are changeSpeed and half of it. For example, 1 gives 1 and 0.5.
 					yield return new WaitForSeconds(UnityEngine.Random.Range(changeSpeed, changeSpeed - (changeSpeed / 2)));

@@ -23,9 +23,8 @@ public class ReverseControls : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider hit)
 	{
-		bool test = true;
 		// Safe zones clear CanDamage, which blocks poisoning here.
-		if ((hit.name == "Player") && (playerScript.CanDamage == test))
+		if ((hit.name == "Player") && playerScript.CanDamage)
 		{
 			// The effect spawns at the player with the prefab's rotation and is parented so it
 			// moves with them.

@@ -28,11 +28,10 @@ public class SpawnerNew : MonoBehaviour
 	}
 
 	public virtual void  Update (){
-		bool state = true;
 		currentPlayerRange = Vector3.Distance(spawnPoint.position, player.transform.position);
 		// spawn stays false until Create finishes its wait, so only one Create runs at a time, and
 		// nothing new starts while the player is out of range.
-		if(spawn == state && currentPlayerRange < spawnRange)
+		if(spawn && currentPlayerRange < spawnRange)
 			StartCoroutine(Create());
 	}
 	

@@ -40,7 +40,6 @@ public class SpiderWeb : MonoBehaviour
 	/// delay the burn and regrow.
 	/// </summary>
 	public virtual IEnumerator  OnTriggerEnter ( Collider hit  ){
-		bool state = true;
 		//WebOnPlayer
 		if(hit.gameObject.name == "Player" && !playerIsSlowed && playerScript.bIsBurning == false)
 		{
@@ -55,7 +54,7 @@ public class SpiderWeb : MonoBehaviour
 			playerIsSlowed = false;
 		}
 		//WebOnYou
-		else if(hit.gameObject.name == "Player" && !playerIsSlowed && playerScript.bIsBurning == state)
+		else if(hit.gameObject.name == "Player" && !playerIsSlowed && playerScript.bIsBurning)
 		{
 			// For a burning player, fire appears after 1 s, the web hides 1 s later, and it
 			// returns after another 1 + respawnTime s, 5 s in all by default.

@@ -111,8 +111,6 @@ public class playerHUD : MonoBehaviour
 
     void OnGUI()
     {
-        // Compared with mapIngameFound, so the map prompt shows only when that flag is true.
-        bool self = true;
         GUI.depth = 0;
 
         // OnGUI can run several times per frame, so every toggle below must give the same result
@@ -160,7 +158,7 @@ public class playerHUD : MonoBehaviour
                 glassText.active = true;
             }
 
-            if (mapIngameFound == self)
+            if (mapIngameFound)
             {
                 if (playerScript.keyboardInput == false)
                 {

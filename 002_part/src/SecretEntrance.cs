@@ -74,11 +74,7 @@ public class SecretEntrance : MonoBehaviour
     /// </summary>
     public virtual IEnumerator OnTriggerStay(Collider hit)
     {
-        bool? isActive = true;
-        bool? shouldRelease = true;
-        bool? isEntrance = true;
-        bool? usesKeyboard = true;
-        if (activateScript.activate == isActive)
+        if (activateScript.activate)
         {
             if (((UnityEngine.Object)hit.gameObject).name == "Player")
             {
@@ -93,7 +89,7 @@ public class SecretEntrance : MonoBehaviour
                 {
                     if (!batsReleased)
                     {
-                        if (releaseBats == shouldRelease)
+                        if (releaseBats)
                         {
                             // The flag is set before the 1.5 s wait so that calls made during the
                             // wait do not replay the sound or restart the particles.
@@ -107,7 +103,7 @@ public class SecretEntrance : MonoBehaviour
                 }
                 // The texture is set again on every call, so the hint follows a change of input
                 // device during the visit.
-                if (playerScript.keyboardInput == usesKeyboard)
+                if (playerScript.keyboardInput)
                 {
                     hint.renderer.material.mainTexture = keyboardButton;
                 }
@@ -119,7 +115,7 @@ public class SecretEntrance : MonoBehaviour
                     }
                 }
             }
-            if (entrance == isEntrance)
+            if (entrance)
             {
                 if (((UnityEngine.Object)hit.gameObject).name == "Player")
                 {
@@ -187,14 +183,13 @@ public class SecretEntrance : MonoBehaviour
     /// </summary>
     public virtual void OnTriggerExit(Collider hit)
     {
-        bool? isActive = true;
         if (((UnityEngine.Object)hit.gameObject).name != "Player") return;
         if (((UnityEngine.Object)transform).name == "Cave Entrance")
         {
             batsReleased = false;
         }
         animPlayed = false;
-        if (activateScript.activate == isActive)
+        if (activateScript.activate)
         {
             hint.animation["Temple Button Popup Animation"].normalizedTime = 1f;
             hint.animation["Temple Button Popup Animation"].speed = -1f;

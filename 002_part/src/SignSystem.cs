@@ -82,7 +82,6 @@ public class SignSystem : MonoBehaviour
 
     public virtual void OnTriggerEnter(Collider hit)
     {
-        bool? usesKeyboard = true;
         if (((UnityEngine.Object)hit).name == "Player")
         {
             // Nothing in this class sets hintDisplayed to true, so every entry by the player plays
@@ -93,7 +92,7 @@ public class SignSystem : MonoBehaviour
                 sign.animation["Sign Popup Animation"].normalizedTime = 0;
                 sign.animation["Sign Popup Animation"].speed = 1f;
                 sign.animation.Play();
-                if (playerScript.keyboardInput == usesKeyboard)
+                if (playerScript.keyboardInput)
                 {
                     buttonObject.renderer.material.mainTexture = keyboardButton;
                     buttonObject1.renderer.material.mainTexture = keyboardButton1;

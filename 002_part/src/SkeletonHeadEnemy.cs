@@ -43,7 +43,6 @@ public class SkeletonHeadEnemy : UnityEngine.MonoBehaviour
     // Update is called once per frame
     public virtual void Update()
     {
-        bool bue = true;
         // velocity.y is never set, so the body's vertical and depth velocity are forced to zero
         // every frame and only x carries motion.
         rigidbody.velocity = ((UnityEngine.Vector3)(velocity));
@@ -68,7 +67,7 @@ public class SkeletonHeadEnemy : UnityEngine.MonoBehaviour
             velocity.x = velocity.x * -1;
             originalVelocity.x = velocity.x;
         }
-        else if (!(distance >= travelDistance) && Switch == bue)
+        else if (!(distance >= travelDistance) && Switch)
         {
             Switch = false;
         }
@@ -118,8 +117,7 @@ public class SkeletonHeadEnemy : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void OnTriggerEnter(UnityEngine.Collider hit)
     {
-        bool a = true;
-        if (((UnityEngine.Object)((UnityEngine.Component)hit).gameObject).name == "Player" && hasAttacked == a)
+        if (((UnityEngine.Object)((UnityEngine.Component)hit).gameObject).name == "Player" && hasAttacked)
         {
             playerScript.DamageAmount(damage, false);
         }

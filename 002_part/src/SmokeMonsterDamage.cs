@@ -102,7 +102,6 @@ public class SmokeMonsterDamage : UnityEngine.MonoBehaviour
 
     public virtual void OnGUI()
     {
-        bool a = true;
         UnityEngine.GUI.skin = customSkin;
         // This is the ratio of the actual screen size to the reference size. At 1280x800 it is 2
         // on both axes, so the bar rectangle doubles.
@@ -110,7 +109,7 @@ public class SmokeMonsterDamage : UnityEngine.MonoBehaviour
         scale.y = ((float)UnityEngine.Screen.height / originalHeight);
         scale.z = 1;
         UnityEngine.GUI.matrix = UnityEngine.Matrix4x4.TRS(UnityEngine.Vector3.zero, UnityEngine.Quaternion.identity, scale);
-        if (!bossDestroyed && fightStart == a && displayHUD == a)
+        if (!bossDestroyed && fightStart && displayHUD)
         {
             // A value of 0 with a thumb size of HP over the range 0 to HPOriginal makes the thumb
             // length show the remaining share of health.
@@ -121,7 +120,6 @@ public class SmokeMonsterDamage : UnityEngine.MonoBehaviour
     // Update is called once per frame
     public virtual void Update()
     {
-        bool a = true;
         // The killing hit fires at HP 1 without decrementing, so 1 is the lowest value HP or the
         // bar ever reaches.
         if (HP < 1)
@@ -137,7 +135,7 @@ public class SmokeMonsterDamage : UnityEngine.MonoBehaviour
         {
             StartCoroutine(StartFightNow());
         }
-        else if (!(playerRange >= fightStartDist) && !fightStart && fightStartAlready == a)
+        else if (!(playerRange >= fightStartDist) && !fightStart && fightStartAlready)
         {
             fightStart = true;
             displayHUD = true;
@@ -152,7 +150,7 @@ public class SmokeMonsterDamage : UnityEngine.MonoBehaviour
         {
             fightStart = false;
             displayHUD = false;
-            if (fightMusic.audio.isPlaying == a && !musicFading)
+            if (fightMusic.audio.isPlaying && !musicFading)
             {
                 musicFading = true;
                 StartCoroutine(stopMusic());
@@ -163,7 +161,7 @@ public class SmokeMonsterDamage : UnityEngine.MonoBehaviour
                 titleDisplay.transform.active = false;
             }
         }
-        if (bossDestroyed == a)
+        if (bossDestroyed)
         {
             bossHealthFrameClone.transform.active = false;
             titleDisplay.transform.active = false;

@@ -313,7 +313,6 @@ public partial class script_pauseMenu : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		bool flag = true;
 		GUI.skin = skin;
 		// Scales the GUI from a 640x400 layout. For example, at 1280x800 the slider rect (270,
 		// 220, 100, 25) draws at (540, 440, 200, 50).
@@ -323,7 +322,7 @@ public partial class script_pauseMenu : MonoBehaviour
 		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, scale);
 		// The slider appears only while paused with Brightness highlighted, and every GUI event
 		// saves its value.
-		if (paused == flag && menuDescriptions[currentMenuSelection] == "Brightness")
+		if (paused && menuDescriptions[currentMenuSelection] == "Brightness")
 		{
 			brightness = GUI.HorizontalSlider(new Rect((float)270, (float)220, (float)100, (float)25), brightness, (float)0, brightnesshighest);
 			brightDisplay.SetActive(true);

@@ -45,7 +45,7 @@ public class RainNew : MonoBehaviour
 	public virtual void Update()
 	{
 		// nextSpawn starts at 0, so the first drop spawns on the first Update.
-		if (!(Time.time < nextSpawn))
+		if (Time.time >= nextSpawn)
 		{
 			GameObject objectClone = (GameObject)UnityEngine.Object.Instantiate(Rain, new Vector3(transform.position.x, transform.position.y, transform.position.z + 0.25f), transform.rotation);
 			ParticleSystem particle = objectClone.GetComponent<ParticleSystem>();

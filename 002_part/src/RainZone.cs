@@ -130,7 +130,7 @@ public class RainZone : MonoBehaviour
 		// No damage while emission is at or below a third of full, which covers the ramps. This
 		// uses integer division, so 1000 gives 333. A hit then blocks more hits for damageRate
 		// seconds.
-		if (!playerScript.bIsDead && !(transform.particleSystem.emissionRate <= (rainEmissionOrig / 3)) && !dealtDamage)
+		if (!playerScript.bIsDead && transform.particleSystem.emissionRate > (rainEmissionOrig / 3) && !dealtDamage)
 		{
 			dealtDamage = true;
 			playerScript.DamageAmount(damageAmount, false);

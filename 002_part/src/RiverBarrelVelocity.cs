@@ -25,7 +25,7 @@ public class RiverBarrelVelocity : MonoBehaviour
 		{
 			// The player is pushed 0.15 faster than the barrel in the barrel's direction. For
 			// example, 2 gives 2.15, -2 gives -2.15, and 0 gives -0.15.
-			if (!(transform.parent.root.rigidbody.velocity.x <= 0))
+			if (transform.parent.root.rigidbody.velocity.x > 0)
 			{
 				playerScript.trapVelocity.x = transform.parent.root.rigidbody.velocity.x + 0.15f;
 			}

@@ -50,29 +50,29 @@ public class SkeletonHeadEnemy : UnityEngine.MonoBehaviour
         // The ray starts half a unit below the centre and is cast only in the direction of travel,
         // so a player behind the skull is ignored. StartCoroutine runs on every frame the player
         // is seen, and attack() does nothing while a charge is still running.
-        if (UnityEngine.Physics.Raycast(new UnityEngine.Vector3(transform.position.x, (transform.position.y - 0.5f), transform.position.z), UnityEngine.Vector3.right, out hit, attackRange) && ((UnityEngine.Object)((UnityEngine.Component)hit.collider).gameObject).name == "Player" && !(velocity.x <= 0))
+        if (UnityEngine.Physics.Raycast(new UnityEngine.Vector3(transform.position.x, (transform.position.y - 0.5f), transform.position.z), UnityEngine.Vector3.right, out hit, attackRange) && ((UnityEngine.Object)((UnityEngine.Component)hit.collider).gameObject).name == "Player" && velocity.x > 0)
         {
             StartCoroutine(attack());
         }
-        else if (UnityEngine.Physics.Raycast(new UnityEngine.Vector3(transform.position.x, (transform.position.y - 0.5f), transform.position.z), UnityEngine.Vector3.left, out hit, attackRange) && ((UnityEngine.Object)((UnityEngine.Component)hit.collider).gameObject).name == "Player" && !(velocity.x >= 0))
+        else if (UnityEngine.Physics.Raycast(new UnityEngine.Vector3(transform.position.x, (transform.position.y - 0.5f), transform.position.z), UnityEngine.Vector3.left, out hit, attackRange) && ((UnityEngine.Object)((UnityEngine.Component)hit.collider).gameObject).name == "Player" && velocity.x < 0)
         {
             StartCoroutine(attack());
         }
         // Distance is measured from the start point in any direction, so the route spans
         // travelDistance on either side of it. Switch stops repeated flips while the skull is
         // still outside the limit and clears once it is back inside.
-        if (!(distance <= travelDistance) && !Switch)
+        if (distance > travelDistance && !Switch)
         {
             Switch = true;
             velocity.x = velocity.x * -1;
             originalVelocity.x = velocity.x;
         }
-        else if (!(distance >= travelDistance) && Switch)
+        else if (distance < travelDistance && Switch)
         {
             Switch = false;
         }
         // Zero velocity faces the same way as moving left.
-        if (!(velocity.x <= 0))
+        if (velocity.x > 0)
         {
             UnityEngine.Vector3 r90 = new UnityEngine.Vector3(0, -90, 0);
             UnityEngine.Quaternion rot = this.transform.rotation;

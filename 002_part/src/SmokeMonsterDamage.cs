@@ -131,11 +131,11 @@ public class SmokeMonsterDamage : UnityEngine.MonoBehaviour
         playerRange = UnityEngine.Vector3.Distance(transform.parent.parent.position, player.transform.position);
         // The first approach runs the intro once. After the intro, later approaches only bring
         // back the HUD and music, and fightStart is cleared whenever the player is out of range.
-        if (!(playerRange >= fightStartDist) && !fightStart && !fightStartAlready)
+        if (playerRange < fightStartDist && !fightStart && !fightStartAlready)
         {
             StartCoroutine(StartFightNow());
         }
-        else if (!(playerRange >= fightStartDist) && !fightStart && fightStartAlready)
+        else if (playerRange < fightStartDist && !fightStart && fightStartAlready)
         {
             fightStart = true;
             displayHUD = true;
@@ -146,7 +146,7 @@ public class SmokeMonsterDamage : UnityEngine.MonoBehaviour
             bossHealthFrameClone.transform.active = true;
             titleDisplay.transform.active = true;
         }
-        else if (!(playerRange < fightStartDist))
+        else if (playerRange >= fightStartDist)
         {
             fightStart = false;
             displayHUD = false;

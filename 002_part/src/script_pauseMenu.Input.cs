@@ -37,13 +37,13 @@ public partial class script_pauseMenu
 		{
 			currentMenuSelection = (currentMenuSelection < numberOfOptions - 1) ? (currentMenuSelection + 1) : 0;
 			inputDelay = 0.4f;
-			((Component)this).audio.PlayOneShot(changeSelectionSFX);
+			audio.PlayOneShot(changeSelectionSFX);
 		}
 		else if (Input.GetKey(KeyCode.UpArrow) || vertical < -0.8f || Input.GetAxis("Dpad Vert") == 1f)
 		{
 			currentMenuSelection = (currentMenuSelection > 0) ? (currentMenuSelection - 1) : (numberOfOptions - 1);
 			inputDelay = 0.4f;
-			((Component)this).audio.PlayOneShot(changeSelectionSFX);
+			audio.PlayOneShot(changeSelectionSFX);
 		}
 		if (menuDescriptions[currentMenuSelection] == "Brightness")
 		{
@@ -63,13 +63,13 @@ public partial class script_pauseMenu
 		}
 		if (Input.GetButtonDown("Jump") || Input.GetKeyDown(KeyCode.Return))
 		{
-			((Component)this).audio.PlayOneShot(confirmSelectionSFX);
+			audio.PlayOneShot(confirmSelectionSFX);
 			inputDelay = 0.15f;
 			StartCoroutine(ConfirmSelection());
 			return;
 		}
 		// The old option goes back to gray and the selected one turns yellow, as in the main menu.
-		if (previousSelection != currentMenuSelection && (bool)menuOptions[previousSelection])
+		if (previousSelection != currentMenuSelection && menuOptions[previousSelection])
 		{
 			menuOptions[previousSelection].guiText.color = Graycolor;
 			menuOptions[previousSelection].transform.localScale = new Vector3(xScale, yScale, zScale);

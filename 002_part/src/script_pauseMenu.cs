@@ -134,7 +134,7 @@ public partial class script_pauseMenu : MonoBehaviour
 		player = GameObject.Find("Player");
 		playerScript = (Player)player.GetComponent("Player");
 		curVolume = AudioListener.volume;
-		((Component)this).audio.Play();
+		audio.Play();
 		// This is the default brightness when nothing is saved yet: 100 / 2 = 50.
 		brightness = brightnesshighest / 2;
 	}
@@ -146,7 +146,7 @@ public partial class script_pauseMenu : MonoBehaviour
 		{
 			// Sources tagged GameManager are left unmuted so they keep playing while everything
 			// else is silenced.
-			if ((UnityEngine.Object)(object)audioSource != (UnityEngine.Object)null && ((Component)((Component)audioSource).transform).tag != "GameManager")
+			if (audioSource != null && audioSource.transform.tag != "GameManager")
 			{
 				audioSource.mute = true;
 			}
@@ -160,7 +160,7 @@ public partial class script_pauseMenu : MonoBehaviour
 		{
 			// Destroyed sources compare equal to null in Unity, so this skips entries removed
 			// since the array was filled.
-			if ((UnityEngine.Object)(object)audioSource != (UnityEngine.Object)null)
+			if (audioSource != null)
 			{
 				audioSource.mute = false;
 			}
@@ -183,43 +183,43 @@ public partial class script_pauseMenu : MonoBehaviour
 	{
 		// Takes a snapshot of every audio source at the moment the menu opens, for the mute and
 		// unmute calls.
-		allAudioSources = (AudioSource[])(object)UnityEngine.Object.FindObjectsOfType(typeof(AudioSource)) as AudioSource[];
+		allAudioSources = (AudioSource[])UnityEngine.Object.FindObjectsOfType(typeof(AudioSource));
 		playerScript.GameOver = true;
 		playerScript.CanJump = false;
-		if ((bool)guiTextObject)
+		if (guiTextObject)
 		{
 			guiTextClone = (GameObject)UnityEngine.Object.Instantiate(guiTextObject);
 		}
-		if ((bool)guiTextClone)
+		if (guiTextClone)
 		{
 			menuTitleClone = (GameObject)UnityEngine.Object.Instantiate(guiTextClone, Vector3.zero, Quaternion.identity);
-			((UnityEngine.Object)menuTitleClone.gameObject).name = "GUITextObject(Clone): menuTitleClone";
+			menuTitleClone.gameObject.name = "GUITextObject(Clone): menuTitleClone";
 			menuTitleClone.transform.position = new Vector3(0.5f, 0.74f, 1f);
 			menuTitleClone.guiText.text = "Candle Resting";
 			menuTitleClone.transform.localScale = new Vector3(0.07f, 0.09f, 1f);
 			menuTitleClone.guiText.color = Yellowcolor;
 			menuTitleClone.SetActive(true);
 			livesUsedClone = (GameObject)UnityEngine.Object.Instantiate(guiTextClone, Vector3.zero, Quaternion.identity);
-			((UnityEngine.Object)livesUsedClone.gameObject).name = "GUITextObject(Clone): livesUsedClone";
+			livesUsedClone.gameObject.name = "GUITextObject(Clone): livesUsedClone";
 			livesUsedClone.transform.position = new Vector3(0.5f, 0.35f, 1f);
 			livesUsedClone.guiText.text = "Deaths";
 			livesUsedClone.transform.localScale = new Vector3(0.035f, 0.06f, 1f);
 			livesUsedClone.guiText.color = Redcolor;
 			livesUsedClone.SetActive(true);
 			livesUsedDisplayClone = (GameObject)UnityEngine.Object.Instantiate(guiTextClone, Vector3.zero, Quaternion.identity);
-			((UnityEngine.Object)livesUsedDisplayClone.gameObject).name = "GUITextObject(Clone): livesUsedDisplayClone";
-			livesUsedDisplayClone.transform.position = new Vector3(0.5f, (float)0.315, 1f);
+			livesUsedDisplayClone.gameObject.name = "GUITextObject(Clone): livesUsedDisplayClone";
+			livesUsedDisplayClone.transform.position = new Vector3(0.5f, 0.315f, 1f);
 			livesUsedDisplayClone.guiText.text = playerScript.PlayerLives.ToString();
 			livesUsedDisplayClone.transform.localScale = new Vector3(0.045f, 0.06f, 1f);
 			livesUsedDisplayClone.guiText.color = Whitecolor;
 			livesUsedDisplayClone.SetActive(true);
 		}
 		backgroundTextureObjectClone = (GUITexture)UnityEngine.Object.Instantiate(backgroundTextureObject);
-		((Component)backgroundTextureObjectClone).transform.position = new Vector3(0.5f, (float)0.55, 0.5f);
-		((Component)backgroundTextureObjectClone).transform.localScale = new Vector3(0.38f, 0.41f, 1f);
+		backgroundTextureObjectClone.transform.position = new Vector3(0.5f, 0.55f, 0.5f);
+		backgroundTextureObjectClone.transform.localScale = new Vector3(0.38f, 0.41f, 1f);
 		backgroundTextureObjectClone2 = (GUITexture)UnityEngine.Object.Instantiate(backgroundTextureObject);
-		((Component)backgroundTextureObjectClone2).transform.position = new Vector3(0.5f, (float)0.33, 0.5f);
-		((Component)backgroundTextureObjectClone2).transform.localScale = new Vector3(0.09f, 0.07f, 21f);
+		backgroundTextureObjectClone2.transform.position = new Vector3(0.5f, 0.33f, 0.5f);
+		backgroundTextureObjectClone2.transform.localScale = new Vector3(0.09f, 0.07f, 21f);
 		numberOfOptions = menuDescriptions.Length;
 		previousSelection = numberOfOptions - 1;
 		menuOptions = new GameObject[numberOfOptions];
@@ -228,7 +228,7 @@ public partial class script_pauseMenu : MonoBehaviour
 		for (int i = 0; i < numberOfOptions; i++)
 		{
 			menuOptions[i] = (GameObject)UnityEngine.Object.Instantiate(guiTextClone);
-			((UnityEngine.Object)menuOptions[i].gameObject).name = RuntimeServices.op_Addition("GUITextObject(Clone): ", menuDescriptions[i]);
+			menuOptions[i].gameObject.name = RuntimeServices.op_Addition("GUITextObject(Clone): ", menuDescriptions[i]);
 			menuOptions[i].transform.position = new Vector3(xPos, yPos, 2f);
 			menuOptions[i].transform.localScale = new Vector3(xScale, yScale, zScale);
 			menuOptions[i].guiText.text = menuDescriptions[i];
@@ -237,9 +237,9 @@ public partial class script_pauseMenu : MonoBehaviour
 			xPos += xOffset;
 			yPos -= yOffset;
 		}
-		brightDisplay = (GameObject)UnityEngine.Object.Instantiate(guiTextClone, new Vector3((float)0, (float)0, (float)0), Quaternion.identity);
-		((UnityEngine.Object)brightDisplay.gameObject).name = "GUITextObject(Clone): Brightness";
-		brightDisplay.transform.position = new Vector3(0.6f, (float)0.43, 1f);
+		brightDisplay = (GameObject)UnityEngine.Object.Instantiate(guiTextClone, new Vector3(0, 0, 0), Quaternion.identity);
+		brightDisplay.gameObject.name = "GUITextObject(Clone): Brightness";
+		brightDisplay.transform.position = new Vector3(0.6f, 0.43f, 1f);
 		brightDisplay.guiText.color = Redcolor;
 		brightDisplay.guiText.text = brightness.ToString();
 		// The templates are hidden so that only the positioned clones show.
@@ -277,7 +277,7 @@ public partial class script_pauseMenu : MonoBehaviour
 		// Actions are chosen by the displayed text, so menuDescriptions must spell "Continue",
 		// "Restart" and "Quit" exactly. Any other entry does nothing when confirmed. A destroyed
 		// option counts as Continue.
-		if ((bool)menuOptions[currentMenuSelection])
+		if (menuOptions[currentMenuSelection])
 		{
 			currentSelectionString = menuOptions[currentMenuSelection].guiText.text;
 		}
@@ -296,7 +296,7 @@ public partial class script_pauseMenu : MonoBehaviour
 			CleanupObjectsQuit();
 			// The glass count is reset so it does not carry into the reloaded or next level.
 			StainedGlassCollect.glassCollected = 0;
-			((Component)Camera.mainCamera).SendMessage("fadeOut");
+			Camera.mainCamera.SendMessage("fadeOut");
 			// This leaves one second for the camera fade before the level changes.
 			yield return new WaitForSeconds(1f);
 			Application.LoadLevel(Application.loadedLevel);
@@ -304,7 +304,7 @@ public partial class script_pauseMenu : MonoBehaviour
 		case "Quit":
 			CleanupObjectsQuit();
 			StainedGlassCollect.glassCollected = 0;
-			((Component)Camera.mainCamera).SendMessage("fadeOut");
+			Camera.mainCamera.SendMessage("fadeOut");
 			yield return new WaitForSeconds(1f);
 			Application.LoadLevel(2);
 			break;
@@ -324,11 +324,11 @@ public partial class script_pauseMenu : MonoBehaviour
 		// saves its value.
 		if (paused && menuDescriptions[currentMenuSelection] == "Brightness")
 		{
-			brightness = GUI.HorizontalSlider(new Rect((float)270, (float)220, (float)100, (float)25), brightness, (float)0, brightnesshighest);
+			brightness = GUI.HorizontalSlider(new Rect(270, 220, 100, 25), brightness, 0, brightnesshighest);
 			brightDisplay.SetActive(true);
 			PlayerPrefs.SetFloat("brightness", brightness);
 		}
-		else if ((bool)brightDisplay)
+		else if (brightDisplay)
 		{
 			brightDisplay.SetActive(false);
 		}

@@ -32,7 +32,7 @@ public class RandomTexture : MonoBehaviour
 			{
 				// The integer Range excludes the upper bound, so the index stays inside the array.
 				// An empty array has no valid index.
-				renderer.material.SetTexture("_MainTex", textures[UnityEngine.Random.Range(0, ((System.Array)textures).Length)]);
+				renderer.material.SetTexture("_MainTex", textures[UnityEngine.Random.Range(0, textures.Length)]);
 				if (timeVariance)
 				{
 					// The bounds are changeSpeed and half of it. For example, 1 gives 1 and 0.5.
@@ -44,7 +44,7 @@ public class RandomTexture : MonoBehaviour
 				}
 			}
 		}
-		renderer.material.SetTexture("_MainTex", textures[UnityEngine.Random.Range(0, ((System.Array)textures).Length)]);
+		renderer.material.SetTexture("_MainTex", textures[UnityEngine.Random.Range(0, textures.Length)]);
 	}
 
 	public virtual void OnBecameVisible()

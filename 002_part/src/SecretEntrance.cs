@@ -50,7 +50,7 @@ public class SecretEntrance : MonoBehaviour
         hint.animation.Play();
         // Bats are only looked up on an object named "Cave Entrance". On any other object bats
         // stays null and releaseBats is never checked.
-        if (((UnityEngine.Object)transform).name == "Cave Entrance")
+        if (transform.name == "Cave Entrance")
         {
             bats = transform.FindChild("Bats");
         }
@@ -76,7 +76,7 @@ public class SecretEntrance : MonoBehaviour
     {
         if (activateScript.activate)
         {
-            if (((UnityEngine.Object)hit.gameObject).name == "Player")
+            if (hit.gameObject.name == "Player")
             {
                 if (!animPlayed)
                 {
@@ -85,7 +85,7 @@ public class SecretEntrance : MonoBehaviour
                     hint.animation["Temple Button Popup Animation"].speed = 1f;
                     hint.animation.Play();
                 }
-                if (((UnityEngine.Object)transform).name == "Cave Entrance")
+                if (transform.name == "Cave Entrance")
                 {
                     if (!batsReleased)
                     {
@@ -117,7 +117,7 @@ public class SecretEntrance : MonoBehaviour
             }
             if (entrance)
             {
-                if (((UnityEngine.Object)hit.gameObject).name == "Player")
+                if (hit.gameObject.name == "Player")
                 {
                     // An entrance fires on Vertical below -0.8, the "Move Up" button or Dpad Vert
                     // at exactly 1. The exit branch below checks the opposite signs.
@@ -151,7 +151,7 @@ public class SecretEntrance : MonoBehaviour
             }
             if (!entrance)
             {
-                if (((UnityEngine.Object)hit.gameObject).name == "Player")
+                if (hit.gameObject.name == "Player")
                 {
                     if (Input.GetAxis("Vertical") > 0.8f || Input.GetButton("Move Down") || Input.GetAxis("Dpad Vert") == -1)
                     {
@@ -183,8 +183,8 @@ public class SecretEntrance : MonoBehaviour
     /// </summary>
     public virtual void OnTriggerExit(Collider hit)
     {
-        if (((UnityEngine.Object)hit.gameObject).name != "Player") return;
-        if (((UnityEngine.Object)transform).name == "Cave Entrance")
+        if (hit.gameObject.name != "Player") return;
+        if (transform.name == "Cave Entrance")
         {
             batsReleased = false;
         }

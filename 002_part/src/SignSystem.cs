@@ -82,7 +82,7 @@ public class SignSystem : MonoBehaviour
 
     public virtual void OnTriggerEnter(Collider hit)
     {
-        if (((UnityEngine.Object)hit).name == "Player")
+        if (hit.name == "Player")
         {
             // Nothing in this class sets hintDisplayed to true, so every entry by the player plays
             // the sound and the popup again.
@@ -113,7 +113,7 @@ public class SignSystem : MonoBehaviour
 
     public virtual void OnTriggerExit(Collider hit)
     {
-        if (((UnityEngine.Object)hit).name == "Player")
+        if (hit.name == "Player")
         {
             // On exit the popup plays backwards to hide the sign.
             sign.animation["Sign Popup Animation"].normalizedTime = 1f;

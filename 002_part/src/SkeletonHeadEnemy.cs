@@ -45,16 +45,16 @@ public class SkeletonHeadEnemy : UnityEngine.MonoBehaviour
     {
         // velocity.y is never set, so the body's vertical and depth velocity are forced to zero
         // every frame and only x carries motion.
-        rigidbody.velocity = ((UnityEngine.Vector3)(velocity));
+        rigidbody.velocity = velocity;
         float distance = UnityEngine.Vector3.Distance(transform.position, startingPosition);
         // The ray starts half a unit below the centre and is cast only in the direction of travel,
         // so a player behind the skull is ignored. StartCoroutine runs on every frame the player
         // is seen, and attack() does nothing while a charge is still running.
-        if (UnityEngine.Physics.Raycast(new UnityEngine.Vector3(transform.position.x, (transform.position.y - 0.5f), transform.position.z), UnityEngine.Vector3.right, out hit, attackRange) && ((UnityEngine.Object)((UnityEngine.Component)hit.collider).gameObject).name == "Player" && velocity.x > 0)
+        if (UnityEngine.Physics.Raycast(new UnityEngine.Vector3(transform.position.x, (transform.position.y - 0.5f), transform.position.z), UnityEngine.Vector3.right, out hit, attackRange) && hit.collider.gameObject.name == "Player" && velocity.x > 0)
         {
             StartCoroutine(attack());
         }
-        else if (UnityEngine.Physics.Raycast(new UnityEngine.Vector3(transform.position.x, (transform.position.y - 0.5f), transform.position.z), UnityEngine.Vector3.left, out hit, attackRange) && ((UnityEngine.Object)((UnityEngine.Component)hit.collider).gameObject).name == "Player" && velocity.x < 0)
+        else if (UnityEngine.Physics.Raycast(new UnityEngine.Vector3(transform.position.x, (transform.position.y - 0.5f), transform.position.z), UnityEngine.Vector3.left, out hit, attackRange) && hit.collider.gameObject.name == "Player" && velocity.x < 0)
         {
             StartCoroutine(attack());
         }
@@ -117,15 +117,15 @@ public class SkeletonHeadEnemy : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void OnTriggerEnter(UnityEngine.Collider hit)
     {
-        if (((UnityEngine.Object)((UnityEngine.Component)hit).gameObject).name == "Player" && hasAttacked)
+        if (hit.gameObject.name == "Player" && hasAttacked)
         {
             playerScript.DamageAmount(damage, false);
         }
-        else if (((UnityEngine.Object)((UnityEngine.Component)hit).gameObject).name == "Player" && !hasAttacked)
+        else if (hit.gameObject.name == "Player" && !hasAttacked)
         {
             playerScript.DamageAmount(damage / 4, false);
         }
-        else if (((UnityEngine.Object)((UnityEngine.Component)hit).gameObject).name == "Bullet(Clone)")
+        else if (hit.gameObject.name == "Bullet(Clone)")
         {
             velocity.x = velocity.x * -1;
         }

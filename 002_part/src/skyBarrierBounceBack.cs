@@ -28,12 +28,12 @@ public class skyBarrierBounceBack : MonoBehaviour
 	{
 		balloon = GameObject.FindWithTag("Balloon");
 		balloonScript = (BalloonMove)balloon.GetComponent("BalloonMove");
-		((Component)this).transform.renderer.enabled = false;
+		transform.renderer.enabled = false;
 	}
 
 	public virtual void OnTriggerStay(Collider hit)
 	{
-		if (((Component)hit).gameObject.tag == "Balloon")
+		if (hit.gameObject.tag == "Balloon")
 		{
 			// This runs every physics step while the balloon overlaps, so the push builds up. For
 			// example, -0.5 over 10 steps gives -5.
@@ -46,18 +46,18 @@ public class skyBarrierBounceBack : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider hit)
 	{
-		if (((Component)hit).gameObject.tag == "Balloon")
+		if (hit.gameObject.tag == "Balloon")
 		{
 			// Spawns once per entry, 3 units above the balloon and 2 lower in z. Parenting it to
 			// the balloon makes it follow the balloon.
-			GameObject particle = (GameObject)UnityEngine.Object.Instantiate(hitParticle, new Vector3(((Component)hit).transform.position.x, ((Component)hit).transform.position.y + 3, ((Component)hit).transform.position.z - 2), ((Component)hit).transform.rotation);
-			particle.transform.parent = ((Component)hit).transform;
+			GameObject particle = (GameObject)UnityEngine.Object.Instantiate(hitParticle, new Vector3(hit.transform.position.x, hit.transform.position.y + 3, hit.transform.position.z - 2), hit.transform.rotation);
+			particle.transform.parent = hit.transform;
 		}
 	}
 
 	public virtual void OnTriggerExit(Collider hit)
 	{
-		if (((Component)hit).gameObject.tag == "Balloon")
+		if (hit.gameObject.tag == "Balloon")
 		{
 			soundplayed = false;
 		}

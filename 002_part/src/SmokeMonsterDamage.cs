@@ -72,22 +72,22 @@ public class SmokeMonsterDamage : UnityEngine.MonoBehaviour
     // Use this for initialization
     public virtual void Start()
     {
-        MainCamera = ((UnityEngine.Camera)(UnityEngine.GameObject.FindWithTag("MainCamera").camera));
+        MainCamera = UnityEngine.GameObject.FindWithTag("MainCamera").camera;
         this.player = UnityEngine.GameObject.Find("Player");
         playerScript = ((Player)(player.GetComponent("Player")));
         camMainScript = ((CameraAttributes)(MainCamera.GetComponent("CameraAttributes")));
-        brickWithPhysics = ((UnityEngine.GameObject[])(UnityEngine.GameObject.FindGameObjectsWithTag("ObjectPhysics")));
+        brickWithPhysics = UnityEngine.GameObject.FindGameObjectsWithTag("ObjectPhysics");
         {
             int _it = 0;
             UnityEngine.GameObject[] _iterator0 = brickWithPhysics;
-            for (int _it0 = (((System.Array)(_iterator0)).Length); _it < _it0; _it++)
+            for (int _it0 = _iterator0.Length; _it < _it0; _it++)
             {
-                UnityEngine.GameObject bricks = ((UnityEngine.GameObject)(_iterator0[_it]));
+                UnityEngine.GameObject bricks = _iterator0[_it];
                 dist = ((transform.position - bricks.transform.position).magnitude);
             }
         }
         lightningScript = ((Lightning)(transform.GetComponent("Lightning")));
-        RBs = ((UnityEngine.Component[])(castlePhysicsObjects.GetComponentsInChildren(typeof(UnityEngine.Rigidbody))));
+        RBs = castlePhysicsObjects.GetComponentsInChildren(typeof(UnityEngine.Rigidbody));
         HPOriginal = HP;
         bossHealthFrameClone = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(bossHealthFrame, new UnityEngine.Vector3(0.5f, 0.1005f, 0), UnityEngine.Quaternion.identity)));
         bossHealthFrameClone.transform.localScale = new UnityEngine.Vector3(0.25f, 0.068f, 1f);
@@ -113,7 +113,7 @@ public class SmokeMonsterDamage : UnityEngine.MonoBehaviour
         {
             // A value of 0 with a thumb size of HP over the range 0 to HPOriginal makes the thumb
             // length show the remaining share of health.
-            UnityEngine.GUI.HorizontalScrollbar(new UnityEngine.Rect(255f, 352f, 130f, 260f), (float)0, (float)HP, (float)0, (float)HPOriginal);
+            UnityEngine.GUI.HorizontalScrollbar(new UnityEngine.Rect(255f, 352f, 130f, 260f), 0, HP, 0, HPOriginal);
         }
     }
 
@@ -238,8 +238,8 @@ public class SmokeMonsterDamage : UnityEngine.MonoBehaviour
             bossHit = true;
             playerScript.GameOver = true;
             playerScript.CanDamage = false;
-            ((UnityEngine.Renderer)((UnityEngine.LineRenderer)(lightningScript.GetComponent(typeof(UnityEngine.LineRenderer))))).enabled = true;
-            lightningScript.targetObject = ((UnityEngine.GameObject)(player.gameObject));
+            ((UnityEngine.LineRenderer)(lightningScript.GetComponent(typeof(UnityEngine.LineRenderer)))).enabled = true;
+            lightningScript.targetObject = player.gameObject;
             transform.particleSystem.Play();
             transform.parent.audio.Play();
             transform.parent.parent.animation.Stop();
@@ -253,7 +253,7 @@ public class SmokeMonsterDamage : UnityEngine.MonoBehaviour
             lightningScript.targetObject = null;
             MainCamera.transform.animation.Play();
             player.transform.position = teleport.transform.position;
-            ((UnityEngine.Renderer)((UnityEngine.LineRenderer)(lightningScript.GetComponent(typeof(UnityEngine.LineRenderer))))).enabled = false;
+            ((UnityEngine.LineRenderer)(lightningScript.GetComponent(typeof(UnityEngine.LineRenderer)))).enabled = false;
             UnityEngine.Object.Instantiate(teleportEffect, player.transform.position, player.transform.rotation);
             yield return new UnityEngine.WaitForSeconds(1);
             transform.parent.parent.animation.Play();
@@ -298,7 +298,7 @@ public class SmokeMonsterDamage : UnityEngine.MonoBehaviour
             {
                 int _it = 0;
                 UnityEngine.Component[] _iterator1 = RBs;
-                for (int _it0 = (((System.Array)(_iterator1)).Length); _it < _it0; _it++)
+                for (int _it0 = _iterator1.Length; _it < _it0; _it++)
                 {
                     // Releases the castle objects to fall under gravity. They are made kinematic
                     // again after the bridge rises, so they stay where they landed.
@@ -331,11 +331,11 @@ public class SmokeMonsterDamage : UnityEngine.MonoBehaviour
             MainCamera.transform.animation.Play();
             electricCloud.active = false;
             electricCloud3.active = false;
-            yield return new UnityEngine.WaitForSeconds(((float)afterDeathTime));
+            yield return new UnityEngine.WaitForSeconds(afterDeathTime);
             // The camera follows more slowly while it shows the bridge, and is divided back by 4
             // below.
             camMainScript.smoothTime = camMainScript.smoothTime * 4;
-            camMainScript.target = ((UnityEngine.Transform)(bridge1.transform));
+            camMainScript.target = bridge1.transform;
             transform.audio.Play();
             bridge1.animation.Play();
             yield return new UnityEngine.WaitForSeconds(0.2f);
@@ -359,7 +359,7 @@ public class SmokeMonsterDamage : UnityEngine.MonoBehaviour
             {
                 int _it = 0;
                 UnityEngine.Component[] _iterator2 = RBs;
-                for (int _it0 = (((System.Array)(_iterator2)).Length); _it < _it0; _it++)
+                for (int _it0 = _iterator2.Length; _it < _it0; _it++)
                 {
                     UnityEngine.Rigidbody Objects = ((UnityEngine.Rigidbody)(_iterator2[_it]));
                     Objects.isKinematic = true;

@@ -50,9 +50,8 @@ public class RainNew : MonoBehaviour
 			GameObject objectClone = (GameObject)UnityEngine.Object.Instantiate(Rain, new Vector3(transform.position.x, transform.position.y, transform.position.z + 0.25f), transform.rotation);
 			ParticleSystem particle = objectClone.GetComponent<ParticleSystem>();
 			StartCoroutine(Pause());
-			float vely = -rainSpeed;
 			Vector3 velocity = objectClone.rigidbody.velocity;
-			velocity.y = vely;
+			velocity.y = -rainSpeed;
 			objectClone.rigidbody.velocity = velocity;
 			// The delay is between spawnTimer/timerVariance and spawnTimer. For example, 2 and 4
 			// give 0.5 to 2 s, and 1 and 1 give exactly 1 s.

@@ -14,7 +14,6 @@ public class RiverVelocity : MonoBehaviour
 		// Instantiate adds "(Clone)" to names, so both the plain and the spawned names are listed.
 		if (((((other.name == "Barrel River(Clone)") || (other.name == "Barrel River")) || (other.name == "Barrel River Explode(Clone)")) || (other.name == "Barrel River SLOW(Clone)")) || (other.name == "Barrel River Explode CREDITS"))
 		{
-			float riverSpeed = this.riverSpeed;
 			Vector3 vel = other.transform.rigidbody.velocity;
 			// Only x is set, so falling and depth are untouched. It is applied once, on entry.
 			vel.x = riverSpeed;

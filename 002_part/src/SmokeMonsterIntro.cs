@@ -119,9 +119,9 @@ public class SmokeMonsterIntro : MonoBehaviour
 		{
 			// Bobs around the start height. With amplitude 0.5 and bobSpeed 1, y swings between
 			// original y - 0.5 and + 0.5 about every 6.28 seconds.
-			float newX = amplitude * Mathf.Sin(bobSpeed*Time.time)+monsterOriginalPos.y;
+			float newY = amplitude * Mathf.Sin(bobSpeed*Time.time)+monsterOriginalPos.y;
 			Vector3 temp = transform.position;
-			temp.y = newX;
+			temp.y = newY;
 			transform.position = temp;
 		}
 		

@@ -39,8 +39,7 @@ public class StainGlassStartSpin : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool isTrue = true;
-		if (activateScript.activate == isTrue) 
+		if (activateScript.activate) 
 		{
 			objectAnimation.Play();
 			if (!GetComponent<AudioSource>().isPlaying) PortalSound.Play();
@@ -54,9 +53,8 @@ public class StainGlassStartSpin : MonoBehaviour
 
 	public virtual IEnumerator OnTriggerEnter(Collider hit)
 	{
-		bool isTrue = true;
 		// playerEnterTrigger blocks a second warp while this one is still running.
-		if (hit.name == "Player" && activateScript.activate == isTrue && !playerEnterTrigger) 
+		if (hit.name == "Player" && activateScript.activate && !playerEnterTrigger) 
 		{
 			playerEnterTrigger = true;
 			// Jumping and damage stay locked for the whole warp and are restored at the end.

@@ -38,10 +38,9 @@ public class StainedGlassCollect : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool isTrue = true;
 		// Nothing is saved until the candle is lit, so pickups from an unfinished run are not
 		// stored.
-		if (stainedGlassFound == isTrue && gameOverScript.gameOver == isTrue) 
+		if (stainedGlassFound && gameOverScript.gameOver) 
 		{
 			collectedPreviously = 1;
 			PlayerPrefs.SetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.loadedLevelName, " - Wax = "), " ID = "), (object)glassID), collectedPreviously);

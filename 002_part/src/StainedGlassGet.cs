@@ -10,10 +10,9 @@ public class StainedGlassGet : MonoBehaviour
 
 	public virtual void OnTriggerStay(Collider hit)
 	{
-		bool isTrue = true;
 		// OnTriggerStay fires every physics step. The flag and the active check make the pickup
 		// happen once.
-		if (hit.name == "Player" && !stainedGlassFound && glassObject.transform.active == isTrue) 
+		if (hit.name == "Player" && !stainedGlassFound && glassObject.transform.active) 
 		{
 			audio.Play();
 			stainedGlassFound = true;

@@ -31,7 +31,6 @@ public class TorchTempleEntrance : MonoBehaviour
 
 	public virtual IEnumerator OnTriggerStay(Collider hit)
 	{
-		bool isTrue = true;
 		if (hit.gameObject.name == "Player" && Clone1 == null) 
 		{
 			// animPlayed lets the popup and its sound run once per entry; OnTriggerExit clears it.
@@ -45,7 +44,7 @@ public class TorchTempleEntrance : MonoBehaviour
 			}
 			// Bats fire once per entry, and only on the object named "Cave Entrance". The flag is
 			// cleared on exit.
-			if (transform.name == "Cave Entrance" && !batsReleased && releaseBats == isTrue) 
+			if (transform.name == "Cave Entrance" && !batsReleased && releaseBats) 
 			{
 				batsReleased = true;
 				audio.PlayOneShot(batSound);
@@ -55,11 +54,11 @@ public class TorchTempleEntrance : MonoBehaviour
 			}
 			// The texture is picked every physics step, so switching input devices updates the
 			// hint while the player stands here.
-			if (playerScript.keyboardInput == isTrue) hint.renderer.material.mainTexture = keyboardButton; else if (!playerScript.keyboardInput) hint.renderer.material.mainTexture = button;
+			if (playerScript.keyboardInput) hint.renderer.material.mainTexture = keyboardButton; else if (!playerScript.keyboardInput) hint.renderer.material.mainTexture = button;
 		}
 		// Entrances react to Vertical below -0.8, "Move Up" or Dpad Vert 1. Exits use the mirrored
 		// inputs.
-		if (entrance == isTrue && hit.gameObject.name == "Player") if (Input.GetAxis("Vertical") < -0.8f || Input.GetButton("Move Up") || Input.GetAxis("Dpad Vert") == 1) if (!RuntimeServices.ToBool(soundplayed)) 
+		if (entrance && hit.gameObject.name == "Player") if (Input.GetAxis("Vertical") < -0.8f || Input.GetButton("Move Up") || Input.GetAxis("Dpad Vert") == 1) if (!RuntimeServices.ToBool(soundplayed)) 
 		{
 			soundplayed = true;
 			playerScript.GameOver = true;

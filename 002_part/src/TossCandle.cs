@@ -17,12 +17,11 @@ public class TossCandle : MonoBehaviour
 
 	public virtual IEnumerator Start()
 	{
-		bool isTrue = true;
 		player = GameObject.Find("Player");
 		playerScript = (Player)player.GetComponent("Player");
 		yield return new WaitForSeconds(0.1f);
 		// With destroyIt set, the trap exists for only 0.1 s, so it can toss only in that window.
-		if (destroyIt == isTrue) UnityEngine.Object.Destroy(gameObject);
+		if (destroyIt) UnityEngine.Object.Destroy(gameObject);
 	}
 
 	public virtual void OnTriggerEnter(Collider hit)

@@ -68,17 +68,16 @@ public class TorchMagicLight : MonoBehaviour {
     /// rather than by entry.
     /// </summary>
     void OnTriggerStay(Collider hit) {
-        bool x = true;
         //Tip
         if(hit.name == "Player" && Clone1 == null && soundplayed == false){
             hint.renderer.enabled = true;
-            if(playerScript.keyboardInput == x)
+            if(playerScript.keyboardInput)
                 hint.renderer.material.mainTexture = keyboardButton;
             if(playerScript.keyboardInput == false)
                 hint.renderer.material.mainTexture = xboxButton;
         }
         //Step2
-        else if(hit.tag == "Player" && Clone1 == null && shotAbility == x && templeDoorLeft != null && templeDoorRight != null)
+        else if(hit.tag == "Player" && Clone1 == null && shotAbility && templeDoorLeft != null && templeDoorRight != null)
         {
                 // Reached only after lighting, and once per stay because Clone1 is then set.
                 // OnTriggerExit destroys the clones, so re-entering creates them again.
@@ -92,7 +91,7 @@ public class TorchMagicLight : MonoBehaviour {
                 // screen spot.
                 if(Controls1 != null && playerScript.keyboardInput == false)
                     Clone4 = (GUITexture)Instantiate(Controls1, new Vector3(0.4725f, 0.16f, 1.75f), Quaternion.identity);
-                if(Controls2 != null && playerScript.keyboardInput == x)
+                if(Controls2 != null && playerScript.keyboardInput)
                     Clone5 = (GUITexture)Instantiate(Controls2, new Vector3(0.4725f, 0.16f, 1.75f), Quaternion.identity);
 
                 if(hintBackground != null)
@@ -147,7 +146,7 @@ public class TorchMagicLight : MonoBehaviour {
             UIsoundplayed = true;
 
         //Step3
-        if(Input.GetButton("Shoot") && shotAbility == x && doorsOpen == false && templeDoorLeft != null && templeDoorRight != null)
+        if(Input.GetButton("Shoot") && shotAbility && doorsOpen == false && templeDoorLeft != null && templeDoorRight != null)
         {
             //if have candle
             hint.renderer.enabled = false;//shuts off tip
@@ -160,7 +159,7 @@ public class TorchMagicLight : MonoBehaviour {
         }
         // Death opens the doors silently under the same doorsOpen guard, even if the torch is
         // unlit.
-        if(playerScript.bIsDead == x && doorsOpen == false && templeDoorLeft != null && templeDoorRight != null)
+        if(playerScript.bIsDead && doorsOpen == false && templeDoorLeft != null && templeDoorRight != null)
         {
             templeDoorLeft.animation.Play("in-open-slowly");
             templeDoorRight.animation.Play("out-open-slowly");

@@ -14,9 +14,8 @@ public class TurnOnTrigger : MonoBehaviour
 	
 	void OnTriggerEnter(Collider hit) {
 		
-		bool x = true; //Used to replace full true due to strange boolean behavior
 		// Repeatable triggers never set eventComplete, so the event turns on at every entry.
-		if(hit.name == "Player" && repeatable == x && eventComplete == false){//If the player hits it and repeatable is true
+		if(hit.name == "Player" && repeatable && eventComplete == false){//If the player hits it and repeatable is true
             eventPart.active = true;//Sets the Event true
 			eventComplete = false; 
 		}

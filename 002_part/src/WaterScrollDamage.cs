@@ -17,12 +17,11 @@ public class WaterScrollDamage : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		bool x = true; //Used to replace full true due to strange boolean behavior
 		player = GameObject.Find("Player");
 		if(player != null)
 		    playerScript = player.GetComponent("Player") as Player;
 		// Example: the default 0.5 becomes a fixed value between 0.4 and 0.6 for each instance.
-		if(variableSpeed == x)
+		if(variableSpeed)
 		scrollSpeed += Random.Range(-.1f, .1f);
 	}
 	void Update ()

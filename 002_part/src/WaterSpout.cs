@@ -25,8 +25,7 @@ public class WaterSpout : MonoBehaviour {
     /// </summary>
     IEnumerator startWater() //Moves the water towards it destination, then back down
 	{
-        bool x = true;//Used to replace full true due to strange boolean behavior
-        if (shootWater == x)
+        if (shootWater)
         {
             // Set before the first yield. StartCoroutine runs up to that point at once, so
             // Update's per-frame calls start only one cycle.
@@ -57,9 +56,8 @@ public class WaterSpout : MonoBehaviour {
 	
 	void Update()
 	{
-		bool x = true; //Used to replace full true due to strange boolean behavior
 		currentPlayerRange = Vector3.Distance(transform.position, player.transform.position);
-		if (shootWater == x && currentPlayerRange < startRange)//range to turn on the water if player is near
+		if (shootWater && currentPlayerRange < startRange)//range to turn on the water if player is near
 		{
 			//If player is near and water is set to go, release the water power
 			StartCoroutine(startWater());

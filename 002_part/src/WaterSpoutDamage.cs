@@ -25,8 +25,7 @@ public class WaterSpoutDamage : MonoBehaviour {
 	/// seconds. Example: 5 every 0.5 s is 10 per second.
 	/// </summary>
 	void OnTriggerStay (Collider hit) {
-		bool x = true; //Used to replace full true due to strange boolean behavior
-		if (hit.gameObject.name == "Player" && waterIsOn == false && playerScript.CanDamage == x)
+		if (hit.gameObject.name == "Player" && waterIsOn == false && playerScript.CanDamage)
         {
             StartCoroutine(damagePlayer());
         }

@@ -63,9 +63,8 @@ public class Wind : MonoBehaviour {
 	
 	void Update()
 	{
-		bool x = true; //Used to replace full true due to strange boolean behavior
 		//after a timer goes off it spawns a wind
-		if(timerUp == x && currentPlayerRange < spawnRange)
+		if(timerUp && currentPlayerRange < spawnRange)
 		{
 			StartCoroutine(createWind());
 		}

@@ -21,8 +21,7 @@ using System.Collections;
 		/// </summary>
 		void Update()
 		{
-			bool x = true; //Used to replace full true due to strange boolean behavior
-			if(inTrigger == x && dealtDamage == false)
+			if(inTrigger && dealtDamage == false)
 			{
 				StartCoroutine(damagePlayer());
 			}

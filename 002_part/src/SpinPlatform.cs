@@ -28,7 +28,6 @@ public class SpinPlatform : MonoBehaviour
 
     public virtual IEnumerator OnTriggerEnter(Collider hit)
     {
-        bool? stillOn = true;
         if (((UnityEngine.Object)hit.gameObject).name == "Player")
         {
             if (!platformSpun)
@@ -45,7 +44,7 @@ public class SpinPlatform : MonoBehaviour
                 // The int overload excludes its maximum, so this returns 0 or 1 and the fling goes
                 // left or right with equal chance.
                 numberrange = UnityEngine.Random.Range(0, 2);
-                if (playerStillOn == stillOn)
+                if (playerStillOn)
                 {
                     if (numberrange == 1)
                     {

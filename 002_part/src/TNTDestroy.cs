@@ -80,8 +80,6 @@ public class TNTDestroy : MonoBehaviour {
 	/// </param>
 	public System.Collections.IEnumerator OnTriggerEnter( Collider hit )
 	{
-		// Always true, so comparing with it is the same as testing blockDestroy.
-		var bub = true;
 		// Radius 1 around this TNT, gathered on every trigger entry before any state check.
 		Collider[] hitDestroys = Physics.OverlapSphere(transform.position, 1 );
 			
@@ -98,7 +96,7 @@ public class TNTDestroy : MonoBehaviour {
 		foreach (Collider hitDestroy in hitDestroys)
 		{
 			// Check to see if this TNT object has been hit, if so then destroy the objects stored in the object array
-			if(transform.parent.name == "TNTLarge" &&  hitDestroy.transform.tag == "TNTDestroy" && blockDestroy == bub)
+			if(transform.parent.name == "TNTLarge" &&  hitDestroy.transform.tag == "TNTDestroy" && blockDestroy)
 			{
 				if(hitDestroy.transform.name == "Water Enemy" && waterDebris != null && waterObjectIsDestroyed == false)
 				{
@@ -117,7 +115,7 @@ public class TNTDestroy : MonoBehaviour {
 		}
 			
 		// If this TNT object gets "blocked" i.e destoryed then we play the camera animation if the player is close, destroy the barrel and remove the balloon it hangs on
-		if(blockDestroy == bub) 
+		if(blockDestroy) 
 		{
 			// The camera animation plays only when the player is within 5 units. The player is
 			// looked up once in Start.

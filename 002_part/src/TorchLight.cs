@@ -192,8 +192,6 @@ public class TorchLight : MonoBehaviour {
 	/// </summary>
 	public System.Collections.IEnumerator OnTriggerStay(Collider hit)
 	{
-		var n = true;
-		
 		/// IMPORTANT GAMEOBJECT DESTROY - wherever using static readonly dont use a simple !Clone1check as sometimes the GUI tex are destroyed 
 		/// even if this instanceID exists, had a few bugs with the unlit torches and the torch is lit effects simply cos were destoring these onright away
 		if(hit.gameObject.name == "Player" && Clone1 == null && !isLit && hit.gameObject.name != "Bullet(Clone)")
@@ -201,7 +199,7 @@ public class TorchLight : MonoBehaviour {
 			hint.renderer.enabled = true;
 			
 			// Show the button matching the players input device
-			if(playerScript.keyboardInput == n)
+			if(playerScript.keyboardInput)
 						hint.renderer.material.mainTexture = keyboardButton;
 			
 			if(playerScript.keyboardInput == false)	

@@ -27,9 +27,8 @@ public class WaterBossDamage1 : MonoBehaviour {
 	
 	// Update is called once per frame
 	public virtual void Update () {
-		bool checkIfBossResting = true;
 	// The renderer is visible only while the boss rests.
-	if(bossScript.bossResting == checkIfBossResting) transform.gameObject.renderer.enabled = true;
+	if(bossScript.bossResting) transform.gameObject.renderer.enabled = true;
 	else transform.gameObject.renderer.enabled = false;
 		
 		
@@ -37,12 +36,10 @@ public class WaterBossDamage1 : MonoBehaviour {
 	
 	public virtual IEnumerator OnCollisionEnter(Collision hit){
 	
-	bool checkIfBossResting = true;
-	
 	
 	
 	// There is no hit flag here, so every bullet that lands during a rest counts.
-	if( hit.gameObject.name == "Bullet(Clone)" && bossScript.bossResting == checkIfBossResting){
+	if( hit.gameObject.name == "Bullet(Clone)" && bossScript.bossResting){
 		
 		audio.PlayOneShot(hitSound);
 			bossScript.bossHealth -= 1;

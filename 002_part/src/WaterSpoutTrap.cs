@@ -49,11 +49,9 @@ public class WaterSpoutTrap : MonoBehaviour {
 	// Update is called once per frame
 	public virtual void Update () {
 	
-		bool check = true;
-		
 		// waterOff is cleared at the start of TurnWaterOn and set again only at its end, so only
 		// one cycle runs at a time.
-		if (TimeOff > 0 && waterOff == check) StartCoroutine(TurnWaterOn());
+		if (TimeOff > 0 && waterOff) StartCoroutine(TurnWaterOn());
 		
 		else if (TimeOff == 0) {
 			// Acts only when the state changes; the start particle's rate of 0 or 8 serves as the
@@ -63,7 +61,7 @@ public class WaterSpoutTrap : MonoBehaviour {
 				transform.collider.enabled = false;
 				particleSystem.emissionRate = 0;
 			}
-			if (activateScript.activate == check && water.particleSystem.emissionRate == 0) {
+			if (activateScript.activate && water.particleSystem.emissionRate == 0) {
 				water.particleSystem.emissionRate = 8;
 				transform.collider.enabled = true;
 				particleSystem.emissionRate = particleEmissionOriginal;
@@ -106,11 +104,9 @@ public class WaterSpoutTrap : MonoBehaviour {
 		//Water damages player
 		public virtual void OnTriggerStay(Collider hit){
 			
-			bool checkIfTrue = true;
-			
 			// waterIsOn throttles damage to one hit per playerDamageRate seconds while the player
 			// stays inside.
-			if(hit.gameObject.name == "Player" && !waterIsOn && playerScript.CanDamage == checkIfTrue){
+			if(hit.gameObject.name == "Player" && !waterIsOn && playerScript.CanDamage){
 				StartCoroutine(this.damagePlayer());
 			}
 		}

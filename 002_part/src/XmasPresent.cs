@@ -29,10 +29,8 @@ public class XmasPresent : MonoBehaviour {
 		
 		presentLifeTime -= Time.deltaTime;
 		
-		bool checkIfPlayerIsDead = true;
-		
 		// Destroys the parent, so this script sits on a child of the present object.
-		if(presentLifeTime <= 0 || playerScript.bIsDead == checkIfPlayerIsDead) Destroy(transform.parent.gameObject);
+		if(presentLifeTime <= 0 || playerScript.bIsDead) Destroy(transform.parent.gameObject);
 		
 	}
 	

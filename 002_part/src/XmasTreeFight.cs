@@ -49,9 +49,7 @@ public class XmasTreeFight : MonoBehaviour {
 	
 	// Update is called once per frame
 	public virtual void Update () {
-		bool checkIfPlayerIsDead = true;
-		
-		if (playerScript.bIsDead == checkIfPlayerIsDead && !fightWon) {
+		if (playerScript.bIsDead && !fightWon) {
 			fightHasStarted = false;
 			presentsCollected = 0;
 			
@@ -79,8 +77,6 @@ public class XmasTreeFight : MonoBehaviour {
 	//GUI
 	public virtual void OnGUI () {
 		
-		bool checkIfFightHasStarted = true;
-		
 		GUI.skin = customSkin;
 		
 		
@@ -93,7 +89,7 @@ public class XmasTreeFight : MonoBehaviour {
 		
 		
 		
-		if (presentsCollected < presentsNeeded && fightHasStarted == checkIfFightHasStarted) {
+		if (presentsCollected < presentsNeeded && fightHasStarted) {
 			
 			GUI.HorizontalScrollbar(new Rect(270, 350, 100, 50), 0, presentsCollected, 0.0f, presentsNeeded);
 			// titleDisplay exists only after restartFight, which also sets fightHasStarted before

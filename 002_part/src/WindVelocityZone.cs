@@ -32,13 +32,11 @@ public class WindVelocityZone : MonoBehaviour
 	}
 	
 	public virtual void  Update (){
-		bool up = true;
-	
-    if(balloonIsInWind == up){
+    if(balloonIsInWind){
     // Replaces, rather than adds to, the balloon's horizontal velocity each frame it is inside.
     balloonScript.velocity.x = windSpeed;
   
-if (audioUp == up)
+if (audioUp)
 {
 		// Fades in at 0.2 per second and stops once past 0.7; leaving fades out at the same rate.
 		if (audio.volume < 0.7f)
@@ -47,7 +45,7 @@ if (audioUp == up)
     }
     else
     {
-  if (audioUp == !up)
+  if (!audioUp)
   {
     if (audio.volume > 0)
 		audio.volume = audio.volume - (0.1f * Time.deltaTime) * 2;

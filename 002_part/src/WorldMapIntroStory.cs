@@ -61,12 +61,10 @@ Button = XboxButton;
 		}
  		
         public virtual void  Update (){
-		bool up = true;
-
 		if (!paused && playerInTrigger){
  		// loadLevel sets audioPlayed, so only the first press starts loading; buttonPressed does
  		// the same for the menu.
- 		if (!audioPlayed && pauseTimer == up)
+ 		if (!audioPlayed && pauseTimer)
 		if (Input.GetButton("Jump") || Input.GetKey(KeyCode.Return))
 		StartCoroutine(loadLevel());
 		
@@ -81,7 +79,7 @@ Button = XboxButton;
   }
     
     // The icon is refreshed every frame, but the input type only changes while the hero is inside.
-    if (keyboardInput == up)
+    if (keyboardInput)
     button.renderer.material.mainTexture = PCButton;
     else
     button.renderer.material.mainTexture = Button;

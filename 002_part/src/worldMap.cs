@@ -125,15 +125,13 @@ bool buttonPressed;
 		}
  		
         public virtual void  Update (){
-		bool up = true;
-
  		// Entering or resetting needs the hero on this marker and the one-second lock to have
  		// passed.
- 		if (playerInTrigger && pauseTimer == up)
+ 		if (playerInTrigger && pauseTimer)
 		if (Input.GetButton("Jump") || Input.GetKey(KeyCode.Return))
 		StartCoroutine(loadLevel());
 		
-        if (playerInTrigger && pauseTimer == up)
+        if (playerInTrigger && pauseTimer)
         if(Input.GetButton("Push")  || Input.GetKey(KeyCode.S))
         StartCoroutine(resetLevel());
 
@@ -150,7 +148,7 @@ bool buttonPressed;
     else if (Input.GetAxis("Horizontal") < -0.8f  ||  Input.GetAxis("Horizontal") > 0.8f)
     keyboardInput = false;
     
-    if (keyboardInput == up)
+    if (keyboardInput)
     button.renderer.material.mainTexture = PCButton;
     else
     button.renderer.material.mainTexture = Button;

@@ -28,7 +28,7 @@ public class SpinPlatform : MonoBehaviour
 
     public virtual IEnumerator OnTriggerEnter(Collider hit)
     {
-        if (((UnityEngine.Object)hit.gameObject).name == "Player")
+        if (hit.gameObject.name == "Player")
         {
             if (!platformSpun)
             {

@@ -31,10 +31,10 @@ public class StainGlassStartSpin : MonoBehaviour
 		camTwirlScript = (TwirlEffect)MainCamera.GetComponent("TwirlEffect");
 		// The balls are detached only after they are found, because FindChild searches children.
 		// Once detached, they no longer follow this object's animation.
-		lightningBall1.parent = default(Transform);
-		lightningBall2.parent = default(Transform);
-		lightningBall3.parent = default(Transform);
-		lightningBall4.parent = default(Transform);
+		lightningBall1.parent = null;
+		lightningBall2.parent = null;
+		lightningBall3.parent = null;
+		lightningBall4.parent = null;
 	}
 
 	public virtual void Update()

@@ -125,7 +125,7 @@ public class TorchLight : MonoBehaviour {
 		
 		MainCamera =  GameObject.FindWithTag( "MainCamera" ).camera;
 		lantern2 = GameObject.Find("lantern2");
-		camLight = (Transform) lantern2.gameObject.transform.FindChild("Camera Light");
+		camLight = lantern2.gameObject.transform.FindChild("Camera Light");
 
 		// sets up the attached script references
 		mainCamAudio = (AudioListener) MainCamera.GetComponent(typeof (AudioListener));
@@ -148,10 +148,10 @@ public class TorchLight : MonoBehaviour {
 		// tex, lantern and lanternLight unset.
 		if(transform.name == "torch1" || transform.name == "torch1 Snow") 
 		{
-			tex = (GUITexture) GameObject.Find("TorchOn1").guiTexture;
+			tex = GameObject.Find("TorchOn1").guiTexture;
 			lantern = GameObject.Find("lantern1");
 			lanternLight = GameObject.Find("Lantern Light 1");
-			lanternParticle = (Transform) lantern.transform.FindChild("Particle"); 
+			lanternParticle = lantern.transform.FindChild("Particle"); 
 			
 			// The outside flame sits 0.5 above its platform and only moves if that platform
 			// exists.
@@ -161,10 +161,10 @@ public class TorchLight : MonoBehaviour {
 		
 		else if(transform.name == "torch2" || transform.name == "torch2 Snow")
 		{
-			tex = (GUITexture) GameObject.Find("TorchOn2").guiTexture;
+			tex = GameObject.Find("TorchOn2").guiTexture;
 			lantern = GameObject.Find("lantern2");
 			lanternLight = GameObject.Find("Lantern Light 2");
-			lanternParticle = (Transform) lantern.transform.FindChild("Particle"); 
+			lanternParticle = lantern.transform.FindChild("Particle"); 
 			
 			if (torch2OutsideLocation)
 			TorchParticleOutside.transform.position = new Vector3(torch2OutsideLocation.transform.position.x, torch2OutsideLocation.transform.position.y + 0.5f,torch2OutsideLocation.transform.position.z);
@@ -172,10 +172,10 @@ public class TorchLight : MonoBehaviour {
 
 		else if (transform.name == "torch3"|| transform.name == "torch3 Snow")
 		{
-			tex = (GUITexture) GameObject.Find("TorchOn3").guiTexture;
+			tex = GameObject.Find("TorchOn3").guiTexture;
 			lantern = GameObject.Find("lantern3");
 			lanternLight = GameObject.Find("Lantern Light 3");
-			lanternParticle = (Transform) lantern.transform.FindChild("Particle"); 
+			lanternParticle = lantern.transform.FindChild("Particle"); 
 			
 			if (torch3OutsideLocation)
 			TorchParticleOutside.transform.position = new Vector3(torch3OutsideLocation.transform.position.x, torch3OutsideLocation.transform.position.y + 0.5f,torch3OutsideLocation.transform.position.z);

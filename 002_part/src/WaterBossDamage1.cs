@@ -22,7 +22,7 @@ public class WaterBossDamage1 : MonoBehaviour {
 		boss = GameObject.Find("Water Boss");
 		bossScript = boss.GetComponent("AI_Water_Boss1") as AI_Water_Boss1;
 		
-		MainCamera = GameObject.FindWithTag("MainCamera").camera as Camera;
+		MainCamera = GameObject.FindWithTag("MainCamera").camera;
 	}
 	
 	// Update is called once per frame

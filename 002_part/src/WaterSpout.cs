@@ -43,7 +43,7 @@ public class WaterSpout : MonoBehaviour {
 		dest = transform.FindChild("Destination");
 		// Unparented so the target stays put while the spout moves. Destination and origin are
 		// captured once here.
-		dest.parent = (Transform)null;
+		dest.parent = null;
 		destination = dest.transform.position;
 		origin = this.transform.position;
 		

@@ -26,7 +26,7 @@ public class TossCandleRandom : MonoBehaviour
 		{
 			// The toss follows this body's x velocity. Moving right gives +tossAmountX with clip
 			// "L". Zero or negative velocity, including standing still, tosses left with clip "R".
-			if (!(transform.rigidbody.velocity.x <= 0)) 
+			if (transform.rigidbody.velocity.x > 0) 
 			{
 				playerScript.trapVelocity.x = tossAmountX;
 				playerAnim.animation.Play("Candle Celebration L");

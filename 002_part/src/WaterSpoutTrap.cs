@@ -56,7 +56,7 @@ public class WaterSpoutTrap : MonoBehaviour {
 		else if (TimeOff == 0) {
 			// Acts only when the state changes; the start particle's rate of 0 or 8 serves as the
 			// on/off marker.
-			if (activateScript.activate == false && !(water.particleSystem.emissionRate <= 0)) {
+			if (activateScript.activate == false && water.particleSystem.emissionRate > 0) {
 				water.particleSystem.emissionRate = 0;
 				transform.collider.enabled = false;
 				particleSystem.emissionRate = 0;

@@ -1,4 +1,4 @@
-// Stand-in for the UnityScript runtime (Boo.Lang, UnityScript.Lang): not the real runtime. The decompiled
+// Stand-in for the UnityScript runtime (Boo.Lang, UnityScript.Lang): not the real runtime. The game's
 // scripts import both namespaces and call four helpers of Boo.Lang.Runtime.RuntimeServices; they honour
 // UnityEngine.Object's == and bool, so a destroyed object counts as null.
 using System;
